@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using System.Data;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+	public interface IFirmFormShowFirmDomain
+	{
+		void LoadNotDeletedData();
+		void LoadDeletedData();
+		bool UpdateSource();
+		DataTable Source { get;}
+		string FirmIdColumnName { get;}
+		string FirmNameColumnName { get;}
+	}
+}

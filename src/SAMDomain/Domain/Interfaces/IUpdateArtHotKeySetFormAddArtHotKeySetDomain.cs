@@ -1,0 +1,7 @@
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+	public interface IUpdateArtHotKeySetFormAddArtHotKeySetDomain
+	{
+		void Add(string artHotKeySetName);
+	}
+}

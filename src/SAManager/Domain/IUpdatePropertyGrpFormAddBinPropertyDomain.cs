@@ -1,0 +1,7 @@
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePropertyGrpFormAddBinPropertyDomain
+    {
+        void Add(int propertyGrpId, int binPropertyKey, int binaryDataId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePropertyGrpFormAddNumPropertyDomain
+    {
+        void Add(int propertyGrpId, int numPropertyKey, int numberId);
+    }
+}

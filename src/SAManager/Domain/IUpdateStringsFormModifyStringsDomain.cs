@@ -1,0 +1,7 @@
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateStringsFormModifyStringsDomain
+    {
+        void Modify(int stringId, string stringName, string stringValue);
+    }
+}

@@ -1,0 +1,9 @@
+using QuaneRen.MP2003.SAManager.Domain.Entity;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateUnitFormAddUnitDomain
+    {
+        void Add(string unitName, string unitFullName);
+    }
+}

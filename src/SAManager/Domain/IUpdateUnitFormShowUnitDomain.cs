@@ -1,0 +1,10 @@
+using QuaneRen.MP2003.SAManager.Domain.Entity;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateUnitFormShowUnitDomain
+    {
+        void LoadRecordIntoDataSet(int unitId);
+        UnitInfo Source { get; }
+    }
+}

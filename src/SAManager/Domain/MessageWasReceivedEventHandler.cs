@@ -1,0 +1,4 @@
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public delegate void MessageWasReceivedEventHandler(object sender, InputSubsystemMessageEventArgs e);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+	public interface IUpdateClntFormAddClntDomain
+	{
+		int Add(string clntName, int clntGrpId, Nullable<int> companyId, Nullable<DateTime> clntBirthday, bool locked, string clntEmail, string clntPhone, Nullable<int> propertyGrpId);
+	}
+}

@@ -1,0 +1,14 @@
+using System.Data;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+	public interface IUpdateClntGrpFormShowSareaDomain
+	{
+		string SareaIdColumnName { get; }
+		string SareaNameColumnName { get; }
+
+		void LoadNotDeletedData();
+
+		DataTable Source { get; }
+	}
+}

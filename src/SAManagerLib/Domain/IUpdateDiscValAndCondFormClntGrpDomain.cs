@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+	public interface IUpdateDiscValAndCondFormClntGrpDomain
+	{
+		SortedList <int, string> GetClntGrpInfo(List<int> clntGrpsId);
+	}
+}

@@ -1,0 +1,12 @@
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.Market.Globals;
+using QuaneRen.Market.DriverAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateGroupFormAddGroupDomain
+    {
+        void Add(GroupInfo groupInfo);
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.Market.Globals;
+using QuaneRen.Market.DriverAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateHallFormShowHallDomain
+    {
+        void LoadRecordIntoDataSet(int hallId);
+
+        HallInfo Source { get;}
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using System.Data;
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.DataAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateHallFormShowPrnSchemeDomain
+    {
+        void LoadNotDeletedData();
+
+        DataTable Source { get;}
+        string PrnSchemeIdColumnName { get;}
+        string PrnSchemeNameColumnName { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateModGrpFormShowModGrpDomain
+    {
+        void LoadRecordIntoDataSet(int modGrpId);
+
+        ModGrpInfo Source { get;}
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateNomenclatureFormPrcLevelDomain
+    {
+        event MethodInvoker SourceUpdatingWasStarted;
+        event MethodInvoker SourceUpdatingWasFinished;
+        event InfoEventHandler NeedToUpdateDBOperationInformation;
+
+        IUpdateNomenclatureFormShowPrcLevelDomain IShowDomain { get; }
+    }
+}

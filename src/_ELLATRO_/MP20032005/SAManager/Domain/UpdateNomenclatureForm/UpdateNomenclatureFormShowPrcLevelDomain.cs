@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using System.Data;
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateNomenclatureFormShowPrcLevelDomain
+    {
+        void LoadNotDeletedData();
+
+        DataTable Source { get;}
+        string PrcLevelPrcLevelIdColumnName { get;}
+        string PrcLevelPrcLevelNameColumnName { get; }
+    }
+}

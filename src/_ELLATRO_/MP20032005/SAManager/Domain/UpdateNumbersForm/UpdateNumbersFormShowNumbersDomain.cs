@@ -1,0 +1,15 @@
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateNumbersFormShowNumbersDomain
+    {
+        void LoadRecordIntoDataSet(int numberId);
+
+        NumbersInfo Source { get;}
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateOfferFormDiscOfferDomain
+    {
+        event MethodInvoker SourceUpdatingWasStarted;
+        event MethodInvoker SourceUpdatingWasFinished;
+        event InfoEventHandler NeedToUpdateDBOperationInformation;
+
+        IUpdateOfferFormShowDiscOfferDomain IShow { get;}
+    }
+}

@@ -1,0 +1,13 @@
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateOfferFormModifyOfferDomain
+    {
+        void Modify(OfferInfo offerInfo);
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+
+using System.Data.SqlClient;
+using System.Data;
+
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.Market.Globals;
+using QuaneRen.Market.DriverAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdateOfferFormShowSaleOfferDomain
+    {
+        void LoadNotDeletedData(int count);
+        DataTable Source { get; }
+        string SaleOfferIdColumnName { get; }
+        string SaleOfferNameColumnName { get; }
+
+    }
+}

@@ -1,0 +1,14 @@
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePackFormAddPackDomain
+    {
+        int GetLatestPrimaryKey();
+        void Add(PackInfo packInfo, int prcLevelId, decimal packMinPrice, decimal packBonusMinPrice, decimal packPrice, int? trfSchemeId, decimal? packExtMinPrice);
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+using System.Data;
+using System.Data.SqlClient;
+using QuaneRen.MP2003.SAManager.DataAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePackFormShowPackDomain
+    {
+        DataTable GetBarcTable();
+        string BarcIdColumnName { get;}
+        string BarcNameColumnName { get; }
+    }
+}

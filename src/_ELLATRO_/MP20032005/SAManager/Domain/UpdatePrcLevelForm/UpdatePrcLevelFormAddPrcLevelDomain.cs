@@ -1,0 +1,9 @@
+using QuaneRen.MP2003.SAManager.DataAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePrcLevelFormAddPrcLevelDomain
+    {
+        void Add(string prcLevelName, int prcLevelKey);
+    }
+}

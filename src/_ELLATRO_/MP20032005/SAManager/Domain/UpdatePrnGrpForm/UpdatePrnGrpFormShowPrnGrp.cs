@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.MP2003.SAManager.DataAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePrnGrpFormShowPrnGrpDomain
+    {
+        void LoadRecordIntoDataSet(int prnGrpId);
+
+        PrnGrpInfo Source { get;}
+    }
+}

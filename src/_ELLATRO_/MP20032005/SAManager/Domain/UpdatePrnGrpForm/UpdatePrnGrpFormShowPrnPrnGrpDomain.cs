@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+
+using System.Data;
+using System.Data.SqlClient;
+
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.Market.Globals;
+using QuaneRen.Market.DriverAccess;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePrnGrpFormShowPrnPrnGrpDomain
+    {
+        void LoadNotDeletedRecords(int prnGrpId);
+
+        DataTable Source { get; }
+        string PrnId { get;}
+        string PrnGrpId { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using QuaneRen.MP2003.SAManager.Domain.Objects;
+using QuaneRen.MP2003.SAManager.DataAccess;
+using QuaneRen.Market.Globals;
+
+namespace QuaneRen.MP2003.SAManager.Domain
+{
+    public interface IUpdatePrnGrpFormUpdatePrnGrpDomain
+    {
+        int GetLatestPrnGrpId();
+
+        void Add(PrnGrpInfo prnGrpInfo);
+        void Modify(PrnGrpInfo prnGrpInfo);
+        void Restore(PrnGrpInfo prnGrpInfo);
+    }
+}
