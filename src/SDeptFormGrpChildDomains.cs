@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlTypes;
 
-using QuaneRen.MP2005.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

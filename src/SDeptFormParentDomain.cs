@@ -1,4 +1,3 @@
-using QuaneRen.MP2005.Globals;
 using QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using QuaneRen.MP2003.Globals.UserPermission;
-using QuaneRen.MP2005.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

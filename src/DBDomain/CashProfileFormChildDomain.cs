@@ -5,7 +5,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
 	using System.Drawing;
 	using QuaneRen.Globals;
 	using QuaneRen.MP2003.Globals.CashDesk;
-	using QuaneRen.MP2005.Globals;
 	using QuaneRen.MP2003.SAManager.Domain;
 	using QuaneRen.MP2003.SAManager.Domain.Gates;
 	using QuaneRen.MP2003.SAManager.Domain.Objects;
@@ -484,7 +483,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			return gate.GetAccountType( accountTypeId);
 		}
 
-		public ArticleInformation GetArticleInformation( int artId)
+		public ArtInfo GetArticleInformation( int artId)
 		{
 			CashProfileGate	gate	= new CashProfileGate();
 

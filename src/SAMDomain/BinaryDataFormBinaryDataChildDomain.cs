@@ -2,11 +2,8 @@ using System;
 using System.Text;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.SAManager;
-using QuaneRen.MP2003.SAMDomain;
-using QuaneRen.MP2003.DriverGlobals;
 using QuaneRen.MP2003.Globals.UserPermission;
 using System.Data;
-using QuaneRen.Globals.Connection;
 using System.Diagnostics;
 
 namespace QuaneRen.MP2003.SAManager.Domain {

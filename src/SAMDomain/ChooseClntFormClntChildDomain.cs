@@ -31,7 +31,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		int IChooseClntFormClntDomain.GetNumberOfClntRecords(string filter)
 		{
 			this.message = string.Format("GetNumberOfClntRecords({0})", filter.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				string query = string.Format("SELECT COUNT(*) FROM {0} WHERE {1}"
@@ -42,7 +42,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 		}
@@ -62,7 +62,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		int IChooseClntFormShowClntDomain.LoadData(int count, string filter)
 		{
 			this.message = string.Format("LoadData({0},{1})", count.ToString(), filter.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				this.SendDBEventToInterface(EventEnum.UpdatingWasStarted);
@@ -92,7 +92,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally

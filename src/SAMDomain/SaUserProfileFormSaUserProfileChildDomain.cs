@@ -37,7 +37,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		int ISaUserProfileFormSaUserProfileDomain.GetNumberNotDeletedSaUserRecords(int saUserProfileId)
 		{
 			this.message = string.Format("GetNumberNotDeletedSaUserRecords({0})", saUserProfileId.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				string whereClause = string.Format("{0} = {1} AND {2} = 0"
@@ -53,7 +53,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 		}
@@ -104,20 +104,20 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		#region ISaUserProfileFormShowSaUserProfileDomain methods
 		void ISaUserProfileFormShowSaUserProfileDomain.LoadNotDeletedData()
 		{
-			Globals.Log.Write("LoadNotDeletedData()", Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write("LoadNotDeletedData()", QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			LoadSaUserProfileTable(0);
 		}
 
 		void ISaUserProfileFormShowSaUserProfileDomain.LoadDeletedData()
 		{
-			Globals.Log.Write("LoadDeletedData()", Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write("LoadDeletedData()", QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			LoadSaUserProfileTable(1);
 		}
 
 		void LoadSaUserProfileTable(int delflag)
 		{
 			message = string.Format("LoadSaUserProfileTable({0})", delflag.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);				
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);				
 			try
 			{
 				this.SendDBEventToInterface(EventEnum.UpdatingWasStarted);
@@ -141,7 +141,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch(Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally
@@ -152,7 +152,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		bool ISaUserProfileFormShowSaUserProfileDomain.UpdateSource()
 		{
-			Globals.Log.Write("UpdateSource()", Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write("UpdateSource()", QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				bool someRecordsUpdated = false;
@@ -207,7 +207,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 		}
@@ -241,7 +241,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void ISaUserProfileFormDeleteSaUserProfileDomain.Delete(int saUserProfileId)
 		{
 			message = string.Format("Delete({0})", saUserProfileId.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			DataTable saUserProfileTable = null;
 			try
 			{
@@ -280,7 +280,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			{
 				this.mainDataSet.SAUSERPROFILE.Clear();
 				this.mainDataSet.SAUSERPVG.Clear();
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally
@@ -297,7 +297,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void ISaUserProfileFormRestoreSaUserProfileDomain.Restore(int saUserProfileId)
 		{
 			message = string.Format("Restore({0})", saUserProfileId.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			DataTable saUserProfileTable = null;
 			try
 			{
@@ -336,7 +336,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			{
 				this.mainDataSet.SAUSERPROFILE.Clear();
 				this.mainDataSet.SAUSERPVG.Clear();
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally

@@ -29,7 +29,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		int IUnitFormUnitDomain.GetNumberNotDeletedPackRecords(int unitId)
 		{
 			this.message = string.Format("GetNumberNotDeletedPackRecords({0})", unitId.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				string whereClause = string.Format("{0} = {1} AND {2} = 0"
@@ -45,7 +45,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 		}
@@ -89,7 +89,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUnitFormShowUnitDomain.LoadNotDeletedData(int quantity)
 		{
 			this.message = string.Format("LoadNotDeletedData({0})", quantity.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				this.SendDBEventToInterface(EventEnum.UpdatingWasStarted);
@@ -112,7 +112,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally
@@ -124,7 +124,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUnitFormShowUnitDomain.LoadDeletedData(int quantity)
 		{
 			this.message = string.Format("LoadDeletedData({0})", quantity.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				this.SendDBEventToInterface(EventEnum.UpdatingWasStarted);
@@ -147,7 +147,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally
@@ -158,7 +158,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		bool IUnitFormShowUnitDomain.UpdateSource()
 		{
-			Globals.Log.Write("UpdateSource()", Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write("UpdateSource()", QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				bool someRecordsUpdated = false;
@@ -213,7 +213,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 		}
@@ -247,7 +247,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUnitFormDeleteUnitDomain.Delete(int unitId)
 		{
 			this.message = string.Format("Delete({0})", unitId.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			DataTable unitTable = null;
 			try
 			{
@@ -273,7 +273,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally
@@ -290,7 +290,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUnitFormRestoreUnitDomain.Restore(int unitId)
 		{
 			this.message = string.Format("Restore({0})", unitId.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			DataTable unitTable = null;
 			try
 			{
@@ -316,7 +316,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally

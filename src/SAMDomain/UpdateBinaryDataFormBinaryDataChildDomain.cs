@@ -3,8 +3,6 @@ using System.Text;
 using System.Data;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.SAManager;
-using QuaneRen.MP2003.SAMDomain;
-using QuaneRen.MP2003.DriverGlobals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,7 +1,5 @@
 using QuaneRen.Globals;
 using QuaneRen.MP2003.SAManager;
-using QuaneRen.MP2003.SAMDomain;
-using QuaneRen.MP2003.DriverGlobals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

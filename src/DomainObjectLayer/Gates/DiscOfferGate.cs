@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
             }
             catch (Exception err)
             {
-                Globals.Log.Write(err, this);
+                QuaneRen.Globals.Log.Write(err, this);
                 throw;
             }
         }
@@ -35,7 +35,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
             }
             catch (Exception err)
             {
-                Globals.Log.Write(err, this);
+                QuaneRen.Globals.Log.Write(err, this);
                 MainDataSetInstance.DISCOFFER.Clear();
                 throw;
             }
@@ -51,7 +51,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
             }
             catch (Exception err)
             {
-                Globals.Log.Write(err, this);
+                QuaneRen.Globals.Log.Write(err, this);
                 MainDataSetInstance.DISCOFFER.Clear();
                 throw;
             }
@@ -67,7 +67,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
             }
             catch (Exception err)
             {
-                Globals.Log.Write(err, this);
+                QuaneRen.Globals.Log.Write(err, this);
                 MainDataSetInstance.DISCOFFER.Clear();
                 throw;
             }
@@ -97,7 +97,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
                     }
                     catch (Exception exception)
                     {
-                        Globals.Log.Write(exception, this);
+                        QuaneRen.Globals.Log.Write(exception, this);
                     }
                 }
 
@@ -105,7 +105,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
             }
             catch (Exception err)
             {
-                Globals.Log.Write(err, this);
+                QuaneRen.Globals.Log.Write(err, this);
                 throw;
             }
             finally

@@ -11,10 +11,10 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 		/// Получение информации по кодам товаров
 		/// </summary>
 		/// <param name="artCodes">массив кодов товаров</param>
-		public Object.ArticleInformation[] GetArticleInformation( int[] artCodes )
+		public ArtInfo[] GetArticleInformation( int[] artCodes )
 		{
-			List<Object.ArticleInformation> returnValue = 
-				new List<Object.ArticleInformation>( artCodes.Length );
+			List<ArtInfo> returnValue = 
+				new List<ArtInfo>( artCodes.Length );
 
 			foreach( int artCode in artCodes )
 			{
@@ -30,7 +30,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 					artName = (string) artTable.Rows[ 0 ][ MainDataSetInstance.ART.ARTNAMEColumn.ColumnName ];
 					artId = Convert.ToInt32(artTable.Rows[0][MainDataSetInstance.ART.ARTIDColumn.ColumnName]);
 				}
-				returnValue.Add( new Object.ArticleInformation(artId, artCode, artName ) );
+				returnValue.Add( new ArtInfo(artId, artCode, artName ) );
 			}
 
 			return returnValue.ToArray();
@@ -58,9 +58,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			return returnValue.ToArray();
 		}
 
-		public Object.ClientGroupInformation[] GetClientGroupInformation( int[] groupsId )
+		public ClntGrpInfo[] GetClientGroupInformation( int[] groupsId )
 		{
-			List<Object.ClientGroupInformation> returnValue = new List<Object.ClientGroupInformation>( groupsId.Length );
+			List<ClntGrpInfo> returnValue = new List<ClntGrpInfo>( groupsId.Length );
 
 			foreach( int groupId in groupsId )
 			{
@@ -74,15 +74,15 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 				{
 					groupName = (string) groupTable.Rows[ 0 ][ MainDataSetInstance.CLNTGRP.CLNTGRPNAMEColumn.ColumnName ];
 				}
-				returnValue.Add( new Object.ClientGroupInformation( groupId, groupName ) );
+				returnValue.Add( new ClntGrpInfo( groupId, groupName ) );
 			}
 
 			return returnValue.ToArray();
 		}
 
-		public Object.DiscViewInfo[] GetDiscOfferInformation( int[] discsId )
+		public DiscInfo[] GetDiscOfferInformation( int[] discsId )
 		{
-            List<Object.DiscViewInfo> returnValue = new List<Object.DiscViewInfo>(discsId.Length);
+            List<DiscInfo> returnValue = new List<DiscInfo>(discsId.Length);
 
 			foreach( int discId in discsId )
 			{
@@ -96,15 +96,15 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 				{
 					discName = (string) groupTable.Rows[ 0 ][ MainDataSetInstance.DISCOFFER.DISCOFFERNAMEColumn.ColumnName ];
 				}
-				returnValue.Add(new Object.DiscViewInfo(discId, discName));
+				returnValue.Add(new DiscInfo(discId, discName));
 			}
 
 			return returnValue.ToArray();
 		}
 
-        public Object.DiscViewInfo[] GetDiscInformation(int[] discsId)
+        public DiscInfo[] GetDiscInformation(int[] discsId)
 		{
-            List<Object.DiscViewInfo> returnValue = new List<Object.DiscViewInfo>(discsId.Length);
+            List<DiscInfo> returnValue = new List<DiscInfo>(discsId.Length);
 
             foreach (int discId in discsId)
 			{
@@ -118,7 +118,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 				{
                     discName = (string) groupTable.Rows[ 0 ][ MainDataSetInstance.DISC.DISCNAMEColumn.ColumnName ];
 				}
-				returnValue.Add(new Object.DiscViewInfo(discId, discName));
+				returnValue.Add(new DiscInfo(discId, discName));
 			}
 
 			return returnValue.ToArray();

@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				throw;
 			}
 		}
@@ -35,7 +35,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				MainDataSetInstance.SALEOFFER.Clear();
 				throw;
 			}
@@ -51,7 +51,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				MainDataSetInstance.SALEOFFER.Clear();
 				throw;
 			}
@@ -67,7 +67,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				MainDataSetInstance.SALEOFFER.Clear();
 				throw;
 			}
@@ -91,7 +91,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 					}
                     catch(Exception exception)
 					{
-                        Globals.Log.Write(exception, this);
+                        QuaneRen.Globals.Log.Write(exception, this);
 					}
 				}
 
@@ -99,7 +99,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				throw;
 			}
 			finally

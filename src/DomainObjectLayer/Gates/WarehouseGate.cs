@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				throw;
 			}
 		}
@@ -34,7 +34,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				MainDataSetInstance.WAREHOUSE.Clear();
 				throw;
 			}
@@ -50,7 +50,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				MainDataSetInstance.WAREHOUSE.Clear();
 				throw;
 			}
@@ -66,7 +66,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch(Exception err)
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				MainDataSetInstance.WAREHOUSE.Clear();
 				throw;
 			}
@@ -91,7 +91,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch( Exception err )
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				throw;
 			}
 			finally
@@ -130,7 +130,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
 			}
 			catch( Exception err )
 			{
-				Globals.Log.Write( err, this );
+				QuaneRen.Globals.Log.Write( err, this );
 				throw;
 			}
 			finally

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using QuaneRen.MP2003.Globals;
+using UserPermission = QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.SAManager.Domain.Import;
 using System.Windows.Forms;
 using QuaneRen.Globals;

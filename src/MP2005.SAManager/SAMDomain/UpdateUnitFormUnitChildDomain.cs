@@ -28,7 +28,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		UnitInfo IUpdateUnitFormUnitDomain.GetUnitInfo(string unitName)
 		{
 			this.message = string.Format("GetPackDInfo({0})", unitName);
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			DataTable unitTable = null;
 			unitName = unitName.Replace("'", "''");
 			try
@@ -56,7 +56,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally
@@ -100,7 +100,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUpdateUnitFormShowUnitDomain.LoadRecordIntoDataSet(int unitId)
 		{
 			this.message = string.Format("LoadRecordIntoDataSet({0})", unitId.ToString());
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			DataTable unitTable = null;
 			try
 			{
@@ -131,7 +131,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 			finally
@@ -157,7 +157,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUpdateUnitFormAddUnitDomain.Add(string unitName, string unitFullName)
 		{
 			this.message = string.Format("Add({0})", unitName);
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				this.SendInfoEventToInterface(DomainResourceManager.GetString("domain.addingUnitRecord"));
@@ -180,7 +180,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			catch(Exception exc)
 			{
 				this.mainDataSet.RejectChanges();
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 		}
@@ -190,7 +190,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUpdateUnitFormModifyUnitDomain.Modify(int unitId, string unitName, string unitFullName)
 		{
 			this.message = string.Format("Modify({0},{1})", unitId.ToString(), unitName);
-			Globals.Log.Write(this.message, Globals.Log.MessageType.MP2005Logic, this);
+			QuaneRen.Globals.Log.Write(this.message, QuaneRen.Globals.Log.MessageType.MP2005Logic, this);
 			try
 			{
 				this.SendInfoEventToInterface(DomainResourceManager.GetString("domain.modifyingUnitRecord"));
@@ -211,7 +211,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (Exception exc)
 			{
-				Globals.Log.Write(exc, this);
+				QuaneRen.Globals.Log.Write(exc, this);
 				throw;
 			}
 		}

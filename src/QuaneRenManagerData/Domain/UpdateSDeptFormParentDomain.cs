@@ -1,4 +1,3 @@
-using QuaneRen.DriverGlobals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

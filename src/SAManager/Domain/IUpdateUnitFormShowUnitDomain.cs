@@ -1,5 +1,3 @@
-using QuaneRen.MP2003.SAManager.Domain.Entity;
-
 namespace QuaneRen.MP2003.SAManager.Domain
 {
     public interface IUpdateUnitFormShowUnitDomain

@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		DiscInfo IUpdateDiscFormDiscDomain.GetDiscInfo(string discName)
 		{
 			message = string.Format("GetDiscInfo({0})", discName);
-			Globals.Log.Write(message, Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write(message, QuaneRen.Globals.Log.MessageType.Informational, this);
 
 			System.Data.DataTable dataTable = null;
 			discName = discName.Replace("'", "''");
@@ -71,7 +71,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write(exception, this);
+				QuaneRen.Globals.Log.Write(exception, this);
 				throw;
 			}
 			finally
@@ -86,7 +86,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		PrcLevelInfo IUpdateDiscFormDiscDomain.GetPrcLevelInfo(int prcLevelId)
 		{
 			message = string.Format("GetPrcLevelInfo({0})", prcLevelId);
-			Globals.Log.Write(message, Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write(message, QuaneRen.Globals.Log.MessageType.Informational, this);
 
 			System.Data.DataTable dataTable = null;
 
@@ -120,7 +120,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write(exception, this);
+				QuaneRen.Globals.Log.Write(exception, this);
 				throw;
 			}
 			finally
@@ -160,7 +160,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUpdateDiscFormShowDiscDomain.LoadRecordIntoDataSet(int discId)
 		{
 			message = string.Format ("LoadRecordIntoDataSet({0})", discId.ToString());
-			Globals.Log.Write(message, Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write(message, QuaneRen.Globals.Log.MessageType.Informational, this);
 			
 			System.Data.DataTable dataTable = null;
 			
@@ -210,7 +210,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 			finally
@@ -233,7 +233,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		void IUpdateDiscFormAddDiscDomain.Add(DiscInfo discInfo)
 		{
-			Globals.Log.Write ("Add(DiscInfo)", Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write ("Add(DiscInfo)", QuaneRen.Globals.Log.MessageType.Informational, this);
 
 			try
 			{
@@ -274,14 +274,14 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 		}
 
 		void IUpdateDiscFormModifyDiscDomain.Modify(DiscInfo discInfo)
 		{
-			Globals.Log.Write ("Modify(DiscInfo)", Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write ("Modify(DiscInfo)", QuaneRen.Globals.Log.MessageType.Informational, this);
 			
 			try
 			{
@@ -320,7 +320,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 		}

@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		DiscOfferInfo IUpdateDiscOfferFormDiscOfferDomain.GetDiscOfferInfo (string discOfferName)
 		{
 			message = string.Format ("GetDiscOfferInfo({0})", discOfferName);
-			Globals.Log.Write (message, Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write (message, QuaneRen.Globals.Log.MessageType.Informational, this);
 
 			System.Data.DataTable dataTable = null;
 			discOfferName = discOfferName.Replace ("'", "''");
@@ -72,7 +72,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 			finally
@@ -87,7 +87,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		PrcLevelInfo IUpdateDiscOfferFormDiscOfferDomain.GetPrcLevelInfo (int prcLevelId)
 		{
 			message = string.Format ("GetPrcLevelInfo({0})", prcLevelId);
-			Globals.Log.Write (message, Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write (message, QuaneRen.Globals.Log.MessageType.Informational, this);
 			
 			System.Data.DataTable dataTable = null;
 			
@@ -122,7 +122,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 			finally
@@ -161,7 +161,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUpdateDiscOfferFormShowDiscOfferDomain.LoadRecordIntoDataSet(int discOfferId)
 		{
 			message = string.Format ("LoadRecordIntoDataSet({0})", discOfferId.ToString());
-			Globals.Log.Write(message, Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write(message, QuaneRen.Globals.Log.MessageType.Informational, this);
 			
 			System.Data.DataTable dataTable = null;
 			
@@ -211,7 +211,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 			finally
@@ -234,7 +234,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		void IUpdateDiscOfferFormAddDiscOfferDomain.Add(DiscOfferInfo discOfferInfo)
 		{
-			Globals.Log.Write ("Add(DiscOfferInfo)", Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write ("Add(DiscOfferInfo)", QuaneRen.Globals.Log.MessageType.Informational, this);
 
 			try
 			{
@@ -275,14 +275,14 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch	(System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 		}
 
 		void IUpdateDiscOfferFormModifyDiscOfferDomain.Modify(DiscOfferInfo discOfferInfo)
 		{
-			Globals.Log.Write ("Modify(DiscOfferInfo)", Globals.Log.MessageType.Informational, this);
+			QuaneRen.Globals.Log.Write ("Modify(DiscOfferInfo)", QuaneRen.Globals.Log.MessageType.Informational, this);
 			
 			try
 			{
@@ -321,7 +321,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 			catch (System.Exception exception)
 			{
-				Globals.Log.Write (exception, this);
+				QuaneRen.Globals.Log.Write (exception, this);
 				throw;
 			}
 		}

@@ -18,6 +18,16 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		
 		#region Служебные методы и поля
 		protected MainDataSet mainDataSet;
+		protected const short DelFlagNotDeleted = RecordDBDomain.NotDeleted;
+		protected const short DelFlagDeleted = RecordDBDomain.Deleted;
+		private static readonly DomainResourceManager domainResourceManager = new DomainResourceManager();
+		protected DomainResourceManager DomainResourceManager
+		{
+			get
+			{
+				return domainResourceManager;
+			}
+		}
 		protected ChildBaseDamain(MainDataSet mainDataSet)
 		{
 			this.mainDataSet = mainDataSet;

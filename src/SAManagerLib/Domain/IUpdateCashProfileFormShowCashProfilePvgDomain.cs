@@ -10,7 +10,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		AccountType[] GetAccountTypes();
 		PaymentScheme[] GetPaymentSchemes();
 
-		ArticleInformation GetArticleInformation(int artId);
+		ArtInfo GetArticleInformation(int artId);
 		AccountType GetAccountType(int accountTypeId);
 		PaymentScheme GetPaymentScheme(int paymentSchemeId);
 

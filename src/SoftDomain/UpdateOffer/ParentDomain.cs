@@ -1,4 +1,3 @@
-using Soft.MP2005.Global;
 using QuaneRen.MP2003.DataProviders;
 
 namespace QuaneRen.MP2003.SAManager.Domain

@@ -2,16 +2,8 @@ using System;
 using System.Data.OleDb;
 using System.Collections.Generic;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.InputDeviceDrivers;
 using QuaneRen.MP2003.SAManager.Domain.BaseFunctionality;
-using QuaneRen.MP2003.SAManager.Domain.SDEPTFORM;
-using QuaneRen.MP2003.SAManager.Domain.DCARDFORM;
 using System.Windows.Forms;
-using QuaneRen.MP2003.SAManager.Domain.SAREAFORM;
-using QuaneRen.MP2003.SAManager.Domain.HALLFORM;
-using QuaneRen.MP2003.SAManager.Domain.PLACEFORM;
-using QuaneRen.MP2003.SAManager.Domain.BARCFORM;
-using QuaneRen.MP2003.SAManager.Domain.UNITFORM;
 namespace QuaneRen.MP2003.SAManager.Domain
 {
 	public class DomainsManager

@@ -61,7 +61,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		void IUpdateHallFormShowPlaceDomain.LoadRecordsIntoDataSet(int hallId, UserActionType userActionType)
 		{
 			string information = String.Format("LoadRecordsIntoDataSet({0},{1})", hallId.ToString(), userActionType.ToString());
-			Log.Write(information, Globals.Log.MessageType.Debug, this);
+			Log.Write(information, QuaneRen.Globals.Log.MessageType.Debug, this);
 			DataTable data = null;
 			try
 			{
@@ -147,7 +147,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		/// <param name="placesInfo">Список добавляемых мест.</param>
 		void IUpdateHallFormUpdatePlaceDomain.Add(List<PlaceInfo> placesInfo)
 		{
-			Log.Write("Add(PlaceInfo)", Globals.Log.MessageType.Debug, this);
+			Log.Write("Add(PlaceInfo)", QuaneRen.Globals.Log.MessageType.Debug, this);
 			try
 			{
 				foreach (PlaceInfo placeInfo in placesInfo)
@@ -229,7 +229,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		/// <param name="placeInfo">Изменяемое место.</param>
 		void IUpdateHallFormUpdatePlaceDomain.Modify(PlaceInfo placeInfo)
 		{
-			Log.Write("Modify(PlaceInfo)", Globals.Log.MessageType.Debug, this);
+			Log.Write("Modify(PlaceInfo)", QuaneRen.Globals.Log.MessageType.Debug, this);
 			try
 			{
 				MainDataSet.PLACERow currentPlaceDataRow =
@@ -312,7 +312,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		/// <param name="placeInfo">Удаляемое место.</param>
 		void IUpdateHallFormUpdatePlaceDomain.Delete(PlaceInfo placeInfo)
 		{
-			Log.Write("Delete(PlaceInfo)", Globals.Log.MessageType.Debug, this);
+			Log.Write("Delete(PlaceInfo)", QuaneRen.Globals.Log.MessageType.Debug, this);
 			try
 			{
 				places.Remove(placeInfo);

@@ -45,7 +45,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		/// </summary>
 		void IUpdateHallFormShowPrnSchemeDomain.LoadNotDeletedData()
 		{
-			Log.Write("LoadNotDeletedData()", Globals.Log.MessageType.Debug, this);
+			Log.Write("LoadNotDeletedData()", QuaneRen.Globals.Log.MessageType.Debug, this);
 			try
 			{
 				SendDBEventToInterface(EventEnum.UpdatingWasStarted);

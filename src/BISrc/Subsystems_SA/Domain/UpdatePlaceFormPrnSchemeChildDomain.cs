@@ -43,7 +43,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		/// </summary>
 		void IUpdatePlaceFormShowPrnSchemeDomain.LoadNotDeletedData()
 		{
-			Log.Write("LoadNotDeletedData()", Globals.Log.MessageType.Debug, this);
+			Log.Write("LoadNotDeletedData()", QuaneRen.Globals.Log.MessageType.Debug, this);
 			try
 			{
 				SendDBEventToInterface(EventEnum.UpdatingWasStarted);

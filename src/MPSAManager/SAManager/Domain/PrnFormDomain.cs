@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-using QuaneRen.MP2003.Globals;
+using QuaneRen.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -15,6 +15,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		private bool recordWasFound;
 		#endregion > Declares <
 
+		public DiscInfo(int discId, string discName) : this()
+		{
+			this.discId = discId;
+			this.discName = discName;
+		}
+
 		#region > Properties <
 		public int DiscId
 		{

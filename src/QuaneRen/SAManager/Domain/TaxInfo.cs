@@ -1,6 +1,6 @@
 namespace QuaneRen.MP2003.SAManager.Domain
 {
-	public struct TaxInfo
+	public struct TaxGrpInfo
 	{
 		#region > Declares <
 
@@ -9,6 +9,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		private int taxGrpId;
 		private object     taxName;
 		private int        taxRate;
+		private int        taxGrpType;
 		private bool       delflag;
 		#endregion > Declares <
 
@@ -48,7 +49,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 		}
 
-		public string TaxName
+		public string TaxGrpName
 		{
 			get
 			{
@@ -69,7 +70,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 		}
 
-		public int TaxRate
+		public int TaxGrpRate
 		{
 			get
 			{
@@ -79,6 +80,19 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			set
 			{
 				taxRate = value;
+			}
+		}
+
+		public int TaxGrpType
+		{
+			get
+			{
+				return taxGrpType;
+			}
+
+			set
+			{
+				taxGrpType = value;
 			}
 		}
 
@@ -94,12 +108,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			}
 		}
 
-		public bool IsTaxNameNull
+		public bool IsTaxGrpNameNull
 		{
 			get { return (this.taxName == null); }
 		}
 
-		public void SetTaxNameNull()
+		public void SetTaxGrpNameNull()
 		{
 			this.taxName = null;
 		}

@@ -19,6 +19,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		private bool delflag;
 
 		#endregion > Declares <
+
+		public ArtInfo(int artId, int artCode, string artName) : this()
+		{
+			this.artId = artId;
+			this.artCode = artCode;
+			this.artName = artName;
+		}
 	
 		#region > Properties <
 

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 
 using QuaneRen.Globals;
-using QuaneRen.DriverGlobals;
-using QuaneRen.MP2005Globals;
 using QuaneRen.DataBaseManager;
 
 namespace QuaneRen.MP2003.SAManager.Domain

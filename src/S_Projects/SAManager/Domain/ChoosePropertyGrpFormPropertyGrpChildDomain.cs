@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.SAManager.DataSet;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

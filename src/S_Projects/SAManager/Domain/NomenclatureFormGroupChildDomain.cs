@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals.UserPermission;
-using QuaneRen.MP2003.SAManager.DataSet;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,5 +1,5 @@
 using Log = QuaneRen.Globals.Log;
-using ModificationManager = QuaneRen.MP2003.SAManager.Domain.MainDataSetModificationManager;
+using ModificationManager = QuaneRen.MP2003.SAManager.Domain.ModificationManager;
 
 namespace QuaneRen.MP2003.SAManager.Domain {
 	class CashierFormParentDomain: ParentBaseDamain, ICashierFormDomain {

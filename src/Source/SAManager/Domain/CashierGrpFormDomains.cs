@@ -5,7 +5,7 @@ using System.Data;
 using Log = QuaneRen.Globals.Log;
 using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.UserPermission;
-using ModificationManager = QuaneRen.MP2003.SAManager.Domain.MainDataSetModificationManager;
+using ModificationManager = QuaneRen.MP2003.SAManager.Domain.ModificationManager;
 
 namespace QuaneRen.MP2003.SAManager.Domain {
 	class CashierGrpFormParentDomain: ParentBaseDamain, ICashierGrpFormDomain {

@@ -7,7 +7,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
 {
 	#region Используемые неймспейсы классов доступа
 	using DBManager = DataBaseManager.DataBaseManager;
-	using ModificationManager = MPBaseMediator.ModificationManager;
 	#endregion Используемые неймспейсы классов доступа
 
 	/// <summary>

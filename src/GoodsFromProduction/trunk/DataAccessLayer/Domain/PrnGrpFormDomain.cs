@@ -6,12 +6,9 @@ using System.Xml.Serialization;
 
 using QuaneRen.MP2003.Globals;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.Globals.User;
 using QuaneRen.MP2003.Globals.UserPermission;
-using QuaneRen.MP2003.Globals.Language;
+using UserPermission = QuaneRen.MP2003.Globals.UserPermission;
 
-using QuaneRen.MP2003.SAManager.Interface;
-using QuaneRen.MP2003.DriverManagerConnector.Interface;
 
 
 namespace QuaneRen.MP2003.SAManager.Domain

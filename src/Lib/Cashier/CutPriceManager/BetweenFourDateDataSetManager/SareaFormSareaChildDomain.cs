@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals.UserPermission;
-using QuaneRen.MP2003.SAManager.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

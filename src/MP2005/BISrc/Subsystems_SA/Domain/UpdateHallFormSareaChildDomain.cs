@@ -46,7 +46,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		/// </summary>
 		void IUpdateHallFormShowSareaDomain.LoadNotDeletedData()
 		{
-			Log.Write("LoadNotDeletedData()", Globals.Log.MessageType.Debug, this);
+			Log.Write("LoadNotDeletedData()", QuaneRen.Globals.Log.MessageType.Debug, this);
 			try
 			{
 				SendDBEventToInterface(EventEnum.UpdatingWasStarted);

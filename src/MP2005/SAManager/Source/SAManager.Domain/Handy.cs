@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DBManager;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
+using UserPermission = QuaneRen.MP2003.Globals.UserPermission;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -185,7 +185,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
                     string discTime = discTimes[i];
                     DiscTime discTimeResult = ParseTime(discTime);
 
-                    if (discTimeResult.Type == DiscTimeType.Inaccuracy && discTimes.Length != 1)
+                    if (discTimeResult.Type == DiscTimeType.TwentyFourHours && discTimes.Length != 1)
                     {
                         string message = DomainResourceManager.GetString(2955);
                         throw new DiscDataConverterException(message);
@@ -433,7 +433,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
             switch (discTime.Type)
             {
-                case DiscTimeType.Inaccuracy:
+                case DiscTimeType.TwentyFourHours:
 
                     saveValue = string.Empty;
                     break;
@@ -679,7 +679,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
             switch (discTime.Type)
             {
-                case DiscTimeType.Inaccuracy:
+                case DiscTimeType.TwentyFourHours:
 
                     result = DomainResourceManager.GetString(2968);
                     break;

@@ -6,6 +6,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
     using QuaneRen.MP2003.Globals;
 
     using Globals = QuaneRen.Globals;
+    using UserPermission = QuaneRen.MP2003.Globals.UserPermission;
 
     internal class DCardFormParentDomain : ParentBaseDamain, IDCardFormDomain
     {

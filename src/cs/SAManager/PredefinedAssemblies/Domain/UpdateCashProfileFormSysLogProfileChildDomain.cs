@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using QuaneRen.Globals;
 
 using QuaneRen.MP2003.Globals.CashDesk;
-using QuaneRen.MP2003.Globals.ActiveDirectory;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

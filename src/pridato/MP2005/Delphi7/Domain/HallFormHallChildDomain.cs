@@ -3,8 +3,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
     using System;
     using QuaneRen.Globals;
     using QuaneRen.MP2003.Globals.UserPermission;
-    using QuaneRen.MP2003.RK7QueryUnit;
-    using QuaneRen.MP2003.RK7QueryUnit.ModificationData;
     using System.Data;
 
     internal class HallFormHallChildDomain : ChildBaseDamain, IHallFormHallDomain, IHallFormShowHallDomain, IHallFormUpdateHallDomain

@@ -3,9 +3,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
     using System;
     using QuaneRen.Globals;
     using QuaneRen.MP2003.Globals.UserPermission;
-    using QuaneRen.MP2003.Globals.Version50;
-    using QuaneRen.MP2003.RK7QueryUnit;
-    using QuaneRen.MP2003.RK7QueryUnit.ModificationData;
     using System.Data;
 
     internal class UpdateHallFormHallChildDomain : ChildBaseDamain, IUpdateHallFormShowHallDomain, IUpdateHallFormUpdateHallDomain, IUpdateHallFormHallDomain

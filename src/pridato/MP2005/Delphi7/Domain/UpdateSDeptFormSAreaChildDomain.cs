@@ -4,8 +4,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
     using System.Data;
     using QuaneRen.Globals;
     using QuaneRen.MP2003.Globals.UserPermission;
-    using QuaneRen.MP2003.Globals.Version50;
-    using QuaneRen.MP2003.RK7QueryUnit;
 
     internal class UpdateSDeptFormSAreaChildDomain : ChildBaseDamain , IUpdateSDeptFormSAreaDomain, IUpdateSDeptFormShowSAreaDomain
     {

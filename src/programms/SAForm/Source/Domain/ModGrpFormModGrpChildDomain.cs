@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
+using UserPermission = QuaneRen.MP2003.Globals.UserPermission;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using QuaneRen.MP2003.SAManager.DataAccess;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.Market.DriverAccess;
-using QuaneRen.Market.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,7 +1,4 @@
-using QuaneRen.MP2003.SAManager.DataAccess;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.Market.Globals;
-using QuaneRen.Market.DriverAccess;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

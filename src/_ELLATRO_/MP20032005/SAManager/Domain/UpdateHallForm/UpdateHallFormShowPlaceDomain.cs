@@ -3,10 +3,7 @@ using System.ComponentModel;
 
 using System.Data.SqlClient;
 
-using QuaneRen.MP2003.SAManager.DataAccess;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.Market.Globals;
-using QuaneRen.Market.DriverAccess;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using QuaneRen.Market.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

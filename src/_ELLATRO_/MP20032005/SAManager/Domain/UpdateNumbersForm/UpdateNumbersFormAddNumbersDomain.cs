@@ -1,5 +1,3 @@
-using QuaneRen.MP2003.SAManager.DataAccess;
-using QuaneRen.Market.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

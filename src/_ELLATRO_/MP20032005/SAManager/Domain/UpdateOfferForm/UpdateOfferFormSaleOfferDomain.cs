@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.Market.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

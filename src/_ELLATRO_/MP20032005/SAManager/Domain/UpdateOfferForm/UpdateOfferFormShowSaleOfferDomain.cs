@@ -4,9 +4,6 @@ using System.Data.SqlClient;
 using System.Data;
 
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.MP2003.SAManager.DataAccess;
-using QuaneRen.Market.Globals;
-using QuaneRen.Market.DriverAccess;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,8 +1,6 @@
 using System.Data.SqlClient;
 
-using QuaneRen.MP2003.SAManager.DataAccess;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.Market.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using QuaneRen.MP2003.SAManager.DataAccess;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
 
 namespace QuaneRen.MP2003.SAManager.Domain

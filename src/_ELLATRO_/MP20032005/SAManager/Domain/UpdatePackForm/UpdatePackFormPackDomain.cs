@@ -1,7 +1,6 @@
 using System.Data.SqlClient;
 
 using Microsoft.Win32;
-using QuaneRen.MP2003.SAManager.DataAccess;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
 
 namespace QuaneRen.MP2003.SAManager.Domain

@@ -1,4 +1,3 @@
-using QuaneRen.MP2003.SAManager.DataAccess;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 
-using QuaneRen.MP2003.SAManager.DataAccess;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

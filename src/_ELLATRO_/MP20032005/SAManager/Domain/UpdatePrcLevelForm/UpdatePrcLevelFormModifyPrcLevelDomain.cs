@@ -1,7 +1,5 @@
 using System.Data.SqlClient;
 
-using QuaneRen.MP2003.SAManager.DataAccess;
-using QuaneRen.Market.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.MP2003.SAManager.DataAccess;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -4,9 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.MP2003.SAManager.DataAccess;
-using QuaneRen.Market.Globals;
-using QuaneRen.Market.DriverAccess;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,6 +1,4 @@
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.MP2003.SAManager.DataAccess;
-using QuaneRen.Market.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,0 +1,6 @@
+namespace QuaneRen.MP2003.SAManager.Domain.Objects
+{
+	public class CompanyGrp : BaseFunctionality.Group
+	{
+	}
+}

@@ -1,0 +1,18 @@
+// Stand-in for QuaneRen.MP2003.CashDesk.Discount.DiscParser.DiscValueTypeInfo: a kind of discount value, named by its prefix in the value field ("$", "%", "L", "A").
+namespace QuaneRen.MP2003.CashDesk.Discount.DiscParser
+{
+	public class DiscValueTypeInfo
+	{
+		private readonly string prefix;
+
+		public DiscValueTypeInfo(string prefix)
+		{
+			this.prefix = prefix;
+		}
+
+		public string Prefix
+		{
+			get { return prefix; }
+		}
+	}
+}
