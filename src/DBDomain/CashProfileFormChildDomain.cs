@@ -8,9 +8,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 	using QuaneRen.MP2003.SAManager.Domain;
 	using QuaneRen.MP2003.SAManager.Domain.Gates;
 	using QuaneRen.MP2003.SAManager.Domain.Objects;
-	using QuaneRen.MP2003.SAManager.Domain.Objects.Enums;
 
-	using DBManager = QuaneRen.Globals.ADO_ASAWrapper.AdoAsaManagerWrapper;
 
 
 	#region Child   CashProfileBPvgChildDomain

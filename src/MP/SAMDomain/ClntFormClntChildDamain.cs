@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using QuaneRen.Globals;
 using UserPermission = QuaneRen.MP2003.Globals.UserPermission;
-using QuaneRen.MP2003.DataBaseManager;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

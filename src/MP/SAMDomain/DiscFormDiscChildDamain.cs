@@ -7,7 +7,6 @@ using UserPermission = QuaneRen.MP2003.Globals.UserPermission;
 using QuaneRen.MP2003.SAManager.Domain.Import;
 using System.Windows.Forms;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.DataBaseManager;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

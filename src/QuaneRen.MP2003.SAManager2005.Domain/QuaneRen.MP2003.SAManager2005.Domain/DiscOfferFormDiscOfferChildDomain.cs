@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using QuaneRen.Globals;
-using QuaneRen.MP2003.Drivers.DataBaseManager;
 using PermissionObject = QuaneRen.MP2003.Globals.UserPermission.PermissionObject;
 
 namespace QuaneRen.MP2003.SAManager.Domain

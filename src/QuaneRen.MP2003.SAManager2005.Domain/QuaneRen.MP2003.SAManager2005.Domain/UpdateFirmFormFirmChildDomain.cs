@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using QuaneRen.MP2003.SAManager.Domain.Gates;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
-using QuaneRen.MP2003.Drivers.DataBaseManager;
 using Log = QuaneRen.Globals.Log;
 
 namespace QuaneRen.MP2003.SAManager.Domain

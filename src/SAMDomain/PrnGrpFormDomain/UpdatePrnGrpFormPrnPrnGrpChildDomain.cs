@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using DataBaseManager;
 using QuaneRen.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain

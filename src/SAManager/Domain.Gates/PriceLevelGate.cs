@@ -1,5 +1,4 @@
 using System;
-using DataBaseManager;
 using System.Data;
 using QuaneRen.MP2003.SAManager.Domain.Objects;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 
-using DataBaseManager;
 
 using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;

@@ -158,28 +158,74 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		private DataTable Fill(string sql, string tableName)
 		{
-			DataTable table = new DataTable();
+			DataTable table = new DataTable(tableName.ToUpperInvariant());
 			using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(CreateCommand(sql)))
 			{
-				adapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
-				try
-				{
-					adapter.Fill(table);
-				}
-				catch (ConstraintException)
-				{
-					// a join repeats the rows of its key table: no key then
-					table = new DataTable();
-					adapter.MissingSchemaAction = MissingSchemaAction.Add;
-					adapter.Fill(table);
-				}
+				adapter.Fill(table);
 			}
-			table.TableName = tableName.ToUpperInvariant();
 			foreach (DataColumn column in table.Columns)
 			{
 				column.ColumnName = column.ColumnName.ToUpperInvariant();
 			}
+			if (table.TableName.Length != 0)
+			{
+				SetPrimaryKey(table);
+			}
 			return table;
+		}
+
+		// The table's key in the database, in its order there, where the rows hold all of its columns with unique values.
+		private void SetPrimaryKey(DataTable table)
+		{
+			string[] keys = GetPrimaryKey(table.TableName);
+			if (keys.Length == 0)
+			{
+				return;
+			}
+			DataColumn[] columns = new DataColumn[keys.Length];
+			for (int i = 0; i < keys.Length; i++)
+			{
+				columns[i] = table.Columns[keys[i]];
+				if (columns[i] == null)
+				{
+					return;
+				}
+			}
+			foreach (DataRow row in table.Rows)
+			{
+				foreach (DataColumn column in columns)
+				{
+					if (row.IsNull(column))
+					{
+						return;
+					}
+				}
+			}
+			try
+			{
+				table.PrimaryKey = columns;
+			}
+			catch (ArgumentException)
+			{
+				// a join repeats the rows of the key table: no key then
+			}
+		}
+
+		private string[] GetPrimaryKey(string tableName)
+		{
+			if (!primaryKeys.ContainsKey(tableName))
+			{
+				DataTable keys = Fill(string.Format(
+					"SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY(i.indkey) " +
+					"WHERE i.indrelid = to_regclass('{0}') AND i.indisprimary ORDER BY array_position(i.indkey::int2[], a.attnum)", tableName), string.Empty);
+				List<string> names = new List<string>();
+				foreach (DataRow key in keys.Rows)
+				{
+					names.Add(((string)key[0]).ToUpperInvariant());
+				}
+				primaryKeys[tableName] = names.ToArray();
+			}
+			return primaryKeys[tableName];
 		}
 
 		public object GetScalar(string sql)
@@ -265,20 +311,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			{
 				return Array.ConvertAll(table.PrimaryKey, delegate(DataColumn column) { return column.ColumnName.ToUpperInvariant(); });
 			}
-			string tableName = table.TableName.ToUpperInvariant();
-			if (!primaryKeys.ContainsKey(tableName))
-			{
-				DataTable keys = Fill(string.Format(
-					"SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY(i.indkey) " +
-					"WHERE i.indrelid = '{0}'::regclass AND i.indisprimary ORDER BY array_position(i.indkey::int2[], a.attnum)", tableName), string.Empty);
-				List<string> names = new List<string>();
-				foreach (DataRow key in keys.Rows)
-				{
-					names.Add(((string)key[0]).ToUpperInvariant());
-				}
-				primaryKeys[tableName] = names.ToArray();
-			}
-			return primaryKeys[tableName];
+			return GetPrimaryKey(table.TableName.ToUpperInvariant());
 		}
 
 		private void DeleteRow(string table, string[] keys, DataRow row, DataRowVersion version)

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using DataBaseManager;
 using QuaneRen.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain

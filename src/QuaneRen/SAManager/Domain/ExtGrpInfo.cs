@@ -1,6 +1,6 @@
 namespace QuaneRen.MP2003.SAManager.Domain
 {
-	public struct ExtGrpInfo
+	public class ExtGrpInfo
 	{
 		#region > Fields <
 

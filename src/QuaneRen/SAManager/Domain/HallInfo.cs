@@ -1,6 +1,6 @@
 namespace QuaneRen.MP2003.SAManager.Domain
 {
-	public struct HallInfo
+	public class HallInfo
 	{
 		#region > Fields <
 

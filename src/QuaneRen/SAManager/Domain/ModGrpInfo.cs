@@ -1,6 +1,6 @@
 namespace QuaneRen.MP2003.SAManager.Domain
 {
-	public struct ModGrpInfo
+	public class ModGrpInfo
 	{
 		#region > Fields <
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using QuaneRen.Globals;
-using QuaneRen.DataBaseManager;
 
 namespace QuaneRen.MP2003.SAManager.Domain
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using QuaneRen.MP2003.DataBase;
 
 namespace QuaneRen.MP2003.SAManager.Domain.Import
 {

@@ -6,7 +6,6 @@ using QuaneRen.Globals;
 namespace QuaneRen.MP2003.SAManager.Domain
 {
 	#region Используемые неймспейсы классов доступа
-	using DBManager = DataBaseManager.DataBaseManager;
 	#endregion Используемые неймспейсы классов доступа
 
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using DBManager;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.Globals;
 using UserPermission = QuaneRen.MP2003.Globals.UserPermission;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Diagnostics;
 
-using DataBaseManager;
 using QuaneRen.Globals;
 
 namespace QuaneRen.MP2003.SAManager.Domain
