@@ -33,12 +33,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			try
 			{
 				string whereClause = string.Format("{0} = {1} AND {2} = 0"
-					, Domain.UnitFormUnitChildDomain.UnitUnitIdColumnName
+					, this.UnitUnitIdColumnName
 					, unitId.ToString()
-					, Domain.UnitFormUnitChildDomain.UnitDelflagColumnName
+					, this.UnitDelflagColumnName
 					);
 				string script = string.Format("SELECT COUNT(*) FROM {0} WHERE {1}"
-					, Domain.UnitFormUnitChildDomain.PackTableName
+					, this.PackTableName
 					, whereClause
 					);
 				return Convert.ToInt32(this.dbManager.GetScalar(script));

@@ -34,7 +34,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			try
 			{
 				string whereClause = string.Format("{0} = '{1}'"
-					, UpdateUnitFormUnitChildDomain.UnitUnitNameColumnName
+					, this.UnitUnitNameColumnName
 					, unitName
 					);
 				unitTable = this.dbManager.GetDir(UnitTableName, whereClause, "", "", false);
@@ -43,10 +43,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				{
 					DataRow unitDataRow = unitTable.Rows[0];
 					unitInfo.RecordWasFound = true;
-					unitInfo.UnitId = (int)unitDataRow[UpdateUnitFormUnitChildDomain.UnitUnitIdColumnName];
-					unitInfo.UnitName = (string)unitDataRow[UpdateUnitFormUnitChildDomain.UnitUnitNameColumnName];
-					unitInfo.Delflag = (short)unitDataRow[UpdateUnitFormUnitChildDomain.UnitDelflagColumnName] == 1;
-					unitInfo.UnitFullName = unitDataRow.IsNull(UpdateUnitFormUnitChildDomain.UnitUnitNameColumnName)?null:(string)unitDataRow[UpdateUnitFormUnitChildDomain.UnitUnitNameColumnName];
+					unitInfo.UnitId = (int)unitDataRow[this.UnitUnitIdColumnName];
+					unitInfo.UnitName = (string)unitDataRow[this.UnitUnitNameColumnName];
+					unitInfo.Delflag = (short)unitDataRow[this.UnitDelflagColumnName] == 1;
+					unitInfo.UnitFullName = unitDataRow.IsNull(this.UnitUnitNameColumnName)?null:(string)unitDataRow[this.UnitUnitNameColumnName];
 				}
 				else
 				{

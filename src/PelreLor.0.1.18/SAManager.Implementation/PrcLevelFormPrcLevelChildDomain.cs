@@ -52,7 +52,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					QuaneRen.MP2003.Globals.UserPermission.PermissionObject.PriceLevel
 				);	
 
-			this.prcLevelTable = new DataTable( ChildBaseDamain.PrcLevelTableName );
+			this.prcLevelTable = new DataTable( this.PrcLevelTableName );
 		}
 		
 	#endregion
@@ -95,9 +95,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						"WHERE {1} = {2} AND " +
 						"{3} = 0",
 						SareaTableName,
-						ChildBaseDamain.SareaPrcLevelIdColumnName,
+						this.SareaPrcLevelIdColumnName,
 						prcLevelId.ToString(),
-						ChildBaseDamain.SareaDelflagColumnName
+						this.SareaDelflagColumnName
 					);
 
 				return Convert.ToInt32( this.dbManager.GetScalar(selectQuery) );
@@ -140,10 +140,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						"FROM {0} " +
 						"WHERE {1} = {2} AND " +
 						"{3} = 0",
-						ChildBaseDamain.PackPrcTableName,						
-						ChildBaseDamain.PackPrcPrcLevelIdColumnName,
+						this.PackPrcTableName,						
+						this.PackPrcPrcLevelIdColumnName,
 						prcLevelId.ToString(),
-						ChildBaseDamain.PackPrcDelflagColumnName
+						this.PackPrcDelflagColumnName
 					);
 					
 				return Convert.ToInt32( this.dbManager.GetScalar(selectQuery) );
@@ -199,17 +199,17 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						"{0}," +
 						"{1}," +
 						"{2}",
-						ChildBaseDamain.PrcLevelPrcLevelIdColumnName,						
-						ChildBaseDamain.PrcLevelPrcLevelNameColumnName,
-						ChildBaseDamain.PrcLevelPrcLevelKeyColumnName
+						this.PrcLevelPrcLevelIdColumnName,						
+						this.PrcLevelPrcLevelNameColumnName,
+						this.PrcLevelPrcLevelKeyColumnName
 					);
 
 				string orderBy = 
 					string.Format
 					(
 						"{0} = 0 ORDER BY {1}", 
-						ChildBaseDamain.PrcLevelDelflagColumnName, 
-						ChildBaseDamain.PrcLevelPrcLevelKeyColumnName
+						this.PrcLevelDelflagColumnName, 
+						this.PrcLevelPrcLevelKeyColumnName
 					);
 						
 				string query = 
@@ -217,13 +217,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					(
 						"SELECT {0} FROM {1} WHERE {2}", 
 						selectedColumns,						
-						ChildBaseDamain.PrcLevelTableName,
+						this.PrcLevelTableName,
 						orderBy
 					);
 			
 				this.prcLevelTable = this.dbManager.GetDir(query);						
 					
-				this.prcLevelTable.TableName = ChildBaseDamain.PrcLevelTableName;
+				this.prcLevelTable.TableName = this.PrcLevelTableName;
 			}
 			catch (Exception ex)
 			{
@@ -268,17 +268,17 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						"{0}," +
 						"{1}," +
 						"{2}",
-						ChildBaseDamain.PrcLevelPrcLevelIdColumnName,						
-						ChildBaseDamain.PrcLevelPrcLevelNameColumnName,
-						ChildBaseDamain.PrcLevelPrcLevelKeyColumnName
+						this.PrcLevelPrcLevelIdColumnName,						
+						this.PrcLevelPrcLevelNameColumnName,
+						this.PrcLevelPrcLevelKeyColumnName
 					);
 
 				string orderBy = 
 					string.Format
 					(
 						"{0} = 1 ORDER BY {1}", 
-						ChildBaseDamain.PrcLevelDelflagColumnName, 
-						ChildBaseDamain.PrcLevelPrcLevelKeyColumnName
+						this.PrcLevelDelflagColumnName, 
+						this.PrcLevelPrcLevelKeyColumnName
 					);
 						
 				string query = 
@@ -286,13 +286,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					(
 						"SELECT {0} FROM {1} WHERE {2}", 
 						selectedColumns,						
-						ChildBaseDamain.PrcLevelTableName,
+						this.PrcLevelTableName,
 						orderBy
 					);
 			
 				this.prcLevelTable = this.dbManager.GetDir(query);						
 					
-				this.prcLevelTable.TableName = ChildBaseDamain.PrcLevelTableName;
+				this.prcLevelTable.TableName = this.PrcLevelTableName;
 			}
 			catch (Exception ex)
 			{
@@ -337,13 +337,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						
 							rowToInsert = this.prcLevelTable.NewRow();						
 
-							rowToInsert[ChildBaseDamain.PrcLevelPrcLevelIdColumnName] = 
+							rowToInsert[this.PrcLevelPrcLevelIdColumnName] = 
 								changedRow.PRCLEVELID;
 
-							rowToInsert[ChildBaseDamain.PrcLevelPrcLevelNameColumnName] = 
+							rowToInsert[this.PrcLevelPrcLevelNameColumnName] = 
 								changedRow.PRCLEVELNAME;
 
-							rowToInsert[ChildBaseDamain.PrcLevelPrcLevelKeyColumnName] = 
+							rowToInsert[this.PrcLevelPrcLevelKeyColumnName] = 
 								changedRow.PRCLEVELKEY;
 
 							this.prcLevelTable.Rows.Add(rowToInsert);
@@ -357,7 +357,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 							short originalDelflagValue = 
 								(short)
 								changedRow
-								[ChildBaseDamain.PrcLevelDelflagColumnName,DataRowVersion.Original];
+								[this.PrcLevelDelflagColumnName,DataRowVersion.Original];
 					
 							short changedDelflagValue = changedRow.DELFLAG;			
 
@@ -371,10 +371,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 							{
 								if ( originalDelflagValue == 0 && changedDelflagValue == 0 )
 								{
-									rowToModify[ChildBaseDamain.PrcLevelPrcLevelNameColumnName] = 
+									rowToModify[this.PrcLevelPrcLevelNameColumnName] = 
 										changedRow.PRCLEVELNAME;
 
-									rowToModify[ChildBaseDamain.PrcLevelPrcLevelKeyColumnName] = 
+									rowToModify[this.PrcLevelPrcLevelKeyColumnName] = 
 										changedRow.PRCLEVELKEY;									
 
 									wasChanged = true;
@@ -412,7 +412,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get
 			{
-				return  ChildBaseDamain.PrcLevelPrcLevelIdColumnName;
+				return  this.PrcLevelPrcLevelIdColumnName;
 			}
 		}
 		
@@ -420,7 +420,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get 
 			{
-				return ChildBaseDamain.PrcLevelPrcLevelNameColumnName;
+				return this.PrcLevelPrcLevelNameColumnName;
 			}
 		}
 
@@ -428,7 +428,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get 
 			{
-				return ChildBaseDamain.PrcLevelPrcLevelKeyColumnName;
+				return this.PrcLevelPrcLevelKeyColumnName;
 			}
 		}
 
@@ -457,15 +457,15 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string whereClause =
 					string.Format
 					(
-						"{0} = {1} AND {2} = 0",	ChildBaseDamain.PrcLevelPrcLevelIdColumnName,
+						"{0} = {1} AND {2} = 0",	this.PrcLevelPrcLevelIdColumnName,
 													prcLevelId.ToString(),
-													ChildBaseDamain.PrcLevelDelflagColumnName
+													this.PrcLevelDelflagColumnName
 					);
 
 				deletedDataTemp = 
 					this.dbManager.GetDir
 					(	
-						ChildBaseDamain.SareaPrcTableName,
+						this.SareaPrcTableName,
 						whereClause,"","",false
 					);
 
@@ -476,13 +476,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				whereClause =
 					string.Format
 					(
-						"{0} = {1} AND {2} = 0",	ChildBaseDamain.SareaPrcLevelIdColumnName,
+						"{0} = {1} AND {2} = 0",	this.SareaPrcLevelIdColumnName,
 													prcLevelId.ToString(),
-													ChildBaseDamain.SareaDelflagColumnName
+													this.SareaDelflagColumnName
 					);
 
 				deletedDataTemp = 
-					this.dbManager.GetDir( ChildBaseDamain.SareaTableName,whereClause,"","",false );
+					this.dbManager.GetDir( this.SareaTableName,whereClause,"","",false );
 
 				this.mainDataSet.Merge(deletedDataTemp);
 
@@ -491,15 +491,15 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				whereClause =
 					string.Format
 					(
-						"{0} = {1} AND {2} = 0",	ChildBaseDamain.PrcLevelPrcLevelIdColumnName,
+						"{0} = {1} AND {2} = 0",	this.PrcLevelPrcLevelIdColumnName,
 													prcLevelId.ToString(),
-													ChildBaseDamain.PrcLevelDelflagColumnName
+													this.PrcLevelDelflagColumnName
 					);
 
 				deletedDataTemp = 
 					this.dbManager.GetDir
 					(	
-						ChildBaseDamain.PrcLevelTableName,
+						this.PrcLevelTableName,
 						whereClause,"","",false
 					);			
 		
@@ -558,15 +558,15 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string whereClause =
 					string.Format
 					(
-						"{0} = {1} AND {2} = 1",	ChildBaseDamain.PrcLevelPrcLevelIdColumnName,
+						"{0} = {1} AND {2} = 1",	this.PrcLevelPrcLevelIdColumnName,
 													prcLevelId.ToString(),
-													ChildBaseDamain.PrcLevelDelflagColumnName
+													this.PrcLevelDelflagColumnName
 					);
 
 				restoredDataTemp = 
 					this.dbManager.GetDir
 					(	
-						ChildBaseDamain.PrcLevelTableName,
+						this.PrcLevelTableName,
 						whereClause,"","",false
 					);				
 

@@ -52,7 +52,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					QuaneRen.MP2003.Globals.UserPermission.PermissionObject.StringConstant
 				);	
 
-			this.stringsTable = new DataTable( ChildBaseDamain.StringsTableName );
+			this.stringsTable = new DataTable( this.StringsTableName );
 		}
 		
 	#endregion
@@ -82,10 +82,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						"FROM {0} " +	
 						"WHERE {1} = {2} AND " +	
 							  "{3} = 0", 
-						ChildBaseDamain.StrPropertyTableName,							
-						ChildBaseDamain.StrPropertyStringIdColumnName,
+						this.StrPropertyTableName,							
+						this.StrPropertyStringIdColumnName,
 						stringId, 
-						ChildBaseDamain.StrPropertyDelflagColumnName
+						this.StrPropertyDelflagColumnName
 					);
 
 				return Convert.ToInt32( this.dbManager.GetScalar(selectQuery) );
@@ -144,7 +144,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						string.Format
 						(
 							"{0} = {1}",
-							ChildBaseDamain.StringsDelflagColumnName, 
+							this.StringsDelflagColumnName, 
 							loadDeletedRecordsFlag.ToString()
 						);				
 				}
@@ -154,9 +154,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						string.Format
 						(
 							"{0} = {1} AND {2} LIKE '{3}%'",
-							ChildBaseDamain.StringsDelflagColumnName,
+							this.StringsDelflagColumnName,
 							loadDeletedRecordsFlag.ToString(),
-							ChildBaseDamain.StringsStringNameColumnName,
+							this.StringsStringNameColumnName,
 							nameChars
 						);				
 				}				
@@ -165,7 +165,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					string.Format
 					(
 						"SELECT COUNT(*) FROM {0} WHERE {1}",
-						ChildBaseDamain.StringsTableName,
+						this.StringsTableName,
 						filter						
 					);					
 
@@ -239,9 +239,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					string.Format
 					(
 						"{0},{1},{2}",
-						ChildBaseDamain.StringsStringIdColumnName,
-						ChildBaseDamain.StringsStringValueColumnName,
-						ChildBaseDamain.StringsStringNameColumnName						
+						this.StringsStringIdColumnName,
+						this.StringsStringValueColumnName,
+						this.StringsStringNameColumnName						
 					);
 
 				int loadDeletedRecordsFlag;
@@ -260,7 +260,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						string.Format
 						(
 							"{0} = {1}",
-							ChildBaseDamain.StringsDelflagColumnName, 
+							this.StringsDelflagColumnName, 
 							loadDeletedRecordsFlag.ToString()
 						);				
 				}
@@ -270,9 +270,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						string.Format
 						(
 							"{0} = {1} AND {2} LIKE '{3}%'",
-							ChildBaseDamain.StringsDelflagColumnName,
+							this.StringsDelflagColumnName,
 							loadDeletedRecordsFlag.ToString(),
-							ChildBaseDamain.StringsStringNameColumnName,
+							this.StringsStringNameColumnName,
 							nameChars
 						);				
 				}				
@@ -283,7 +283,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						"SELECT {1} FROM {2} WHERE {3}",
 						quantity.ToString(),
 						colums, 
-						ChildBaseDamain.StringsTableName,
+						this.StringsTableName,
 						filter						
 					);				
 					
@@ -333,13 +333,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						
 							rowToInsert = this.stringsTable.NewRow();						
 
-							rowToInsert[ChildBaseDamain.StringsStringIdColumnName] = 
+							rowToInsert[this.StringsStringIdColumnName] = 
 								changedRow.STRINGID;
 
-							rowToInsert[ChildBaseDamain.StringsStringNameColumnName] = 
+							rowToInsert[this.StringsStringNameColumnName] = 
 								changedRow.STRINGNAME;
 
-							rowToInsert[ChildBaseDamain.StringsStringValueColumnName] = 
+							rowToInsert[this.StringsStringValueColumnName] = 
 								changedRow.STRINGVALUE;
 
 							this.stringsTable.Rows.Add(rowToInsert);
@@ -353,7 +353,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 							short originalDelflagValue = 
 								(short)
 								changedRow
-								[ChildBaseDamain.StringsDelflagColumnName,DataRowVersion.Original];
+								[this.StringsDelflagColumnName,DataRowVersion.Original];
 					
 							short changedDelflagValue = changedRow.DELFLAG;
 							
@@ -364,10 +364,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 							{
 								if ( rowToModify != null ) 
 								{
-									rowToModify[ChildBaseDamain.StringsStringNameColumnName] = 
+									rowToModify[this.StringsStringNameColumnName] = 
 										changedRow.STRINGNAME;
 
-									rowToModify[ChildBaseDamain.StringsStringValueColumnName] = 
+									rowToModify[this.StringsStringValueColumnName] = 
 										changedRow.STRINGVALUE;												
 
 									wasChanged = true;
@@ -414,7 +414,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get
 			{
-				return ChildBaseDamain.StringsStringIdColumnName;
+				return this.StringsStringIdColumnName;
 			}
 		}
 
@@ -425,7 +425,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get
 			{
-				return ChildBaseDamain.StringsStringValueColumnName;
+				return this.StringsStringValueColumnName;
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get 
 			{
-				return ChildBaseDamain.StringsStringNameColumnName;
+				return this.StringsStringNameColumnName;
 			}
 		}
 		
@@ -465,13 +465,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string whereClause =
 					string.Format
 					(
-						"{0} = {1} AND {2} = 0",	ChildBaseDamain.StringsStringIdColumnName,
+						"{0} = {1} AND {2} = 0",	this.StringsStringIdColumnName,
 													stringId.ToString(),
-													ChildBaseDamain.StringsDelflagColumnName
+													this.StringsDelflagColumnName
 					);
 
 				deletedDataTemp = 
-					this.dbManager.GetDir( ChildBaseDamain.StringsTableName, whereClause, "", "", false);
+					this.dbManager.GetDir( this.StringsTableName, whereClause, "", "", false);
 
 				if ( deletedDataTemp.Rows.Count == 0 ) return;
 
@@ -524,13 +524,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string whereClause =
 					string.Format
 					(
-						"{0} = {1} AND {2} = 1",	ChildBaseDamain.StringsStringIdColumnName,
+						"{0} = {1} AND {2} = 1",	this.StringsStringIdColumnName,
 													stringId.ToString(),
-													ChildBaseDamain.StringsDelflagColumnName
+													this.StringsDelflagColumnName
 					);
 
 				restoredDataTemp = 
-					this.dbManager.GetDir( ChildBaseDamain.StringsTableName, whereClause, "", "", false);
+					this.dbManager.GetDir( this.StringsTableName, whereClause, "", "", false);
 
 				if ( restoredDataTemp.Rows.Count == 0 ) return;
 
@@ -620,7 +620,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 			this.stringsTable = this.dbManager.GetDir(query, topCount);
 
-			this.stringsTable.TableName = ChildBaseDamain.StringsTableName;
+			this.stringsTable.TableName = this.StringsTableName;
 			
 			return this.stringsTable.Rows.Count;
 		}

@@ -99,14 +99,14 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string whereClause =
 					string.Format
 					(
-						"{0} = {1}", ChildBaseDamain.PrcLevelPrcLevelIdColumnName,
+						"{0} = {1}", this.PrcLevelPrcLevelIdColumnName,
 						prcLevelId.ToString()
 					);
 
 				loadedDataTemp = 
 					this.dbManager.GetDir
 					(	
-						ChildBaseDamain.PrcLevelTableName,
+						this.PrcLevelTableName,
 						whereClause, "", "", false
 					);							
 
@@ -161,7 +161,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get
 			{
-				return ChildBaseDamain.PrcLevelPrcLevelIdColumnName;		
+				return this.PrcLevelPrcLevelIdColumnName;		
 			}
 		}
 		
@@ -169,7 +169,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get 
 			{		
-				return ChildBaseDamain.PrcLevelPrcLevelNameColumnName;
+				return this.PrcLevelPrcLevelNameColumnName;
 			}
 		}
 
@@ -177,7 +177,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get 
 			{
-				return ChildBaseDamain.PrcLevelPrcLevelKeyColumnName;
+				return this.PrcLevelPrcLevelKeyColumnName;
 			}
 		}
 
@@ -212,8 +212,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				addedRow.PRCLEVELID = 
 					this.dbManager.GetLatestPrimatyKey
 					(	
-						ChildBaseDamain.PrcLevelTableName,
-						ChildBaseDamain.PrcLevelPrcLevelIdColumnName
+						this.PrcLevelTableName,
+						this.PrcLevelPrcLevelIdColumnName
 					);
 
 				addedRow.PRCLEVELNAME = prcLevelName;

@@ -232,9 +232,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					{
 						case DataRowState.Added :
 							newArtRow = artTable.NewRow();
-							newArtRow[SDeptFormArtChildDomain.ArtArtIdColumnName] = artRow.ARTID;
-							newArtRow[SDeptFormArtChildDomain.ArtArtCodeColumnName] = artRow.ARTCODE;
-							newArtRow[SDeptFormArtChildDomain.ArtArtNameColumnName] = artRow.ARTNAME;
+							newArtRow[this.ArtArtIdColumnName] = artRow.ARTID;
+							newArtRow[this.ArtArtCodeColumnName] = artRow.ARTCODE;
+							newArtRow[this.ArtArtNameColumnName] = artRow.ARTNAME;
 							artTable.Rows.Add(newArtRow);
 							rez = true;
 							break;
@@ -247,8 +247,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 								//Пользователь данного клиента мог модифицировать запись...
 								if( artRow.DELFLAG == RecordDBDomain.NotDeleted )
 								{
-									modifyArtRow[SDeptFormArtChildDomain.ArtArtCodeColumnName] = artRow.ARTCODE;
-									modifyArtRow[SDeptFormArtChildDomain.ArtArtNameColumnName] = artRow.ARTNAME;
+									modifyArtRow[this.ArtArtCodeColumnName] = artRow.ARTCODE;
+									modifyArtRow[this.ArtArtNameColumnName] = artRow.ARTNAME;
 								}
 								//Пользователь данного клиента мог удалить запись...
 								else

@@ -69,9 +69,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					( "{0}.{2},{0}.{3},{0}.{4},{1}.{5},{1}.{6},{1}.{7}"
 					, ArtTableName
 					, ArtSDeptTableName
-					, SDeptFormArtChildDomain.ArtArtIdColumnName
-					, SDeptFormArtChildDomain.ArtArtCodeColumnName
-					, SDeptFormArtChildDomain.ArtArtNameColumnName
+					, this.ArtArtIdColumnName
+					, this.ArtArtCodeColumnName
+					, this.ArtArtNameColumnName
 					, ArtSDeptKeyIdColumnName
 					, ArtSDeptArtNumColumnName
 					, ArtSDeptPackShelfLifeColumnName
@@ -84,7 +84,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					, ArtDelflagColumnName
 					, RecordDBDomain.NotDeleted
 					, ArtSDeptTableName
-					, SDeptFormArtChildDomain.ArtArtIdColumnName
+					, this.ArtArtIdColumnName
 					, ArtSDeptArtIdColumnName
 					);
 
@@ -542,7 +542,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			string artsCondition = string.Empty;
 			char comma = ',';
 			//Создать таблицу для записей о связи...
-			DataTable artsSDepsTable = new DataTable(SDeptFormArtSDeptChildDomain.ArtSDeptTableName);
+			DataTable artsSDepsTable = new DataTable(this.ArtSDeptTableName);
 
 			//Для более эффективного использования памяти формируем запрос к БД
 			//порциями, по 25 записей... (число эмпирическое)
@@ -556,12 +556,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 					string commandText = string.Format
 						( "SELECT * FROM {0} WHERE {0}.{1} = {2} AND {0}.{3} IN({4}) AND {0}.{5} = {6}"
-						, SDeptFormArtSDeptChildDomain.ArtSDeptTableName
-						, SDeptFormArtSDeptChildDomain.ArtSDeptDelflagColumnName
+						, this.ArtSDeptTableName
+						, this.ArtSDeptDelflagColumnName
 						, RecordDBDomain.NotDeleted
-						, SDeptFormArtSDeptChildDomain.ArtSDeptArtIdColumnName
+						, this.ArtSDeptArtIdColumnName
 						, artsCondition
-						, SDeptFormArtSDeptChildDomain.ArtSDeptSDeptIdColumnName
+						, this.ArtSDeptSDeptIdColumnName
 						, sDeptId.ToString()
 						);
 

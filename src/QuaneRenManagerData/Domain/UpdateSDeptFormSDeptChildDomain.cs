@@ -44,11 +44,11 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				sDeptName = sDeptName.Replace("'", "''");
 				string whereCondition = string.Format
 					( "{0} = '{1}'"
-					, SDeptFormSDeptChildDomain.SDeptSDeptNameColumnName
+					, this.SDeptSDeptNameColumnName
 					, sDeptName
 					);
 				sDeptTable = this.dbManager.GetDir
-					( SDeptFormSDeptChildDomain.SDeptTableName
+					( this.SDeptTableName
 					, whereCondition
 					, ""
 					, ""
@@ -58,10 +58,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				{
 					DataRow sDeptRow = sDeptTable.Rows[0];
 					sDeptInfo = new SDeptInfo();
-					sDeptInfo.SDeptId = (int)sDeptRow[SDeptFormSDeptChildDomain.SDeptSDeptIdColumnName];
-					sDeptInfo.SAreaId = (int)sDeptRow[SDeptFormSDeptChildDomain.SDeptSareaIdColumnName];
-					sDeptInfo.SDeptName = (string)sDeptRow[SDeptFormSDeptChildDomain.SDeptSDeptNameColumnName];
-					sDeptInfo.Delflag = ((short)sDeptRow[SDeptFormSDeptChildDomain.SDeptDelflagColumnName] == RecordDBDomain.Deleted);
+					sDeptInfo.SDeptId = (int)sDeptRow[this.SDeptSDeptIdColumnName];
+					sDeptInfo.SAreaId = (int)sDeptRow[this.SDeptSareaIdColumnName];
+					sDeptInfo.SDeptName = (string)sDeptRow[this.SDeptSDeptNameColumnName];
+					sDeptInfo.Delflag = ((short)sDeptRow[this.SDeptDelflagColumnName] == RecordDBDomain.Deleted);
 				}
 
 				return sDeptInfo;

@@ -23,7 +23,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			: base(mainDataSet)
 		{
 			this.dbManager = dbManager;
-			this.saUserProfileTable = new DataTable(ChildBaseDamain.SaUserProfileTableName);
+			this.saUserProfileTable = new DataTable(this.SaUserProfileTableName);
 		}
 
 		#endregion
@@ -55,7 +55,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string command = string.Format("SELECT {0} FROM {1} WHERE {2}", fields, SaUserProfileTableName, cond);
 
 				this.saUserProfileTable = dbManager.GetDir(command);
-				this.saUserProfileTable.TableName = ChildBaseDamain.SaUserTableName;
+				this.saUserProfileTable.TableName = this.SaUserTableName;
 			}
 			catch (Exception e)
 			{

@@ -159,7 +159,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		private DataTable Fill(string sql, string tableName)
 		{
 			DataTable table = new DataTable(tableName.ToUpperInvariant());
-			using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(CreateCommand(sql)))
+			using (NpgsqlCommand command = CreateCommand(sql))
+			using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(command))
 			{
 				adapter.Fill(table);
 			}

@@ -25,7 +25,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{	
 			this.dbManager = dbManager;
 			this.permissions = new Permissions(userPermissions, PermissionObject.SA_TOOLS);
-			this.saUserTable = new DataTable(ChildBaseDamain.SaUserTableName);
+			this.saUserTable = new DataTable(this.SaUserTableName);
 		}
 
 		ISaUserFormShowSaUserDomain ISaUserFormSaUserDomain.IShow
@@ -67,7 +67,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string command = string.Format("SELECT {0} FROM {1} WHERE {2}", fields, SaUserTableName, cond);
 
 				this.saUserTable = dbManager.GetDir(command);
-				this.saUserTable.TableName = ChildBaseDamain.SaUserTableName;
+				this.saUserTable.TableName = this.SaUserTableName;
 			}
 			catch (Exception e)
 			{
@@ -94,7 +94,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string command = string.Format("SELECT {0} FROM {1} WHERE {2}", fields, SaUserTableName, cond);
 
 				this.saUserTable = dbManager.GetDir(command);
-				this.saUserTable.TableName = ChildBaseDamain.SaUserTableName;
+				this.saUserTable.TableName = this.SaUserTableName;
 			}
 			catch (Exception e)
 			{
@@ -220,7 +220,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				SendInfoEventToInterface(DomainResourceManager.GetString(2200));
 
 				string cond = string.Format("{0} = {1} AND {2} = 0", SaUserSaUserIdColumnName, saUserId.ToString(), SaUserDelflagColumnName);
-				t = dbManager.GetDir(ChildBaseDamain.SaUserTableName, cond, "", "", false);
+				t = dbManager.GetDir(this.SaUserTableName, cond, "", "", false);
 				if (t.Rows.Count == 0)
 				{
 					return;

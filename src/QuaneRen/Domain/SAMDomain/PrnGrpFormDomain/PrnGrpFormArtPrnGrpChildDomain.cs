@@ -113,7 +113,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 						if (rowState == DataRowState.Modified)
 						{
-							dataRow = artPrnGrpTable.Rows.Find(new object [] {artRow.ARTID});
+							dataRow = this.artPrnGrpTable.Rows.Find(new object [] {artRow.ARTID});
 
 							if (dataRow != null)
 							{
