@@ -46,7 +46,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					unitInfo.UnitId = (int)unitDataRow[this.UnitUnitIdColumnName];
 					unitInfo.UnitName = (string)unitDataRow[this.UnitUnitNameColumnName];
 					unitInfo.Delflag = (short)unitDataRow[this.UnitDelflagColumnName] == 1;
-					unitInfo.UnitFullName = unitDataRow.IsNull(this.UnitUnitNameColumnName)?null:(string)unitDataRow[this.UnitUnitNameColumnName];
+					unitInfo.UnitFullName = unitDataRow.IsNull(this.mainDataSet.UNIT.UNITFULLNAMEColumn.ColumnName)?null:(string)unitDataRow[this.mainDataSet.UNIT.UNITFULLNAMEColumn.ColumnName];
 				}
 				else
 				{
