@@ -49,5 +49,56 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 				Assert.True(manager.Login("admin"));
 			}
 		}
+
+		[Fact]
+		public void DisableDeleteAndRestoreUserAndProfile()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			IUpdateSaUserProfileFormSaUserProfileDomain profile = manager.UpdateSaUserProfileFormDomain.ISaUserProfile;
+			int profileId = profile.IAdd.GetLatestPrimaryKey();
+			profile.IAdd.Add(profileId, "people profile del");
+			manager.UpdateSaUserProfileFormDomain.Save();
+			IUpdateSaUserFormDomain userForm = manager.SaUserFormDomain.IUpdateSaUserFormDomain;
+			userForm.ISaUser.IAdd.Add(profileId, "people user del", "people pass del", false, true);
+			userForm.Save();
+			int userId = userForm.ISaUser.GetSaUserInfoBySaUserPassword("people pass del").SaUserId;
+
+			userForm.ISaUser.IShow.LoadRecordIntoDataSet(userId);
+			Assert.True(userForm.ISaUser.IShow.Source.UserSareaControl);
+			userForm.ISaUser.IModify.Modify(userId, profileId, "people user del", "people pass del", true, false);
+			userForm.Save();
+			Assert.False(manager.Login("people pass del"));
+			Assert.True(manager.Login("admin"));
+
+			ISaUserProfileFormSaUserProfileDomain profileList = manager.SaUserProfileFormDomain.ISaUserProfile;
+			Assert.Equal(1, profileList.GetNumberNotDeletedSaUserRecords(profileId));
+			ISaUserFormSaUserDomain userList = manager.SaUserFormDomain.ISaUser;
+			userList.IDelete.Delete(userId);
+			manager.SaUserFormDomain.Save();
+			Assert.Equal(0, profileList.GetNumberNotDeletedSaUserRecords(profileId));
+			userList.IShow.LoadDeletedData();
+			Assert.Single(userList.IShow.Source.Select(userList.IShow.SaUserIdColumnName + " = " + userId));
+			userList.IShow.LoadNotDeletedData();
+			Assert.Empty(userList.IShow.Source.Select(userList.IShow.SaUserIdColumnName + " = " + userId));
+
+			profileList.IDelete.Delete(profileId);
+			manager.SaUserProfileFormDomain.Save();
+			profileList.IShow.LoadDeletedData();
+			Assert.Single(profileList.IShow.Source.Select(profileList.IShow.SaUserProfileIdColumnName + " = " + profileId));
+			profileList.IRestore.Restore(profileId);
+			manager.SaUserProfileFormDomain.Save();
+			userForm.ISaUser.IShow.LoadRecordIntoDataSet(userId);
+			userForm.ISaUser.IRestore.Restore(userId, profileId, "people user del", "people pass del", false, false);
+			userForm.Save();
+			Assert.Equal("0 0 0", DataBase.Read("SELECT U.DELFLAG || ' ' || U.SAUSERDISABLED || ' ' || P.DELFLAG FROM SAUSER U JOIN SAUSERPROFILE P ON P.SAUSERPROFILEID = U.SAUSERPROFILEID WHERE U.SAUSERID = " + userId).Rows[0][0]);
+			try
+			{
+				Assert.True(manager.Login("people pass del"));
+			}
+			finally
+			{
+				Assert.True(manager.Login("admin"));
+			}
+		}
 	}
 }
