@@ -8,5 +8,11 @@ dotnet build SAManager.slnx -c Release
 if [ -n "${SAMANAGER_RECREATE_DB:-1}" ] && command -v psql >/dev/null; then
 	su postgres -c "psql -q -c 'DROP DATABASE IF EXISTS samanager_test' -c 'CREATE DATABASE samanager_test OWNER samanager'"
 fi
+set +e
 mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-	tests/bin/Release/net48/SAManager.Domain.Tests.dll -noshadow "$@"
+	tests/bin/Release/net48/SAManager.Domain.Tests.dll -noshadow "$@" | tee /tmp/samanager-tests.log
+rc=${PIPESTATUS[0]}
+# the plain closing line: N passed, N failed
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' /tmp/samanager-tests.log |
+	awk '{ print $1 - $2 - $3 - $4 " passed, " $2 + $3 " failed, " $4 " skipped" }'
+exit $rc

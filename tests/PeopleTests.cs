@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
+using QuaneRen.MP2003.Globals.CashDesk;
 using QuaneRen.MP2003.Globals.UserPermission;
 using Xunit;
 
@@ -99,6 +100,60 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			{
 				Assert.True(manager.Login("admin"));
 			}
+		}
+	}
+
+	public class CashierTests
+	{
+		static int NewSarea(string name)
+		{
+			DBManager db = DBManager.GetInstance();
+			int sareaId = db.GetLatestPrimatyKey("SAREA", "SAREAID");
+			db.ExecuteNonQuery(string.Format("INSERT INTO SAREA (SAREAID, SAREANAME, DELFLAG, UPDATENUM) VALUES ({0}, '{1}', 0, 0)", sareaId, name));
+			return sareaId;
+		}
+
+		[Fact]
+		public void GroupWithPrivilegesAndCashierWithSalesArea()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			int sareaId = NewSarea("people sarea");
+			IUpdateCashierGrpFormDomain grpForm = manager.CashierGrpFormDomain.IUpdateCashierGrpFormDomain;
+			int grpId = grpForm.ICashierGrpDomain.IAddDomain.GetNewCashierGrpId();
+			grpForm.ICashierGrpDomain.IAddDomain.Add(grpId, "people grp", false);
+			grpForm.ICashierPvgDomain.IUpdateDomain.Update(grpId, CashierPermissions.OpenShift, true);
+			grpForm.ICashierPvgDomain.IUpdateDomain.Update(grpId, CashierPermissions.ZReport, false);
+			grpForm.Save();
+			grpForm.ICashierGrpDomain.IShowDomain.LoadRecordIntoDataSet(grpId);
+			grpForm.ICashierGrpDomain.IModifyDomain.Modify(grpId, "people grp 2", true);
+			grpForm.ICashierPvgDomain.IShowDomain.LoadDataIntoDataSet(grpId);
+			grpForm.ICashierPvgDomain.IUpdateDomain.Update(grpId, CashierPermissions.ZReport, true);
+			grpForm.Save();
+			Assert.True(grpForm.ICashierGrpDomain.GetCashierGrpInfo("people grp 2").CashierGrpDisabled);
+			Assert.Equal(2L, DataBase.Read("SELECT COUNT(*) FROM CASHIERPVG WHERE CASHIERPVGVALUE = 1 AND DELFLAG = 0 AND CASHIERGRPID = " + grpId).Rows[0][0]);
+
+			IUpdateCashierFormDomain cashierForm = manager.CashierFormDomain.IUpdateCashierFormDomain;
+			IUpdateCashierFormShowCashierGrpDomain grps = cashierForm.ICashierGrpDomain.IShowDomain;
+			grps.LoadNotDeletedData();
+			Assert.Single(grps.Source.Select(grps.CashierGrpIdColumnName + " = " + grpId));
+			IUpdateCashierFormShowSareaDomain sareas = cashierForm.ISareaDomain.IShow;
+			sareas.LoadNotDeletedData();
+			Assert.Single(sareas.Source.Select(sareas.SareaIdColumnName + " = " + sareaId));
+			int cashierId = cashierForm.ICashierDomain.IAddDomain.GetNewCashierId();
+			cashierForm.ICashierDomain.IAddDomain.Add(cashierId, grpId, "people key", "people cashier", false, true);
+			cashierForm.ISareaCashierDomain.IAdd.Add(sareaId, cashierId);
+			cashierForm.Save();
+			Assert.Equal(cashierId, cashierForm.ICashierDomain.GetCashierInfoByCashierKey("people key").CashierId);
+			Assert.Equal(1L, DataBase.Read(string.Format("SELECT COUNT(*) FROM SAREACASHIER WHERE DELFLAG = 0 AND SAREAID = {0} AND CASHIERID = {1}", sareaId, cashierId)).Rows[0][0]);
+
+			cashierForm.ICashierDomain.IShowDomain.LoadRecordIntoDataSet(cashierId);
+			cashierForm.ICashierDomain.IModifyDomain.Modify(cashierId, grpId, "people key", "people cashier 2", false, true);
+			cashierForm.Save();
+			ICashierFormShowCashierDomain cashiers = manager.CashierFormDomain.ICashier.IShow;
+			cashiers.LoadNotDeletedData();
+			DataRow listed = cashiers.Source.Rows.Find(cashierId);
+			Assert.Equal("people cashier 2", listed[cashiers.CashierNameColumnName]);
+			Assert.Equal("people grp 2", listed[cashiers.CashierGrpNameColumnName]);
 		}
 	}
 }

@@ -24,5 +24,16 @@ namespace QuaneRen.MP2003.SAManager.Domain.Objects
 		}
 
 		#endregion > Properties <
+
+		public override bool Equals(object obj)
+		{
+			Warehouse other = obj as Warehouse;
+			return other != null && other.id == id;
+		}
+
+		public override int GetHashCode()
+		{
+			return id;
+		}
 	}
 }
