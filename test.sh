@@ -9,7 +9,10 @@ if [ -n "${SAMANAGER_RECREATE_DB:-1}" ] && command -v psql >/dev/null; then
 	su postgres -c "psql -q -c 'DROP DATABASE IF EXISTS samanager_test' -c 'CREATE DATABASE samanager_test OWNER samanager'"
 fi
 set +e
-mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+# Mono's Windows Forms needs an X display for the grid control's test
+display=""
+[ -z "$DISPLAY" ] && command -v xvfb-run >/dev/null && display="xvfb-run -a"
+$display mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
 	tests/bin/Release/net48/SAManager.Domain.Tests.dll -noshadow "$@" | tee /tmp/samanager-tests.log
 rc=${PIPESTATUS[0]}
 # the plain closing line: N passed, N failed

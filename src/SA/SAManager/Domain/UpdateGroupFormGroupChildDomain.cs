@@ -463,7 +463,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				LoadParentGrpRecordsIntoMainDataSet(parentGrpId);
 			}
 
-			mainDataSet.Merge(grpTable);
+			mainDataSet.Merge(grpTable, true, MissingSchemaAction.Add);
 			
 		}
 	}

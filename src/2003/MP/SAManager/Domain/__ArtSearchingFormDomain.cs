@@ -434,6 +434,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				ExbarcExbarcBodyColumnName, likePattern
 				);
 
+			if(selectType == SelectType.COUNT)
+				return string.Format("SELECT COUNT(*) FROM (SELECT {0} FROM {1} {2} UNION SELECT {0} FROM {1} {3}) {1}", ArtArtIdColumnName, ArtTableName, wherePart1, wherePart2);
 			return string.Format("{0} {1} UNION {0} {2}", selectPart, wherePart1, wherePart2);
 		}
 		#endregion Создатель запроса
@@ -493,8 +495,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					// передать обработку символа
 					result += ProcessSymbol(filterText[i], symbolIsLast);
 				}
-				// сделать символ экранирования служебным в SQL Server
-				result += string.Format("{0}{1}{1}{1}", escapeChar, escapeChar);
 
 				return result;
 			}

@@ -216,14 +216,11 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
             string[] discTimePeriodBoundaries = discTime.Split(',');
 
-            if (discTimePeriodBoundaries.Length == 0 || discTimePeriodBoundaries.Length > 2)
+            if (discTimePeriodBoundaries.Length != 2)
             {
                 string message = DomainResourceManager.GetString(2955);
                 throw new DiscDataConverterException(message);
             }
-
-            System.DateTime startTime = DateTime.ParseExact(discTimePeriodBoundaries[0], "HHmm", null);
-            System.DateTime endTime = DateTime.ParseExact(discTimePeriodBoundaries[1], "HHmm", null);
 
             return new DiscTime(GetDiscTimeBoundValue(discTimePeriodBoundaries[0]), GetDiscTimeBoundValue(discTimePeriodBoundaries[1]));
         }
@@ -284,7 +281,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
                     string[] discDatesPeriodBoundaries = discDates.Split(',');
 
-                    if (discDatesPeriodBoundaries.Length == 0 || discDatesPeriodBoundaries.Length > 2)
+                    if (discDatesPeriodBoundaries.Length != 2)
                     {
                         string message = DomainResourceManager.GetString(2957);
                         throw new DiscDataConverterException(message);
