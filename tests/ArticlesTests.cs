@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Xunit;
 
 namespace QuaneRen.MP2003.SAManager.Domain.Tests
@@ -46,7 +47,8 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			IUnitFormShowUnitDomain show = form.IUnitDomain.IShowDomain;
 			show.LoadNotDeletedData(1000);
 			int updates = 0;
-			form.IUnitDomain.InterfaceNeedToUpdateSource += delegate { updates++; show.UpdateSource(); };
+			System.Windows.Forms.MethodInvoker reload = delegate { updates++; show.UpdateSource(); };
+			form.IUnitDomain.InterfaceNeedToUpdateSource += reload;
 			form.IUpdateUnitFormDomain.IUnitDomain.IAddDomain.Add("articles piece", null);
 			form.IUpdateUnitFormDomain.Save();
 			Assert.Equal(1, updates);
@@ -61,6 +63,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 
 			form.IUnitDomain.IDeleteDomain.Delete(unitId);
 			form.Save();
+			form.IUnitDomain.InterfaceNeedToUpdateSource -= reload;
 			Assert.Empty(show.Source.Select(show.UnitNameColumnName + " = 'articles piece'"));
 			Assert.True(form.IUnitDomain.IPermissions.MayDelete);
 		}
@@ -108,6 +111,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(1, list.GetQuantityNotDeletedPackRecords(found.TareId));
 		}
 	}
+
 	public class BarcTests
 	{
 		[Fact]
@@ -136,9 +140,11 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			list.IShow.LoadNotDeletedData();
 			Assert.NotNull(list.IShow.Source.Rows.Find(info.BarcId));
 			int updates = 0;
-			list.InterfaceNeedToUpdateSource += delegate { updates++; list.IShow.UpdateSource(); };
+			System.Windows.Forms.MethodInvoker reload = delegate { updates++; list.IShow.UpdateSource(); };
+			list.InterfaceNeedToUpdateSource += reload;
 			list.IDelete.Delete(info.BarcId);
 			form.Save();
+			list.InterfaceNeedToUpdateSource -= reload;
 			Assert.Equal(1, updates);
 			Assert.Null(list.IShow.Source.Rows.Find(info.BarcId));
 			list.IShow.LoadDeletedData();
@@ -173,13 +179,16 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(-9401, sareas.Source.Rows[0][sareas.SareaIdColumnName]);
 
 			int updates = 0;
-			manager.ParentFormDomain.IFirmDomain.InterfaceNeedToUpdateSource += delegate { updates++; firms.UpdateSource(); };
+			System.Windows.Forms.MethodInvoker reload = delegate { updates++; firms.UpdateSource(); };
+			manager.ParentFormDomain.IFirmDomain.InterfaceNeedToUpdateSource += reload;
 			manager.FirmFormDomain.IFirmDomain.IDelete.Delete(-9401);
 			manager.FirmFormDomain.Save();
+			manager.ParentFormDomain.IFirmDomain.InterfaceNeedToUpdateSource -= reload;
 			Assert.Equal(1, updates);
 			Assert.Null(firms.Source.Rows.Find(-9401));
 		}
 	}
+
 	public class NomenclatureTests
 	{
 		static int AddGroup(INomenclatureFormDomain form, string name, int? parentId)
@@ -258,6 +267,54 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		}
 
 		[Fact]
+		public void PriceLevelsPacksAndPickLists()
+		{
+			INomenclatureFormDomain form = DataBase.LoggedIn().NomenclatureFormDomain;
+			DBManager db = DBManager.GetInstance();
+			db.ExecuteNonQuery("INSERT INTO PRCLEVEL (PRCLEVELID, PRCLEVELKEY, PRCLEVELNAME, DELFLAG) VALUES (-9511, 1, 'articles retail', 0), (-9512, 2, 'articles wholesale', 0)");
+			db.ExecuteNonQuery("INSERT INTO SAREAPRC (SAREAID, PRCLEVELID, DELFLAG) VALUES (-9511, -9511, 0), (-9511, -9512, 1)");
+			db.ExecuteNonQuery("INSERT INTO TAXGRP (TAXGRPID, TAXGRPNAME, TAXGRPRATE, TAXGRPTYPE, DELFLAG) VALUES (-9511, 'articles vat', 20, 1, 0)");
+			db.ExecuteNonQuery("INSERT INTO MODGRP (MODGRPID, MODGRPNAME, DELFLAG) VALUES (-9511, 'articles sauces', 0)");
+			db.ExecuteNonQuery("INSERT INTO OFFER (OFFERID, OFFERNAME, OFFERAUTOASSIGN, OFFERMANUAL, DELFLAG) VALUES (-9511, 'articles offer', 1, 0, 0)");
+			int grp = AddGroup(form, "articles priced", null);
+			int priced = AddArt(form, 910151, "articles priced art", grp);
+			int unpriced = AddArt(form, 910152, "articles unpriced art", grp);
+			db.ExecuteNonQuery("INSERT INTO PACK (PACKID, ARTID, PACKNAME, ISDEFAULT, UNITID, DELFLAG) VALUES (-9511, " + priced + ", 'articles box', 1, 1, 0), (-9512, " + unpriced + ", 'articles bag', 1, 1, 0)");
+			db.ExecuteNonQuery("INSERT INTO PACKPRC (PACKID, PRCLEVELID, PACKPRICE, DELFLAG) VALUES (-9511, -9511, 99.90, 0), (-9512, -9511, 0, 0)");
+
+			INomenclatureFormShowPrclevelDomain levels = form.IPrcLevelDomain.IShowDomain;
+			levels.LoadData(-9511);
+			Assert.Equal("articles retail", Assert.Single(levels.Source.Rows.Cast<DataRow>())[levels.PrclevelNameColumnName]);
+			INomenclatureFormShowPackDomain packs = form.IPackDomain.IShowDomain;
+			packs.LoadData(priced, -9511);
+			Assert.Equal(99.90m, Assert.Single(packs.Source.Rows.Cast<DataRow>())[packs.PackPrcPackPriceColumnName]);
+			Assert.Equal(-9511, form.IPackDomain.GetPackIdByArtId(priced));
+			form.IArtDomain.IShowDomain.LoadData(-9511, grp, false);
+			Assert.Equal(unpriced, Assert.Single(form.IArtDomain.IShowDomain.Source.Rows.Cast<DataRow>())[form.IArtDomain.IShowDomain.ArtIdColumnName]);
+
+			IUpdateNomenclatureFormDomain update = form.IUpdateNomenclatureFormDomain;
+			update.ITaxGrpDomain.IShowDomain.LoadNotDeletedData();
+			Assert.NotNull(update.ITaxGrpDomain.IShowDomain.Source.Rows.Find(-9511));
+			Assert.Equal(20, update.ITaxGrpDomain.GetTaxGrpInfo(-9511).TaxGrpRate);
+			update.IPrcLevelDomain.IShowDomain.LoadNotDeletedData();
+			Assert.NotNull(update.IPrcLevelDomain.IShowDomain.Source.Rows.Find(-9512));
+			update.IModGrpDomain.IShowDomain.LoadNotDeletedData();
+			Assert.NotNull(update.IModGrpDomain.IShowDomain.Source.Rows.Find(-9511));
+			OfferInfo offer = update.IOfferDomain.GetOfferInfo(-9511);
+			Assert.Equal("articles offer", offer.OfferName);
+			Assert.True(offer.OfferAutoAssign);
+			Assert.Equal("articles offer", form.IUpdateGroupFormDomain.IGroupDomain.GetOfferInfo(-9511).OfferName);
+
+			db.ExecuteNonQuery("INSERT INTO PACK (PACKID, ARTID, PACKNAME, ISDEFAULT, UNITID, DELFLAG) VALUES (-9513, " + priced + ", 'articles crate', 0, 1, 0)");
+			update.INomenclatureDomain.IShowDomain.LoadRecordsIntoDataSet(priced, 0);
+			Assert.Equal(2, update.INomenclatureDomain.IShowDomain.PackSource.Count);
+			Assert.Equal("articles crate", update.INomenclatureDomain.GetPackName(-9513));
+			update.INomenclatureDomain.SetDefaultPack(-9513);
+			update.Save();
+			Assert.Equal(-9513, DataBase.Read("SELECT PACKID FROM PACK WHERE ISDEFAULT = 1 AND ARTID = " + priced).Rows.Cast<DataRow>().Single()[0]);
+		}
+
+		[Fact]
 		public void DeletingAnArticleDeletesItsPacksPricesBarcodesAndLinks()
 		{
 			INomenclatureFormDomain form = DataBase.LoggedIn().NomenclatureFormDomain;
@@ -331,6 +388,233 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(kefir, search.Source.Rows[0][search.ArtIdColumnName]);
 			Assert.Equal(2, search.CountArts(ArtSearchFields.AllAbove, "*09601*", false) + search.CountArts(ArtSearchFields.AllAbove, "articles milk*", false));
 			Assert.Equal(0, search.CountArts(ArtSearchFields.ArtName, "articles kefir", true));
+		}
+	}
+
+	public class PackTests
+	{
+		[Fact]
+		public void AddAndModifyPackPricesAndBarcodes()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			manager.UnitFormDomain.IUpdateUnitFormDomain.IUnitDomain.IAddDomain.Add("articles pack unit", null);
+			manager.UnitFormDomain.IUpdateUnitFormDomain.Save();
+			int unitId = manager.UnitFormDomain.IUpdateUnitFormDomain.IUnitDomain.GetUnitInfo("articles pack unit").UnitId;
+			TareInfo tare = new TareInfo();
+			tare.TareName = "articles pack tare";
+			manager.TareFormDomain.IUpdateTareFormDomain.ITareDomain.IAddDomain.Add(tare);
+			manager.TareFormDomain.IUpdateTareFormDomain.Save();
+			int tareId = manager.TareFormDomain.IUpdateTareFormDomain.ITareDomain.GetTareInfo("articles pack tare").TareId;
+			manager.BarcFormDomain.IUpdateBarcFormDomain.IBarc.IAddDomain.Add("articles pack barc", "29XXXXXWWWWWC", 2);
+			manager.BarcFormDomain.IUpdateBarcFormDomain.Save();
+			int barcId = manager.BarcFormDomain.IUpdateBarcFormDomain.IBarc.GetBarcInfo("articles pack barc").BarcId;
+			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO OFFER (OFFERID, OFFERNAME, OFFERMANUAL, OFFERAUTOASSIGN, DELFLAG) VALUES (-9701, 'articles pack offer', 0, 0, 0)");
+			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO PROPERTYGRP (PROPERTYGRPID, PROPERTYGRPNAME, DELFLAG) VALUES (-9701, 'articles pack properties', 0)");
+
+			INomenclatureFormDomain form = manager.NomenclatureFormDomain;
+			GroupInfo group = new GroupInfo();
+			group.GroupName = "articles pack group";
+			form.IUpdateGroupFormDomain.IGroupDomain.IAddDomain.Add(group);
+			form.IUpdateGroupFormDomain.Save();
+			IUpdateNomenclatureFormDomain update = form.IUpdateNomenclatureFormDomain;
+			ArtInfo art = new ArtInfo(update.INomenclatureDomain.IAddDomain.GetNewArtId(), 910301, "articles sugar");
+			art.GrpId = form.IUpdateGroupFormDomain.IGroupDomain.GetGroupInfo("articles pack group").GroupId;
+			update.INomenclatureDomain.IAddDomain.AddArt(art);
+
+			IUpdatePackFormDomain packForm = update.IUpdatePackFormDomain;
+			packForm.IChooseUnitDomain.IUnitDomain.IShowDomain.LoadNotDeletedData(1000);
+			Assert.Single(packForm.IChooseUnitDomain.IUnitDomain.IShowDomain.Source.Select("UNITID = " + unitId));
+			Assert.Equal(1, packForm.IChooseTareDomain.ITareDomain.IShowDomain.LoadData(1000, false, "articles pack"));
+			Assert.Single(packForm.IPackDomain.IShow.GetBarcTable().Select("BARCID = " + barcId));
+			packForm.IChooseOfferFormDomain.IOffer.IShow.LoadData(1000, "");
+			Assert.Single(packForm.IChooseOfferFormDomain.IOffer.IShow.Source.Select("OFFERID = -9701"));
+			Assert.Equal(1, packForm.IChoosePropertyGrpFormDomain.IPropertyGrpDomain.IShowDomain.LoadData(1000, false, "articles pack"));
+
+			PackInfo pack = new PackInfo();
+			pack.PackId = packForm.IPackDomain.IAdd.GetLatestPrimaryKey();
+			pack.ArtId = art.ArtId;
+			pack.UnitId = unitId;
+			pack.TareId = tareId;
+			pack.BarcId = barcId;
+			pack.OfferId = -9701;
+			pack.PropertyGrpId = -9701;
+			pack.PackName = "articles sugar 1kg";
+			pack.PackQuantity = 1000;
+			pack.IsDefault = true;
+			packForm.IPackDomain.IAdd.Add(pack, 1, 5m, 4m, 10.50m, null, 3m);
+			IUpdateExBarcFormExBarcDomain exBarc = packForm.IExBarcDomain.IUpdateExBarcFormDomain.IExBarcDomain;
+			ExBarcInfo barcode = new ExBarcInfo();
+			barcode.ExBarcId = exBarc.IAdd.GetLatestPrimaryKey();
+			barcode.PackId = pack.PackId;
+			barcode.ExBarcType = "EAN13";
+			barcode.ExBarcBody = "4600000009701";
+			exBarc.IAdd.AddExBarc(barcode);
+			Assert.Equal(1, packForm.IPackDomain.GetNumberOfNotDeletedExbarcs(pack.PackId));
+			update.Save();
+
+			DataRow row = DataBase.Read("SELECT * FROM PACK WHERE PACKID = " + pack.PackId).Rows[0];
+			Assert.Equal(art.ArtId, row["ARTID"]);
+			Assert.Equal(tareId, row["TAREID"]);
+			Assert.Equal((short)1, row["ISDEFAULT"]);
+			Assert.Equal(10.50m, DataBase.Read("SELECT PACKPRICE FROM PACKPRC WHERE PRCLEVELID = 1 AND PACKID = " + pack.PackId).Rows[0][0]);
+			Assert.Equal(pack.PackId, DataBase.Read("SELECT PACKID FROM EXBARC WHERE EXBARCBODY = '4600000009701'").Rows[0][0]);
+
+			update.INomenclatureDomain.IShowDomain.LoadRecordsIntoDataSet(art.ArtId, 0);
+			Assert.Equal(10.50m, update.INomenclatureDomain.GetPackPrice(pack.PackId, 1));
+			pack = packForm.IPackDomain.GetPackInfo(pack.PackId);
+			Assert.Equal("articles sugar 1kg", pack.PackName);
+			Assert.Equal(3m, packForm.IPackDomain.GetPackPrcInfo(pack.PackId, 1).PackExtMinPrice);
+			Assert.Equal("articles pack unit", packForm.IPackDomain.GetUnitName(pack.UnitId));
+			Assert.Equal("articles pack tare", packForm.IPackDomain.GetTareName(tareId));
+			Assert.Equal("articles pack offer", packForm.IPackDomain.GetOfferName(-9701));
+			Assert.Equal("articles pack properties", packForm.IPackDomain.GetPropertyGrpName(-9701));
+			pack.PackName = "articles sugar 1 kg";
+			pack.TareId = null;
+			packForm.IPackDomain.IModify.Modify(pack, 1, 6m, 5m, 11m, null, null);
+			packForm.IPackDomain.IModify.Modify(pack, 2, 7m, 6m, 12m, null, null);
+			barcode = exBarc.GetExBarcInfo("4600000009701");
+			barcode.ExBarcBody = "4600000009702";
+			exBarc.IModify.ModifyExBarc(barcode);
+			update.Save();
+
+			row = DataBase.Read("SELECT * FROM PACK WHERE PACKID = " + pack.PackId).Rows[0];
+			Assert.Equal("articles sugar 1 kg", row["PACKNAME"]);
+			Assert.Equal(DBNull.Value, row["TAREID"]);
+			DataTable prices = DataBase.Read("SELECT PRCLEVELID, PACKPRICE FROM PACKPRC WHERE PACKID = " + pack.PackId + " ORDER BY PRCLEVELID");
+			Assert.Equal(11m, prices.Rows[0]["PACKPRICE"]);
+			Assert.Equal(12m, prices.Rows[1]["PACKPRICE"]);
+			Assert.Equal("4600000009702", DataBase.Read("SELECT EXBARCBODY FROM EXBARC WHERE EXBARCID = " + barcode.ExBarcId).Rows[0][0]);
+			Assert.Equal(1, manager.UnitFormDomain.IUnitDomain.GetNumberNotDeletedPackRecords(unitId));
+
+			update.INomenclatureDomain.IShowDomain.LoadRecordsIntoDataSet(art.ArtId, 0);
+			update.INomenclatureDomain.IDeleteDomain.DeletePack(pack.PackId);
+			update.Save();
+			Assert.Equal(0L, DataBase.Read(
+				"SELECT COUNT(*) FROM PACK WHERE DELFLAG = 0 AND PACKID = " + pack.PackId + " UNION ALL " +
+				"SELECT COUNT(*) FROM PACKPRC WHERE DELFLAG = 0 AND PACKID = " + pack.PackId + " UNION ALL " +
+				"SELECT COUNT(*) FROM EXBARC WHERE DELFLAG = 0 AND PACKID = " + pack.PackId).Compute("SUM(COUNT)", null));
+		}
+
+		[Fact]
+		public void CancellingTheBarcodeFormRestoresTheBarcodes()
+		{
+			IUpdatePackFormDomain packForm = DataBase.LoggedIn().NomenclatureFormDomain.IUpdateNomenclatureFormDomain.IUpdatePackFormDomain;
+			IUpdateExBarcFormExBarcDomain exBarc = packForm.IExBarcDomain.IUpdateExBarcFormDomain.IExBarcDomain;
+			ExBarcInfo barcode = new ExBarcInfo();
+			barcode.ExBarcId = -9801;
+			barcode.PackId = -9801;
+			barcode.ExBarcBody = "4600000009801";
+			exBarc.IAdd.AddExBarc(barcode);
+			packForm.IPackDomain.BackUpExBarcTable();
+			Assert.True(packForm.IPackDomain.IsThereBackUp);
+			barcode.ExBarcId = -9802;
+			barcode.ExBarcBody = "4600000009802";
+			exBarc.IAdd.AddExBarc(barcode);
+			packForm.IExBarcDomain.IExBarcDomain.IDelete.DeleteExbarc(-9801);
+			Assert.Equal(1, packForm.IExBarcDomain.IExBarcDomain.IShow.GetExBarcSource(-9801).Count);
+			packForm.IPackDomain.RestoreExBarcTable();
+			Assert.False(packForm.IPackDomain.IsThereBackUp);
+			DataView barcodes = packForm.IExBarcDomain.IExBarcDomain.IShow.GetExBarcSource(-9801);
+			Assert.Equal(1, barcodes.Count);
+			Assert.Equal("4600000009801", barcodes[0][packForm.IExBarcDomain.IExBarcDomain.IShow.ExBarcBodyColumnName]);
+			DataBase.LoggedIn().NomenclatureFormDomain.IUpdateNomenclatureFormDomain.Clear();
+		}
+	}
+
+	public class SDeptTests
+	{
+		[Fact]
+		public void SalesDepartmentsAndTheirArticles()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO SAREA (SAREAID, SAREANAME, DELFLAG) VALUES (-9901, 'articles sdept shop', 0)");
+			INomenclatureFormDomain nomenclature = manager.NomenclatureFormDomain;
+			GroupInfo group = new GroupInfo();
+			group.GroupName = "articles sdept group";
+			nomenclature.IUpdateGroupFormDomain.IGroupDomain.IAddDomain.Add(group);
+			nomenclature.IUpdateGroupFormDomain.Save();
+			int grpId = nomenclature.IUpdateGroupFormDomain.IGroupDomain.GetGroupInfo("articles sdept group").GroupId;
+			int[] arts = new int[2];
+			for (int i = 0; i < arts.Length; i++)
+			{
+				ArtInfo art = new ArtInfo(nomenclature.IUpdateNomenclatureFormDomain.INomenclatureDomain.IAddDomain.GetNewArtId(), 910401 + i, "articles sdept art " + i);
+				art.GrpId = grpId;
+				nomenclature.IUpdateNomenclatureFormDomain.INomenclatureDomain.IAddDomain.AddArt(art);
+				arts[i] = art.ArtId;
+			}
+			nomenclature.IUpdateNomenclatureFormDomain.Save();
+
+			ISDeptFormDomain form = manager.SDeptFormDomain;
+			IUpdateSDeptFormDomain update = form.IUpdateSDeptFormDomain;
+			update.ISAreaDomain.IShowDomain.LoadNotDeletedRecords();
+			Assert.NotNull(update.ISAreaDomain.IShowDomain.Source.Rows.Find(-9901));
+			SDeptInfo sDept = new SDeptInfo();
+			sDept.SAreaId = -9901;
+			sDept.SDeptName = "articles dept";
+			update.ISDeptDomain.IUpdateDomain.Add(sDept);
+			update.Save();
+			int sDeptId = update.ISDeptDomain.GetSDeptInfo("articles dept").SDeptId;
+			update.ISDeptDomain.IShowDomain.LoadRecordIntoDataSet(sDeptId);
+			sDept = update.ISDeptDomain.IShowDomain.Source;
+			sDept.SDeptName = "articles bakery dept";
+			update.ISDeptDomain.IUpdateDomain.Modify(sDept);
+			update.Save();
+			form.ISDeptDomain.IShowDomain.LoadData();
+			Assert.Equal("articles bakery dept", form.ISDeptDomain.IShowDomain.Source.Rows.Find(sDeptId)[form.ISDeptDomain.IShowDomain.SDeptSDeptNameColumnName]);
+			Assert.Equal(-9901, form.ISDeptDomain.IShowDomain.Source.Rows.Find(sDeptId)[form.ISDeptDomain.IShowDomain.SDeptSAreaIdColumnName]);
+
+			ISDeptFormShowArtDomain choice = form.IArtDomain.IShowDomain;
+			choice.LoadDataAndSignData(grpId, sDeptId);
+			Assert.Equal(2, choice.Source.Count);
+			bool callSave;
+			form.IArtSDeptDomain.IUpdateDomain.Add(sDeptId, arts, out callSave);
+			Assert.True(callSave);
+			form.Save();
+			form.IArtSDeptDomain.IUpdateDomain.Modify(arts[0], sDeptId, 5, 7, 30);
+			form.Save();
+			ISDeptFormShowArtSDeptDomain inDept = form.IArtSDeptDomain.IShowDomain;
+			inDept.LoadData(sDeptId);
+			Assert.Equal(2, inDept.Source.Rows.Count);
+			Assert.Equal(7, inDept.Source.Rows.Find(arts[0])[inDept.KeyIdColumnName]);
+			choice.LoadDataAndSignData(grpId, sDeptId);
+			Assert.Equal(0, choice.Source.Count);
+
+			form.IArtSDeptDomain.IUpdateDomain.Delete(sDeptId, new int[] { arts[1] }, out callSave);
+			Assert.True(callSave);
+			form.Save();
+			inDept.LoadData(sDeptId);
+			Assert.Equal(arts[0], Assert.Single(inDept.Source.Rows.Cast<DataRow>())[inDept.ArtIdColumnName]);
+			choice.LoadDataAndSignData(grpId, sDeptId);
+			Assert.Equal(arts[1], Assert.Single(choice.Source.Cast<DataRowView>())[choice.ArtIdColumnName]);
+
+			form.ISDeptDomain.IUpdateDomain.Delete(sDeptId);
+			form.Save();
+			Assert.Equal((short)1, DataBase.Read("SELECT DELFLAG FROM SDEPT WHERE SDEPTID = " + sDeptId).Rows[0][0]);
+			Assert.Equal(0L, DataBase.Read("SELECT COUNT(*) FROM ARTSDEPT WHERE DELFLAG = 0 AND SDEPTID = " + sDeptId).Rows[0][0]);
+			update.ISDeptDomain.IShowDomain.LoadRecordIntoDataSet(sDeptId);
+			Assert.True(update.ISDeptDomain.IShowDomain.Source.Delflag);
+			update.ISDeptDomain.IUpdateDomain.Restore(update.ISDeptDomain.IShowDomain.Source);
+			update.Save();
+			Assert.Equal((short)0, DataBase.Read("SELECT DELFLAG FROM SDEPT WHERE SDEPTID = " + sDeptId).Rows[0][0]);
+			Assert.True(form.ISDeptDomain.IPermissions.MayCreate);
+		}
+
+		[Fact]
+		public void MoreThan500ArticlesAreWrittenAtOnce()
+		{
+			ISDeptFormDomain form = DataBase.LoggedIn().SDeptFormDomain;
+			int[] arts = new int[501];
+			for (int i = 0; i < arts.Length; i++)
+			{
+				arts[i] = -10000 - i;
+			}
+			bool callSave;
+			form.IArtSDeptDomain.IUpdateDomain.Add(-9902, arts, out callSave);
+			Assert.False(callSave);
+			Assert.Equal(501L, DataBase.Read("SELECT COUNT(*) FROM ARTSDEPT WHERE DELFLAG = 0 AND SDEPTID = -9902").Rows[0][0]);
+			form.IArtSDeptDomain.IUpdateDomain.Delete(-9902, arts, out callSave);
+			Assert.False(callSave);
+			Assert.Equal(0L, DataBase.Read("SELECT COUNT(*) FROM ARTSDEPT WHERE DELFLAG = 0 AND SDEPTID = -9902").Rows[0][0]);
 		}
 	}
 }

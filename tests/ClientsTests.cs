@@ -82,12 +82,18 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DomainsManager manager = DataBase.LoggedIn();
 			int sareaId = ClientsRows.Add("SAREA", "SAREAID", "SAREANAME, DELFLAG", "'clients-offer-area', 0");
 			int discOfferId = ClientsRows.Add("DISCOFFER", "DISCOFFERID", "DISCOFFERNAME, DISCOFFERVAL, DELFLAG", "'clients-offer-disc', '%5', 0");
+			int bonusOfferId = ClientsRows.Add("BONUSOFFER", "BONUSOFFERID", "BONUSOFFERNAME, DELFLAG", "'clients-offer-bonus', 0");
+			int saleOfferId = ClientsRows.Add("SALEOFFER", "SALEOFFERID", "SALEOFFERNAME, DELFLAG", "'clients-offer-sale', 0");
 			IUpdateOfferFormDomain update = manager.OfferFormDomain.IUpdateOffer;
 
 			update.ISarea.IShow.LoadNotDeletedData();
 			Assert.Single(update.ISarea.IShow.Source.Select("SAREAID = " + sareaId));
-			update.IDiscOffer.IShow.LoadNotDeletedData(1000);
+			update.IDiscOffer.IShow.LoadNotDeletedData(100000);
 			Assert.Single(update.IDiscOffer.IShow.Source.Select("DISCOFFERID = " + discOfferId));
+			update.IBonusOffer.IShow.LoadNotDeletedData(100000);
+			Assert.Single(update.IBonusOffer.IShow.Source.Select("BONUSOFFERID = " + bonusOfferId));
+			update.ISaleOffer.IShow.LoadNotDeletedData(100000);
+			Assert.Single(update.ISaleOffer.IShow.Source.Select("SALEOFFERID = " + saleOfferId));
 
 			OfferInfo offer = new OfferInfo();
 			offer.OfferId = update.IOffer.IAdd.GetLatestPrimaryKey();
@@ -175,8 +181,20 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DomainsManager manager = DataBase.LoggedIn();
 			IUpdateDiscFormDomain update = manager.DiscFormDomain.IUpdateDiscFormDomain;
-			update.IDiscDomain.IAdd.Add(NewDisc("clients-disc-1"));
-			update.Save();
+			IDiscFormDiscDomain list = manager.DiscFormDomain.IDiscDomain;
+			list.IShow.LoadNotDeletedData(true, 100000);
+			MethodInvoker refresh = delegate { list.IShow.UpdateSource(); };
+			list.InterfaceNeedToUpdateSource += refresh;
+			try
+			{
+				update.IDiscDomain.IAdd.Add(NewDisc("clients-disc-1"));
+				update.Save();
+			}
+			finally
+			{
+				list.InterfaceNeedToUpdateSource -= refresh;
+			}
+			Assert.Single(list.IShow.Source.ToTable().Select("DISCNAME = 'clients-disc-1'"));
 			DiscInfo disc = update.IDiscDomain.GetDiscInfo("clients-disc-1");
 			Assert.True(disc.RecordWasFound);
 			Assert.Equal("%10", disc.DiscVal);
@@ -193,9 +211,6 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal("P(20200101,20991231)", row["DISCDATE"]);
 			Assert.Equal((short)1, row["DISCMANUALINP"]);
 
-			IDiscFormDiscDomain list = manager.DiscFormDomain.IDiscDomain;
-			list.IShow.LoadNotDeletedData(true, 100000);
-			Assert.Single(list.IShow.Source.ToTable().Select("DISCID = " + disc.DiscId));
 			list.IDelete.Delete(disc.DiscId);
 			manager.DiscFormDomain.Save();
 			Assert.Equal((short)1, ClientsRows.One("SELECT DELFLAG FROM DISC WHERE DISCID = " + disc.DiscId)[0]);
@@ -215,7 +230,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			update.Save();
 			int discId = update.IDiscDomain.GetDiscInfo("clients-disc-linked").DiscId;
 			int clntGrpId = ClientsRows.Add("CLNTGRP", "CLNTGRPID", "CLNTGRPNAME, DISCID, DELFLAG", "'clients-disc-group', " + discId + ", 0");
-			ClientsRows.Add("SAREACLNTGRP", "SAREAID", "CLNTGRPID, DISCID, DELFLAG", clntGrpId + ", " + discId + ", 0");
+			IUpdateClntGrpFormDomain groups = manager.ClntGrpFormDomain.IUpdateClntGrpFormDomain;
+			groups.ISareaClntGrpDomain.IAddDomain.Add(clntGrpId, ClientsRows.Add("SAREA", "SAREAID", "DELFLAG", "0"), discId, null);
+			groups.Save();
 			Assert.Equal(1, manager.DiscFormDomain.IDiscDomain.GetNumberOfNotDeletedSareaClntGrpRecords(discId));
 
 			manager.DiscFormDomain.IDiscDomain.IDelete.Delete(discId);
@@ -270,11 +287,23 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DomainsManager manager = DataBase.LoggedIn();
 			IUpdateDiscOfferFormDomain update = manager.DiscOfferFormDomain.IUpdateDiscOfferFormDomain;
-			update.IDiscOfferDomain.IAdd.Add(NewDiscOffer("clients-discoffer-1", "P(20200101,)"));
-			update.Save();
+			IDiscOfferFormDiscOfferDomain list = manager.DiscOfferFormDomain.IDiscOfferDomain;
+			list.IShow.LoadNotDeletedData(true, 100000);
+			MethodInvoker refresh = delegate { list.IShow.UpdateSource(); };
+			list.InterfaceNeedToUpdateSource += refresh;
+			try
+			{
+				update.IDiscOfferDomain.IAdd.Add(NewDiscOffer("clients-discoffer-1", null));
+				update.Save();
+			}
+			finally
+			{
+				list.InterfaceNeedToUpdateSource -= refresh;
+			}
+			Assert.Single(list.IShow.Source.ToTable().Select("DISCOFFERNAME = 'clients-discoffer-1'"));
 			DiscOfferInfo discOffer = update.IDiscOfferDomain.GetDiscOfferInfo("clients-discoffer-1");
 			Assert.True(discOffer.RecordWasFound);
-			Assert.Equal("P(20200101,)", discOffer.DiscOfferDate);
+			Assert.True(discOffer.IsDiscOfferDateNull);
 
 			update.IDiscOfferDomain.IShow.LoadRecordIntoDataSet(discOffer.DiscOfferId);
 			discOffer.DiscOfferName = "clients-discoffer-1b";
@@ -285,9 +314,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal("clients-discoffer-1b", row["DISCOFFERNAME"]);
 			Assert.Equal("%7", row["DISCOFFERVAL"]);
 
-			IDiscOfferFormDiscOfferDomain list = manager.DiscOfferFormDomain.IDiscOfferDomain;
-			int sareaId = ClientsRows.Add("SAREA", "SAREAID", "SAREANAME, DELFLAG", "'clients-discoffer-area', 0");
-			ClientsRows.Add("SAREAOFFER", "OFFERID", "SAREAID, DISCOFFERID, DELFLAG", sareaId + ", " + discOffer.DiscOfferId + ", 0");
+			IUpdateOfferFormDomain offers = manager.OfferFormDomain.IUpdateOffer;
+			offers.ISareaOffer.IAdd.Add(ClientsRows.Add("SAREA", "SAREAID", "DELFLAG", "0"), ClientsRows.Add("OFFER", "OFFERID", "DELFLAG", "0"), discOffer.DiscOfferId, null, null);
+			offers.Save();
 			Assert.Equal(1, list.GetNumberOfNotDeletedSareaOfferRecords(discOffer.DiscOfferId));
 			list.IDelete.Delete(discOffer.DiscOfferId);
 			manager.DiscOfferFormDomain.Save();
@@ -325,13 +354,17 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DomainsManager manager = DataBase.LoggedIn();
 			int clntGrpId = ClientsRows.Add("CLNTGRP", "CLNTGRPID", "CLNTGRPNAME, DELFLAG", "'clients-clnt-group', 0");
 			int companyId = ClientsRows.Add("COMPANY", "COMPANYID", "COMPANYNAME, TAXIDENTNUM, DELFLAG", "'clients-company', '42', 0");
+			int propertyGrpId = ClientsRows.Add("PROPERTYGRP", "PROPERTYGRPID", "PROPERTYGRPNAME, DELFLAG", "'clients-properties', 0");
 			IUpdateClntFormDomain update = manager.ClntFormDomain.IUpdateClntFormDomain;
 			update.IClntGrpDomain.IShowDomain.LoadNotDeletedData(100000);
 			Assert.Single(update.IClntGrpDomain.IShowDomain.Source.Select("CLNTGRPID = " + clntGrpId));
+			Assert.Equal("CLNTGRP", update.IClntGrpDomain.IShowDomain.Source.TableName);
 			update.ICompanyDomain.IShowDomain.LoadNotDeletedData(100000);
 			Assert.Single(update.ICompanyDomain.IShowDomain.Source.Select("COMPANYID = " + companyId));
+			IChoosePropertyGrpFormShowPropertyGrpDomain properties = update.IChoosePropertyGrpFormDomain.IPropertyGrpDomain.IShowDomain;
+			Assert.Equal(1, properties.LoadData(10, false, "clients-prop"));
 
-			int clntId = update.IClntDomain.IAddDomain.Add("clients-clnt-1", clntGrpId, companyId, new DateTime(1980, 5, 17), false, "a@b.c", null, null);
+			int clntId = update.IClntDomain.IAddDomain.Add("clients-clnt-1", clntGrpId, companyId, new DateTime(1980, 5, 17), false, "a@b.c", null, propertyGrpId);
 			update.Save();
 			DataRow row = ClientsRows.One("SELECT * FROM CLNT WHERE CLNTID = " + clntId);
 			Assert.Equal("clients-clnt-1", row["CLNTNAME"]);
@@ -341,6 +374,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(new DateTime(1980, 5, 17), info.ClntBirthday);
 
 			update.IClntDomain.IShowDomain.LoadRecordIntoDataSet(clntId);
+			Assert.Equal("clients-properties", update.IClntDomain.IShowDomain.Source.PropertyGrpInfo.Value.PropertyGrpName);
 			update.IClntDomain.IModifyDomain.Modify(clntId, "clients-clnt-1b", clntGrpId, null, null, true, null, "555", null);
 			update.Save();
 			row = ClientsRows.One("SELECT * FROM CLNT WHERE CLNTID = " + clntId);
@@ -400,7 +434,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		// The settings are the program's App.config, read once: each run is a program of its own, in an application domain with that config.
 		static void RunImport(string appSettings)
 		{
-			string config = Path.Combine(Path.GetTempPath(), "clients-import.config");
+			string config = Path.Combine(Path.GetTempPath(), "clients-import-" + Guid.NewGuid() + ".config");
 			File.WriteAllText(config, "<configuration><appSettings>" + appSettings + "</appSettings></configuration>");
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
@@ -413,6 +447,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			finally
 			{
 				AppDomain.Unload(program);
+				File.Delete(config);
 			}
 		}
 

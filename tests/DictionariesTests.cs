@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using QuaneRen.MP2003.Globals.UserPermission;
 using Xunit;
 
 namespace QuaneRen.MP2003.SAManager.Domain.Tests
@@ -164,6 +166,19 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			list.IShowDomain.LoadData(1000, false, "dict property");
 			Assert.Equal("dict property grp 3", list.IShowDomain.Source.Rows.Find(grpId)[list.IShowDomain.PropertyGrpNameColumnName]);
 		}
+		[Fact]
+		public void GroupInUseCountsOnlyNotDeletedPacks()
+		{
+			IPropertyGrpFormDomain form = DataBase.LoggedIn().PropertyGrpFormDomain;
+			int grpId = form.IUpdatePropertyGrpFormDomain.IPropertyGrpDomain.IAddDomain.GetLatestPropertyGrpId();
+			form.IUpdatePropertyGrpFormDomain.IPropertyGrpDomain.IAddDomain.Add(grpId, "dict property grp packs");
+			form.IUpdatePropertyGrpFormDomain.Save();
+			Assert.Equal(0, form.IPropertyGrpDomain.GetNumberNotDeletedPackRecords(grpId));
+			DBManager db = DBManager.GetInstance();
+			db.ExecuteNonQuery(string.Format("INSERT INTO PACK (PACKID, PROPERTYGRPID, DELFLAG) VALUES ({0}, {1}, 0)", db.GetLatestPrimatyKey("PACK", "PACKID"), grpId));
+			db.ExecuteNonQuery(string.Format("INSERT INTO PACK (PACKID, PROPERTYGRPID, DELFLAG) VALUES ({0}, {1}, 1)", db.GetLatestPrimatyKey("PACK", "PACKID"), grpId));
+			Assert.Equal(1, form.IPropertyGrpDomain.GetNumberNotDeletedPackRecords(grpId));
+		}
 	}
 
 	public class ModGrpTests
@@ -234,6 +249,315 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			update.IUpdateDomain.Restore(modGrpId, "dict modgrp 3");
 			form.IUpdateModGrpFormDomain.Save();
 			Assert.False(update.GetModGrpInfo("dict modgrp 3").Delflag);
+		}
+		[Fact]
+		public void MoreThan500ArticlesAreWrittenAtOnceWithoutSave()
+		{
+			IModGrpFormDomain form = DataBase.LoggedIn().ModGrpFormDomain;
+			form.IUpdateModGrpFormDomain.IModGrpDomain.IUpdateDomain.Add("dict modgrp bulk");
+			form.IUpdateModGrpFormDomain.Save();
+			int modGrpId = form.IUpdateModGrpFormDomain.IModGrpDomain.GetModGrpInfo("dict modgrp bulk").ModGrpId;
+			int grpId = NewGrp("dict modgrp bulk grp");
+			int first = NewArt(grpId, "dict modgrp bulk art");
+			DBManager.GetInstance().ExecuteNonQuery(string.Format("INSERT INTO ART (ARTID, ARTNAME, GRPID, DELFLAG, UPDATENUM) SELECT {0} + N, 'dict modgrp bulk art', {1}, 0, 0 FROM generate_series(1, 500) N", first, grpId));
+			int[] artIds = new int[501];
+			for (int i = 0; i < artIds.Length; i++)
+				artIds[i] = first + i;
+			bool callSave;
+			form.IArtModGrpDomain.IUpdateDomain.Add(modGrpId, artIds, out callSave);
+			Assert.False(callSave);
+			Assert.Equal(501L, DataBase.Read("SELECT COUNT(*) FROM ARTMODGRP WHERE DELFLAG = 0 AND MODGRPID = " + modGrpId).Rows[0][0]);
+			form.IArtModGrpDomain.IUpdateDomain.Delete(modGrpId, artIds, out callSave);
+			Assert.False(callSave);
+			Assert.Equal(0L, DataBase.Read("SELECT COUNT(*) FROM ARTMODGRP WHERE DELFLAG = 0 AND MODGRPID = " + modGrpId).Rows[0][0]);
+		}
+		[Fact]
+		public void LinkFormsAskTheUserRightsOnTheirOwnObjects()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			IUpdateSaUserProfileFormDomain profileForm = manager.UpdateSaUserProfileFormDomain;
+			int profileId = profileForm.ISaUserProfile.IAdd.GetLatestPrimaryKey();
+			profileForm.ISaUserProfile.IAdd.Add(profileId, "dict profile");
+			List<KeyValuePair<PermissionObject, Permission>> rights = new List<KeyValuePair<PermissionObject, Permission>>();
+			rights.Add(new KeyValuePair<PermissionObject, Permission>(PermissionObject.ModGrpGroup, Permission.Create));
+			rights.Add(new KeyValuePair<PermissionObject, Permission>(PermissionObject.PrnGrp, Permission.Delete));
+			profileForm.ISaUserPvg.IUpdate.Update(profileId, rights);
+			profileForm.Save();
+			IUpdateSaUserFormDomain userForm = manager.SaUserFormDomain.IUpdateSaUserFormDomain;
+			userForm.ISaUser.IAdd.Add(profileId, "dict user", "dict pass", false, false);
+			userForm.Save();
+			try
+			{
+				Assert.True(manager.Login("dict pass"));
+				Assert.True(manager.ModGrpFormDomain.IModGrpDomain.IPermissions.MayCreate);
+				Assert.False(manager.ModGrpFormDomain.IModGrpDomain.IPermissions.MayDelete);
+				Assert.False(manager.PrnGrpFormDomain.IPrnGrpDomain.IPermissions.MayCreate);
+				Assert.True(manager.PrnGrpFormDomain.IPrnGrpDomain.IPermissions.MayDelete);
+				Assert.False(manager.ExtGrpFormDomain.IExtGrpDomain.IPermissions.MayModify);
+			}
+			finally
+			{
+				Assert.True(manager.Login("admin"));
+			}
+		}
+	}
+
+	public class ExtGrpTests
+	{
+		internal static int NewSarea(string name)
+		{
+			DBManager db = DBManager.GetInstance();
+			int sareaId = db.GetLatestPrimatyKey("SAREA", "SAREAID");
+			db.ExecuteNonQuery(string.Format("INSERT INTO SAREA (SAREAID, SAREANAME, DELFLAG, UPDATENUM) VALUES ({0}, '{1}', 0, 0)", sareaId, name));
+			return sareaId;
+		}
+
+		static ExtGrpInfo NewExtGrp(IUpdateExtGrpFormDomain form, int sareaId, int? parentId, string name)
+		{
+			ExtGrpInfo info = new ExtGrpInfo();
+			info.SareaId = sareaId;
+			info.ParentExtGrpId = parentId;
+			info.ExtGrpName = name;
+			form.IExtGrpDomain.IUpdateDomain.Add(info);
+			form.Save();
+			return form.IExtGrpDomain.GetExtGrpInfo(name, sareaId);
+		}
+
+		[Fact]
+		public void ExtGrpTreeWithArticlesIsAddedMovedDeletedAndRestored()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			int sareaId = NewSarea("dict extgrp sarea");
+			int grpId = ModGrpTests.NewGrp("dict extgrp grp");
+			int art1 = ModGrpTests.NewArt(grpId, "dict extgrp art 1");
+			int art2 = ModGrpTests.NewArt(grpId, "dict extgrp art 2");
+			IExtGrpFormDomain form = manager.ExtGrpFormDomain;
+			IUpdateExtGrpFormDomain update = form.IUpdateExtGrpFormDomain;
+			ExtGrpInfo parent = NewExtGrp(update, sareaId, null, "dict extgrp parent");
+			ExtGrpInfo child = NewExtGrp(update, sareaId, parent.ExtGrpId, "dict extgrp child");
+			ExtGrpInfo other = NewExtGrp(update, sareaId, null, "dict extgrp other");
+			Assert.Equal(parent.ExtGrpId, child.ParentExtGrpId);
+			IExtGrpFormShowExtGrpDomain list = form.IExtGrpDomain.IShowDomain;
+			list.LoadData();
+			Assert.Equal(child.ExtGrpId, list.Source.Rows.Find(child.ExtGrpId)[list.ExtGrpExtGrpIdColumnName]);
+
+			IExtGrpFormShowArtDomain arts = form.IArtDomain.IShowDomain;
+			arts.LoadDataAndSightData(grpId, child.ExtGrpId);
+			Assert.Equal(2, arts.Source.Count);
+			bool callSave;
+			form.IArtExtGrpDomain.IUpdateDomain.Add(parent.ExtGrpId, new int[] { art1 }, out callSave);
+			form.Save();
+			form.IArtExtGrpDomain.IUpdateDomain.Add(child.ExtGrpId, new int[] { art1, art2 }, out callSave);
+			Assert.True(callSave);
+			form.Save();
+			form.IArtExtGrpDomain.IShowDomain.LoadData(child.ExtGrpId);
+			Assert.Equal(2, form.IArtExtGrpDomain.IShowDomain.Source.Rows.Count);
+			arts.LoadDataAndSightData(grpId, child.ExtGrpId);
+			Assert.Equal(0, arts.Source.Count);
+			arts.SetSignOfExtGrp(new int[] { art2 }, false);
+			Assert.Equal(1, arts.Source.Count);
+			form.IArtExtGrpDomain.IUpdateDomain.Delete(child.ExtGrpId, new int[] { art2 }, out callSave);
+			form.Save();
+			Assert.Equal(art1, DataBase.Read("SELECT ARTID FROM ARTEXTGRP WHERE DELFLAG = 0 AND EXTGRPID = " + child.ExtGrpId).Rows[0][0]);
+
+			update.IExtGrpDomain.IShowDomain.LoadRecordIntoDataSet(child.ExtGrpId);
+			ExtGrpInfo changed = update.IExtGrpDomain.IShowDomain.Source;
+			changed.ExtGrpName = "dict extgrp child 2";
+			changed.ExtGrpPicture = new byte[] { 5 };
+			update.IExtGrpDomain.IUpdateDomain.Modify(changed);
+			update.Save();
+			Assert.Equal(new byte[] { 5 }, update.IExtGrpDomain.GetExtGrpInfo("dict extgrp child 2", sareaId).ExtGrpPicture);
+			form.IExtGrpDomain.IUpdateDomain.SetGroupParent(child.ExtGrpId, other.ExtGrpId);
+			form.Save();
+			form.IExtGrpDomain.IUpdateDomain.SetGroupParent(child.ExtGrpId, parent.ExtGrpId);
+			form.Save();
+			Assert.Equal(parent.ExtGrpId, update.IExtGrpDomain.GetExtGrpInfo("dict extgrp child 2", sareaId).ParentExtGrpId);
+
+			form.IExtGrpDomain.IUpdateDomain.Delete(parent.ExtGrpId);
+			form.Save();
+			string sql = "SELECT E.DELFLAG || ' ' || COUNT(A.ARTID) FROM EXTGRP E LEFT JOIN ARTEXTGRP A ON A.EXTGRPID = E.EXTGRPID AND A.DELFLAG = 0 WHERE E.EXTGRPID = {0} GROUP BY E.DELFLAG";
+			Assert.Equal("1 0", DataBase.Read(string.Format(sql, parent.ExtGrpId)).Rows[0][0]);
+			Assert.Equal("1 0", DataBase.Read(string.Format(sql, child.ExtGrpId)).Rows[0][0]);
+			update.IExtGrpDomain.IShowDomain.LoadRecordIntoDataSet(child.ExtGrpId);
+			Assert.True(update.IExtGrpDomain.IShowDomain.Source.Delflag);
+			update.IExtGrpDomain.IUpdateDomain.Restore(update.IExtGrpDomain.IShowDomain.Source);
+			update.Save();
+			Assert.Equal("0 0", DataBase.Read(string.Format(sql, parent.ExtGrpId)).Rows[0][0]);
+			Assert.Equal("0 0", DataBase.Read(string.Format(sql, child.ExtGrpId)).Rows[0][0]);
+		}
+	}
+
+	public class PrnTests
+	{
+		internal static PrnInfo NewPrn(IPrnFormDomain form, string name)
+		{
+			PrnInfo prn = new PrnInfo();
+			prn.PrnName = name;
+			prn.PrnSrvName = "dict host";
+			prn.PrnSrvPort = 9100;
+			form.IUpdatePrnFormDomain.IPrnDomain.IUpdateDomain.Add(prn);
+			form.IUpdatePrnFormDomain.Save();
+			return form.IUpdatePrnFormDomain.IPrnDomain.GetPrnInfo(name);
+		}
+
+		internal static int NewPrnGrp(IUpdatePrnGrpFormDomain form, string name)
+		{
+			PrnGrpInfo grp = new PrnGrpInfo();
+			grp.PrnGrpId = form.IPrnGrpDomain.IUpdateDomain.GetLatestPrnGrpId();
+			grp.PrnGrpName = name;
+			form.IPrnGrpDomain.IUpdateDomain.Add(grp);
+			form.Save();
+			return grp.PrnGrpId;
+		}
+
+		[Fact]
+		public void PrinterIsAddedModifiedDeletedAndRestored()
+		{
+			IPrnFormDomain form = DataBase.LoggedIn().PrnFormDomain;
+			PrnInfo prn = NewPrn(form, "dict printer");
+			Assert.Equal(9100, prn.PrnSrvPort);
+			IUpdatePrnFormPrnDomain update = form.IUpdatePrnFormDomain.IPrnDomain;
+			update.IShowDomain.LoadRecordIntoDataSet(prn.PrnId);
+			prn = update.IShowDomain.Source;
+			prn.PrnName = "dict printer 2";
+			prn.PrnSrvPort = 9101;
+			update.IUpdateDomain.Modify(prn);
+			form.IUpdatePrnFormDomain.Save();
+			Assert.Equal(9101, DataBase.Read("SELECT PRNSRVPORT FROM PRN WHERE PRNNAME = 'dict printer 2'").Rows[0][0]);
+
+			IPrnFormPrnDomain list = form.IPrnDomain;
+			list.IUpdateDomain.Delete(prn.PrnId);
+			form.Save();
+			list.IShowDomain.LoadDeletedData();
+			Assert.NotNull(list.IShowDomain.Source.Rows.Find(prn.PrnId));
+			update.IShowDomain.LoadRecordIntoDataSet(prn.PrnId);
+			Assert.True(update.IShowDomain.Source.Delflag);
+			update.IUpdateDomain.Restore(update.IShowDomain.Source);
+			form.IUpdatePrnFormDomain.Save();
+			list.IShowDomain.LoadNotDeletedData();
+			Assert.Equal("dict host", list.IShowDomain.Source.Rows.Find(prn.PrnId)[list.IShowDomain.PrnServerNameColumnName]);
+		}
+
+		[Fact]
+		public void PrinterGroupWithPrintersAndArticles()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			int sareaId = ExtGrpTests.NewSarea("dict prngrp sarea");
+			int grpId = ModGrpTests.NewGrp("dict prngrp grp");
+			int art1 = ModGrpTests.NewArt(grpId, "dict prngrp art 1");
+			int art2 = ModGrpTests.NewArt(grpId, "dict prngrp art 2");
+			int prn1 = NewPrn(manager.PrnFormDomain, "dict prngrp printer 1").PrnId;
+			int prn2 = NewPrn(manager.PrnFormDomain, "dict prngrp printer 2").PrnId;
+			IPrnGrpFormDomain form = manager.PrnGrpFormDomain;
+			IUpdatePrnGrpFormDomain update = form.IUpdatePrnGrpFormDomain;
+			update.ISareaDomain.IShowDomain.LoadNotDeletedRecords();
+			Assert.Single(update.ISareaDomain.IShowDomain.Source.Select(update.ISareaDomain.IShowDomain.SareaIdColumnName + " = " + sareaId));
+			update.IPrnDomain.IShowDomain.LoadNotDeletedRecords();
+			Assert.Single(update.IPrnDomain.IShowDomain.Source.Select(update.IPrnDomain.IShowDomain.PrnIdColumnName + " = " + prn2));
+			int prnGrpId = NewPrnGrp(update, "dict prngrp");
+			update.IPrnPrnGrpDomain.IUpdateDomain.Add(prnGrpId, new int[] { prn1, prn2 });
+			update.Save();
+			Assert.Equal(prnGrpId, update.IPrnGrpDomain.GetPrnGrpInfo("dict prngrp").PrnGrpId);
+			update.IPrnPrnGrpDomain.IShowDomain.LoadNotDeletedRecords(prnGrpId);
+			Assert.Equal(2, update.IPrnPrnGrpDomain.IShowDomain.Source.Rows.Count);
+			update.IPrnGrpDomain.IShowDomain.LoadRecordIntoDataSet(prnGrpId);
+			PrnGrpInfo info = update.IPrnGrpDomain.IShowDomain.Source;
+			info.PrnGrpName = "dict prngrp 2";
+			update.IPrnGrpDomain.IUpdateDomain.Modify(info);
+			update.IPrnPrnGrpDomain.IUpdateDomain.Delete(prnGrpId, new int[] { prn1 });
+			update.Save();
+			Assert.Equal(prn2, DataBase.Read("SELECT PRNID FROM PRNPRNGRP WHERE DELFLAG = 0 AND PRNGRPID = " + prnGrpId).Rows[0][0]);
+			Assert.Equal("dict prngrp 2", DataBase.Read("SELECT PRNGRPNAME FROM PRNGRP WHERE PRNGRPID = " + prnGrpId).Rows[0][0]);
+
+			IPrnGrpFormShowArtDomain arts = form.IArtDomain.IShowDomain;
+			form.IGrpDomain.IShowDomain.LoadData();
+			Assert.Single(form.IGrpDomain.IShowDomain.Source.Select(form.IGrpDomain.IShowDomain.GrpIdColumnName + " = " + grpId));
+			arts.LoadDataAndSightData(grpId, prnGrpId);
+			Assert.Equal(2, arts.Source.Count);
+			bool callSave;
+			form.IArtPrnGrpDomain.IUpdateDomain.Add(prnGrpId, new int[] { art1, art2 }, out callSave);
+			Assert.True(callSave);
+			form.Save();
+			form.IArtPrnGrpDomain.IShowDomain.LoadData(prnGrpId);
+			Assert.Equal(2, form.IArtPrnGrpDomain.IShowDomain.Source.Rows.Count);
+			arts.LoadDataAndSightData(grpId, prnGrpId);
+			Assert.Equal(0, arts.Source.Count);
+			arts.SetSignOfPrnGrp(new int[] { art1 }, false);
+			Assert.Equal(1, arts.Source.Count);
+			form.IArtPrnGrpDomain.IUpdateDomain.Delete(prnGrpId, new int[] { art1 }, out callSave);
+			form.Save();
+			Assert.Equal(art2, DataBase.Read("SELECT ARTID FROM ARTPRNGRP WHERE DELFLAG = 0 AND PRNGRPID = " + prnGrpId).Rows[0][0]);
+
+			IPrnGrpFormShowPrnGrpDomain list = form.IPrnGrpDomain.IShowDomain;
+			list.LoadData();
+			Assert.NotNull(list.Source.Rows.Find(prnGrpId));
+			form.IPrnGrpDomain.IUpdateDomain.Delete(prnGrpId);
+			form.Save();
+			Assert.Equal("1 0 0", DataBase.Read("SELECT G.DELFLAG || ' ' || (SELECT COUNT(*) FROM ARTPRNGRP WHERE DELFLAG = 0 AND PRNGRPID = G.PRNGRPID) || ' ' || (SELECT COUNT(*) FROM PRNPRNGRP WHERE DELFLAG = 0 AND PRNGRPID = G.PRNGRPID) FROM PRNGRP G WHERE G.PRNGRPID = " + prnGrpId).Rows[0][0]);
+			update.IPrnGrpDomain.IShowDomain.LoadRecordIntoDataSet(prnGrpId);
+			update.IPrnGrpDomain.IUpdateDomain.Restore(update.IPrnGrpDomain.IShowDomain.Source);
+			update.Save();
+			Assert.False(update.IPrnGrpDomain.GetPrnGrpInfo("dict prngrp 2").Delflag);
+
+			update.IPrnPrnGrpDomain.IUpdateDomain.Add(prnGrpId, new int[] { prn2 });
+			update.Save();
+			manager.PrnFormDomain.IPrnDomain.IUpdateDomain.Delete(prn2);
+			manager.PrnFormDomain.Save();
+			Assert.Equal(0L, DataBase.Read("SELECT COUNT(*) FROM PRNPRNGRP WHERE DELFLAG = 0 AND PRNID = " + prn2).Rows[0][0]);
+		}
+	}
+
+	public class PrnSchemeTests
+	{
+		[Fact]
+		public void SchemeWithPrinterGroupsIsAddedModifiedDeletedAndRestored()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			int prnGrp1 = PrnTests.NewPrnGrp(manager.PrnGrpFormDomain.IUpdatePrnGrpFormDomain, "dict scheme prngrp 1");
+			int prnGrp2 = PrnTests.NewPrnGrp(manager.PrnGrpFormDomain.IUpdatePrnGrpFormDomain, "dict scheme prngrp 2");
+			IPrnSchemeFormDomain form = manager.PrnSchemeFormDomain;
+			IUpdatePrnSchemeFormDomain update = form.IUpdatePrnSchemeFormDomain;
+			IUpdatePrnSchemeFormShowPrnGrpDomain prnGrps = update.IPrnGrpDomain.IShowDomain;
+			prnGrps.LoadNotDeletedRecords();
+			Assert.Single(prnGrps.Source.Select(prnGrps.PrnGrpIdColumnName + " = " + prnGrp2));
+			PrnSchemeInfo scheme = new PrnSchemeInfo();
+			scheme.PrnSchemeId = update.IPrnSchemeDomain.IUpdateDomain.GetLatestPrnSchemeId();
+			scheme.PrnSchemeName = "dict scheme";
+			update.IPrnSchemeDomain.IUpdateDomain.Add(scheme);
+			update.IPrnGrpPrnSchemeDomain.IUpdateDomain.Add(scheme.PrnSchemeId, new int[] { prnGrp1, prnGrp2 });
+			update.Save();
+			Assert.Equal(scheme.PrnSchemeId, update.IPrnSchemeDomain.GetPrnSchemeInfo("dict scheme").PrnSchemeId);
+			update.IPrnGrpPrnSchemeDomain.IShowDomain.LoadNotDeletedRecords(scheme.PrnSchemeId);
+			Assert.Equal(2, update.IPrnGrpPrnSchemeDomain.IShowDomain.Source.Rows.Count);
+
+			update.IPrnSchemeDomain.IShowDomain.LoadRecordIntoDataSet(scheme.PrnSchemeId);
+			scheme = update.IPrnSchemeDomain.IShowDomain.Source;
+			scheme.PrnSchemeName = "dict scheme 2";
+			update.IPrnSchemeDomain.IUpdateDomain.Modify(scheme);
+			update.IPrnGrpPrnSchemeDomain.IUpdateDomain.Delete(scheme.PrnSchemeId, new int[] { prnGrp1 });
+			update.Save();
+			Assert.Equal(prnGrp2, DataBase.Read("SELECT PRNGRPID FROM PRNGRPPRNSCHEME WHERE DELFLAG = 0 AND PRNSCHEMEID = " + scheme.PrnSchemeId).Rows[0][0]);
+			IPrnSchemeFormShowPrnSchemeDomain list = form.IPrnSchemeDomain.IShowDomain;
+			list.LoadNotDeletedData();
+			Assert.Equal("dict scheme 2", list.Source.Rows.Find(scheme.PrnSchemeId)[list.PrnSchemeNameColumnName]);
+
+			DBManager db = DBManager.GetInstance();
+			int sareaId = ExtGrpTests.NewSarea("dict scheme sarea");
+			int hallId = db.GetLatestPrimatyKey("HALL", "HALLID");
+			db.ExecuteNonQuery(string.Format("UPDATE SAREA SET PRNSCHEMEID = {0} WHERE SAREAID = {1}", scheme.PrnSchemeId, sareaId));
+			db.ExecuteNonQuery(string.Format("INSERT INTO HALL (HALLID, HALLNAME, PRNSCHEMEID, SAREAID, DELFLAG, UPDATENUM) VALUES ({0}, 'dict scheme hall', {1}, {2}, 0, 0)", hallId, scheme.PrnSchemeId, sareaId));
+			db.ExecuteNonQuery(string.Format("INSERT INTO PLACE (PLACEID, HALLID, PLACENAME, PRNSCHEMEID, DELFLAG, UPDATENUM) VALUES (1, {0}, 'dict scheme place', {1}, 0, 0)", hallId, scheme.PrnSchemeId));
+			form.IPrnSchemeDomain.IUpdateDomain.Delete(scheme.PrnSchemeId);
+			form.Save();
+			Assert.Equal(0L, DataBase.Read("SELECT COUNT(*) FROM PRNGRPPRNSCHEME WHERE DELFLAG = 0 AND PRNSCHEMEID = " + scheme.PrnSchemeId).Rows[0][0]);
+			Assert.Equal(0L, DataBase.Read(string.Format("SELECT (SELECT COUNT(*) FROM SAREA WHERE PRNSCHEMEID = {0}) + (SELECT COUNT(*) FROM HALL WHERE PRNSCHEMEID = {0}) + (SELECT COUNT(*) FROM PLACE WHERE PRNSCHEMEID = {0})", scheme.PrnSchemeId)).Rows[0][0]);
+			list.LoadDeletedData();
+			Assert.NotNull(list.Source.Rows.Find(scheme.PrnSchemeId));
+			update.IPrnSchemeDomain.IShowDomain.LoadRecordIntoDataSet(scheme.PrnSchemeId);
+			Assert.True(update.IPrnSchemeDomain.IShowDomain.Source.Delflag);
+			update.IPrnSchemeDomain.IUpdateDomain.Restore(update.IPrnSchemeDomain.IShowDomain.Source);
+			update.Save();
+			Assert.False(update.IPrnSchemeDomain.GetPrnSchemeInfo("dict scheme 2").Delflag);
 		}
 	}
 }

@@ -17,18 +17,21 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DataBase.LoggedIn();
 			CurrencyGate currencyGate = new CurrencyGate();
 			Currency currency = new Currency();
-			currency.Id = 3601;
 			currency.Name = "GatesCurrency";
 			currency.Rate = 1.5m;
 			currencyGate.Add(currency);
+			Currency other = new Currency();
+			other.Name = "GatesOtherCurrency";
+			currencyGate.Add(other);
 			currency.Abbreviature = "GTS";
 			currencyGate.Modify(currency);
-			Assert.Equal("GTS", DataBase.Read("SELECT CURRENCYABBR FROM CURRENCY WHERE CURRENCYID = 3601").Rows[0][0]);
+			Assert.Equal("GTS", DataBase.Read("SELECT CURRENCYABBR FROM CURRENCY WHERE CURRENCYID = " + currency.Id).Rows[0][0]);
 			currencyGate.Delete(currency);
-			Assert.Contains(currencyGate.GetCurrencyObjects(true), c => c.Id == 3601);
-			Assert.DoesNotContain(currencyGate.GetCurrencyObjects(false), c => c.Id == 3601);
+			Assert.Contains(currencyGate.GetCurrencyObjects(true), c => c.Id == currency.Id);
+			Assert.DoesNotContain(currencyGate.GetCurrencyObjects(false), c => c.Id == currency.Id);
 			currencyGate.Restore(currency);
-			Assert.Contains(currencyGate.GetCurrencyObjects(false), c => c.Id == 3601 && c.Rate == 1.5m);
+			Assert.Contains(currencyGate.GetCurrencyObjects(false), c => c.Id == currency.Id && c.Rate == 1.5m);
+			Assert.Contains(currencyGate.GetCurrencyObjects(false), c => c.Id == other.Id && c.Name == "GatesOtherCurrency");
 
 			AccountTypeGate accountTypeGate = new AccountTypeGate();
 			AccountType accountType = new AccountType();
@@ -62,7 +65,6 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DataBase.LoggedIn();
 			Currency currency = new Currency();
-			currency.Id = 3602;
 			currency.Name = "GatesSchemeCurrency";
 			new CurrencyGate().Add(currency);
 			AccountType cash = new AccountType();
@@ -108,14 +110,13 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DataBase.LoggedIn();
 			Currency currency = new Currency();
-			currency.Id = 3603;
 			currency.Name = "GatesClubCurrency";
 			new CurrencyGate().Add(currency);
 			AccountType accountType = new AccountType();
 			accountType.Name = "GatesClubAccount";
 			accountType.MaxCredit = new Money(0m);
 			new AccountTypeGate().Add(accountType);
-			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO CLNTFORM (CLNTFORMID, CLNTFORMNAME, ORDERNUM, USESAREA, DELFLAG, UPDATENUM) VALUES (3604, 'GatesForm', 1, 0, 0, 0)");
+			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO CLNTFORM (CLNTFORMID, CLNTFORMNAME, ORDERNUM, USESAREA, DELFLAG, UPDATENUM) VALUES (-3604, 'GatesForm', 1, 0, 0, 0)");
 
 			LoyaltyClubGate gate = new LoyaltyClubGate();
 			LoyaltyClub club = new LoyaltyClub();
@@ -125,7 +126,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			club.BonusAccountType = accountType;
 			gate.Add(club);
 			club.AskPinCode = true;
-			club.ClientForm = new ClientFormGate().GetCutClientFormObject(3604);
+			club.ClientForm = new ClientFormGate().GetCutClientFormObject(-3604);
 			gate.Modify(club);
 			LoyaltyClub read = gate.GetLoyaltyClubObjects(false).Find(c => c.Id == club.Id);
 			Assert.True(read.AskPinCode);
@@ -272,7 +273,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.True(timeGate.IsTarifTimeUsedByTarifDay(time.Id));
 			Assert.False(gate.IsTarifSchemeUsedByPackPrc(scheme.Id));
 
-			DBManager.GetInstance().ExecuteNonQuery(string.Format("INSERT INTO PACKPRC (PACKID, PRCLEVELID, TRFSCHEMEID, DELFLAG) VALUES (3801, 3801, {0}, 0)", scheme.Id));
+			DBManager.GetInstance().ExecuteNonQuery(string.Format("INSERT INTO PACKPRC (PACKID, PRCLEVELID, TRFSCHEMEID, DELFLAG) VALUES (-3801, -3801, {0}, 0)", scheme.Id));
 			Assert.True(gate.IsTarifSchemeUsedByPackPrc(scheme.Id));
 
 			gate.Delete(scheme);
@@ -287,7 +288,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		public void ConditionsAndSubscriptionsPerSalesAreaAreKeptInTheDatabase()
 		{
 			DataBase.LoggedIn();
-			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO SAREA (SAREAID, SAREANAME, DELFLAG, UPDATENUM) VALUES (3901, 'GatesSarea39', 0, 0)");
+			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO SAREA (SAREAID, SAREANAME, DELFLAG, UPDATENUM) VALUES (-3901, 'GatesSarea39', 0, 0)");
+			// the sales areas of other tests made without a name, which the program does not make
+			DBManager.GetInstance().ExecuteNonQuery("UPDATE SAREA SET SAREANAME = '' WHERE SAREANAME IS NULL");
 			MsgSubGate gate = new MsgSubGate();
 			List<MsgSub> msgSubs = gate.GetFullMsgSubObjects();
 			MsgSub msgSub = msgSubs[0];
@@ -323,7 +326,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			MsgSubCondInfo condInfo = msgSub.Conditionals.Find(c => c.Id == cond.Id);
 			msgSub.IsActive = true;
 			msgSub.MsgSubCondId = condInfo.Id;
-			MsgSubSareaInformation sarea = msgSub.Sareas.Find(s => s.SareaId == 3901);
+			MsgSubSareaInformation sarea = msgSub.Sareas.Find(s => s.SareaId == -3901);
 			sarea.IsActive = true;
 			sarea.MsgSubCond = condInfo;
 			gate.Modify(new MsgSub[] { msgSub });
@@ -331,15 +334,15 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			msgSub = gate.GetFullMsgSubObjects().Find(m => m.Id == msgSub.Id);
 			Assert.True(msgSub.IsActive);
 			Assert.Equal(cond.Id, msgSub.MsgSubCond.Id);
-			sarea = msgSub.Sareas.Find(s => s.SareaId == 3901);
+			sarea = msgSub.Sareas.Find(s => s.SareaId == -3901);
 			Assert.True(sarea.IsActive);
 			Assert.Equal(cond.Id, sarea.MsgSubCond.Id);
 
 			sarea.IsActive = false;
 			sarea.MsgSubCond = null;
 			gate.Modify(new MsgSub[] { msgSub });
-			Assert.Equal(1, Convert.ToInt32(DataBase.Read("SELECT DELFLAG FROM SAREAMSGSUB WHERE SAREAID = 3901").Rows[0][0]));
-			Assert.False(gate.GetFullMsgSubObjects().Find(m => m.Id == msgSub.Id).Sareas.Find(s => s.SareaId == 3901).IsUsed);
+			Assert.Equal(1, Convert.ToInt32(DataBase.Read("SELECT DELFLAG FROM SAREAMSGSUB WHERE SAREAID = -3901").Rows[0][0]));
+			Assert.False(gate.GetFullMsgSubObjects().Find(m => m.Id == msgSub.Id).Sareas.Find(s => s.SareaId == -3901).IsUsed);
 		}
 	}
 
@@ -411,23 +414,24 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DataBase.LoggedIn();
 			DBManager db = DBManager.GetInstance();
-			db.ExecuteNonQuery("INSERT INTO ART (ARTID, ARTCODE, ARTNAME, DELFLAG, UPDATENUM) VALUES (4001, 40001, 'GatesArt', 0, 0)");
-			db.ExecuteNonQuery("INSERT INTO GRP (GRPID, GRPNAME, DELFLAG, UPDATENUM) VALUES (4001, 'GatesGrp', 0, 0)");
-			db.ExecuteNonQuery("INSERT INTO CLNTGRP (CLNTGRPID, CLNTGRPNAME, DELFLAG, UPDATENUM) VALUES (4001, 'GatesClntGrp', 0, 0)");
-			db.ExecuteNonQuery("INSERT INTO SAREA (SAREAID, SAREANAME, DELFLAG, UPDATENUM) VALUES (4001, 'GatesSarea40', 0, 0), (4002, 'GatesDeletedSarea40', 1, 0)");
+			db.ExecuteNonQuery("INSERT INTO ART (ARTID, ARTCODE, ARTNAME, DELFLAG, UPDATENUM) VALUES (-4001, -40001, 'GatesArt', 0, 0)");
+			db.ExecuteNonQuery("INSERT INTO GRP (GRPID, GRPNAME, DELFLAG, UPDATENUM) VALUES (-4001, 'GatesGrp', 0, 0)");
+			db.ExecuteNonQuery("INSERT INTO CLNTGRP (CLNTGRPID, CLNTGRPNAME, DELFLAG, UPDATENUM) VALUES (-4001, 'GatesClntGrp', 0, 0)");
+			db.ExecuteNonQuery("INSERT INTO SAREA (SAREAID, SAREANAME, DELFLAG, UPDATENUM) VALUES (-4001, 'GatesSarea40', 0, 0), (-4002, 'GatesDeletedSarea40', 1, 0)");
+			db.ExecuteNonQuery("UPDATE SAREA SET SAREANAME = '' WHERE SAREANAME IS NULL");
 			DiscountEditorGate gate = new DiscountEditorGate();
 
-			ArtInfo[] arts = gate.GetArticleInformation(new int[] { 40001, 40999 });
-			Assert.Equal(4001, arts[0].ArtId);
+			ArtInfo[] arts = gate.GetArticleInformation(new int[] { -40001, -40999 });
+			Assert.Equal(-4001, arts[0].ArtId);
 			Assert.Equal("GatesArt", arts[0].ArtName);
 			Assert.Equal(0, arts[1].ArtId);
 			Assert.Equal(string.Empty, arts[1].ArtName);
-			Assert.Equal("GatesGrp", gate.GetArticleGroupInformation(new int[] { 4001 })[0].GroupName);
-			Assert.Equal("GatesClntGrp", gate.GetClientGroupInformation(new int[] { 4001 })[0].ClntGrpName);
-			Assert.Equal(string.Empty, gate.GetDiscInformation(new int[] { 40999 })[0].DiscName);
+			Assert.Equal("GatesGrp", gate.GetArticleGroupInformation(new int[] { -4001 })[0].GroupName);
+			Assert.Equal("GatesClntGrp", gate.GetClientGroupInformation(new int[] { -4001 })[0].ClntGrpName);
+			Assert.Equal(string.Empty, gate.GetDiscInformation(new int[] { -40999 })[0].DiscName);
 			SareaInformation[] sareas = gate.GetSareaList();
-			Assert.Contains(sareas, s => s.SareaId == 4001 && s.SareaName == "GatesSarea40");
-			Assert.DoesNotContain(sareas, s => s.SareaId == 4002);
+			Assert.Contains(sareas, s => s.SareaId == -4001 && s.SareaName == "GatesSarea40");
+			Assert.DoesNotContain(sareas, s => s.SareaId == -4002);
 		}
 
 		[Fact]
@@ -435,17 +439,17 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DataBase.LoggedIn();
 			DBManager db = DBManager.GetInstance();
-			db.ExecuteNonQuery("INSERT INTO PRCLEVEL (PRCLEVELID, PRCLEVELNAME, DELFLAG, UPDATENUM) VALUES (4011, 'GatesLevelDefault', 0, 0), (4012, 'GatesLevelExtra', 0, 0), (4013, 'GatesLevelDeleted', 1, 0)");
-			db.ExecuteNonQuery("INSERT INTO SAREA (SAREAID, SAREANAME, PRCLEVELID, DELFLAG, UPDATENUM) VALUES (4011, 'GatesSareaPrc', 4011, 0, 0)");
-			db.ExecuteNonQuery("INSERT INTO SAREAPRC (SAREAID, PRCLEVELID, DELFLAG) VALUES (4011, 4012, 0), (4011, 4013, 0), (4011, 4011, 0)");
+			db.ExecuteNonQuery("INSERT INTO PRCLEVEL (PRCLEVELID, PRCLEVELNAME, DELFLAG, UPDATENUM) VALUES (-4011, 'GatesLevelDefault', 0, 0), (-4012, 'GatesLevelExtra', 0, 0), (-4013, 'GatesLevelDeleted', 1, 0)");
+			db.ExecuteNonQuery("INSERT INTO SAREA (SAREAID, SAREANAME, PRCLEVELID, DELFLAG, UPDATENUM) VALUES (-4011, 'GatesSareaPrc', -4011, 0, 0)");
+			db.ExecuteNonQuery("INSERT INTO SAREAPRC (SAREAID, PRCLEVELID, DELFLAG) VALUES (-4011, -4012, 0), (-4011, -4013, 0), (-4011, -4011, 0)");
 			PriceLevelGate gate = new PriceLevelGate();
 
-			PriceLevel[] levels = gate.GetPriceLevelList(4011);
-			Assert.Equal(new int[] { 4011, 4012 }, Array.ConvertAll(levels, l => l.Id));
+			PriceLevel[] levels = gate.GetPriceLevelList(-4011);
+			Assert.Equal(new int[] { -4011, -4012 }, Array.ConvertAll(levels, l => l.Id));
 			Assert.Equal("GatesLevelDefault", levels[0].Name);
 			PriceLevel[] all = gate.GetPriceLevelList(null);
-			Assert.Contains(all, l => l.Id == 4012);
-			Assert.DoesNotContain(all, l => l.Id == 4013);
+			Assert.Contains(all, l => l.Id == -4012);
+			Assert.DoesNotContain(all, l => l.Id == -4013);
 		}
 
 		[Fact]
@@ -453,9 +457,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DomainsManager manager = DataBase.LoggedIn();
 			DBManager db = DBManager.GetInstance();
-			db.ExecuteNonQuery("INSERT INTO SAUSERPROFILE (SAUSERPROFILEID, SAUSERPROFILENAME, DELFLAG, UPDATENUM) VALUES (4021, 'GatesProfile', 0, 0)");
-			db.ExecuteNonQuery("INSERT INTO SAUSER (SAUSERID, SAUSERDISABLED, SAUSERNAME, SAUSERPASSWORD, SAUSERPROFILEID, USERSAREACONTROL, DELFLAG, UPDATENUM) VALUES (4021, 0, 'gates', 'gates-pass', 4021, 0, 0, 0)");
-			db.ExecuteNonQuery("INSERT INTO SAUSERPVG (SAUSERPVGKEY, SAUSERPROFILEID, SAUSERPVGVALUE, DELFLAG, UPDATENUM) VALUES (9, 4021, 3, 0, 0)");
+			db.ExecuteNonQuery("INSERT INTO SAUSERPROFILE (SAUSERPROFILEID, SAUSERPROFILENAME, DELFLAG, UPDATENUM) VALUES (-4021, 'GatesProfile', 0, 0)");
+			db.ExecuteNonQuery("INSERT INTO SAUSER (SAUSERID, SAUSERDISABLED, SAUSERNAME, SAUSERPASSWORD, SAUSERPROFILEID, USERSAREACONTROL, DELFLAG, UPDATENUM) VALUES (-4021, 0, 'gates', 'gates-pass', -4021, 0, 0, 0)");
+			db.ExecuteNonQuery("INSERT INTO SAUSERPVG (SAUSERPVGKEY, SAUSERPROFILEID, SAUSERPVGVALUE, DELFLAG, UPDATENUM) VALUES (9, -4021, 3, 0, 0)");
 			CurrentUserGate gate = new CurrentUserGate();
 			IPermissions permissions = gate.GetPermissions(QuaneRen.MP2003.Globals.UserPermission.PermissionObject.PriceLevel);
 			Assert.True(permissions.MayDelete);

@@ -20,6 +20,11 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			int store2 = db.GetLatestPrimatyKey("WAREHOUSE", "WAREHOUSEID");
 			db.ExecuteNonQuery("INSERT INTO WAREHOUSE (WAREHOUSEID, WAREHOUSENAME, DELFLAG, UPDATENUM) VALUES (" + store1 + ", 'org store 1', 0, 0), (" + store2 + ", 'org store 2', 0, 0)");
 
+			IFirmFormFirmDomain list = manager.FirmFormDomain.IFirmDomain;
+			list.IShow.LoadNotDeletedData();
+			bool updated = false;
+			System.Windows.Forms.MethodInvoker refresh = delegate { updated = list.IShow.UpdateSource(); };
+			list.InterfaceNeedToUpdateSource += refresh;
 			IUpdateFirmFormDomain updateForm = manager.FirmFormDomain.IUpdateFirmFormDomain;
 			IUpdateFirmFormFirmDomain firm = updateForm.IFirmDomain;
 			firm.IShow.AddNew();
@@ -35,6 +40,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal("org club", info.LoyaltyClub.Name);
 			Assert.True(info.AskPinCode.Value);
 			Assert.Equal(2, DataBase.Read("SELECT * FROM FIRMWAREHOUSE WHERE DELFLAG = 0 AND FIRMID = " + info.FirmId).Rows.Count);
+			Assert.True(updated);
+			updated = false;
+			Assert.Single(list.IShow.Source.Select(list.IShow.FirmNameColumnName + " = 'org firm'"));
 
 			firm.IShow.LoadRecordIntoDataSet(info.FirmId);
 			Assert.Equal(2, firm.IShow.Source.Warehouses.Count);
@@ -46,8 +54,10 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.True(row.Rows[0].IsNull("CURRENCYID"));
 			Assert.Equal((short)0, row.Rows[0]["ASKPINCODE"]);
 			Assert.Equal(store2, DataBase.Read("SELECT WAREHOUSEID FROM FIRMWAREHOUSE WHERE DELFLAG = 0 AND FIRMID = " + info.FirmId).Rows[0][0]);
+			Assert.True(updated);
+			updated = false;
+			Assert.Single(list.IShow.Source.Select(list.IShow.FirmNameColumnName + " = 'org firm 2'"));
 
-			IFirmFormFirmDomain list = manager.FirmFormDomain.IFirmDomain;
 			list.IDelete.Delete(info.FirmId);
 			manager.FirmFormDomain.Save();
 			list.IShow.LoadDeletedData();
@@ -57,6 +67,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			list.IShow.LoadNotDeletedData();
 			Assert.Single(list.IShow.Source.Select(list.IShow.FirmIdColumnName + " = " + info.FirmId));
 			Assert.Equal(0, list.GetNumberNotDeletedSareas(info.FirmId));
+			list.InterfaceNeedToUpdateSource -= refresh;
 		}
 	}
 
@@ -82,6 +93,11 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			int prc2 = Insert("PRCLEVEL", "PRCLEVELNAME, PRCLEVELKEY", "'org sarea prc 2', 2");
 			int schemeId = Insert("PRNSCHEME", "PRNSCHEMENAME", "'org sarea scheme'");
 
+			ISareaFormSareaDomain list = manager.SareaFormDomain.ISarea;
+			list.IShow.LoadNotDeletedData();
+			bool updated = false;
+			System.Windows.Forms.MethodInvoker refresh = delegate { updated = list.IShow.UpdateSource(); };
+			list.InterfaceNeedToUpdateSource += refresh;
 			IUpdateSareaFormDomain form = manager.SareaFormDomain.IUpdateSareaFormDomain;
 			form.IFirmDomain.IShowDomain.LoadNotDeletedData();
 			Assert.Single(form.IFirmDomain.IShowDomain.Source.Select(form.IFirmDomain.IShowDomain.FirmIdColumnName + " = " + firmId));
@@ -114,6 +130,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(info.SareaId, found.SareaId);
 			Assert.Equal(schemeId, found.PrnSchemeId);
 			Assert.Equal(2, DataBase.Read("SELECT * FROM SAREAPRC WHERE DELFLAG = 0 AND SAREAID = " + info.SareaId).Rows.Count);
+			Assert.True(updated);
+			updated = false;
+			Assert.Equal("org sarea firm", list.IShow.Source.Select(list.IShow.SareaIdColumnName + " = " + info.SareaId)[0][list.IShow.FirmNameColumnName]);
 
 			form.ISareaDomain.IShowDomain.LoadRecordIntoDataSet(info.SareaId);
 			form.ISareaPrcDomain.IShowDomain.LoadDataIntoDataSet(info.SareaId);
@@ -129,8 +148,10 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal("org sarea 2", row.Rows[0]["SAREANAME"]);
 			Assert.True(row.Rows[0].IsNull("PRNSCHEMEID"));
 			Assert.Equal(prc1, DataBase.Read("SELECT PRCLEVELID FROM SAREAPRC WHERE DELFLAG = 0 AND SAREAID = " + info.SareaId).Rows[0][0]);
+			Assert.True(updated);
+			updated = false;
+			Assert.Equal("org sarea 2", list.IShow.Source.Select(list.IShow.SareaIdColumnName + " = " + info.SareaId)[0][list.IShow.SareaNameColumnName]);
 
-			ISareaFormSareaDomain list = manager.SareaFormDomain.ISarea;
 			list.IDelete.Delete(info.SareaId);
 			manager.SareaFormDomain.Save();
 			Assert.Equal((short)1, DataBase.Read("SELECT DELFLAG FROM SAREA WHERE SAREAID = " + info.SareaId).Rows[0][0]);
@@ -143,6 +164,35 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			form.Save();
 			list.IShow.LoadNotDeletedData();
 			Assert.Single(list.IShow.Source.Select(list.IShow.SareaIdColumnName + " = " + info.SareaId));
+			list.InterfaceNeedToUpdateSource -= refresh;
+		}
+
+		[Fact]
+		public void DeletingSareaDeletesWhatBelongsToIt()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			DBManager db = DBManager.GetInstance();
+			int sareaId = Insert("SAREA", "SAREANAME", "'org cascade sarea'");
+			int sdeptId = Insert("SDEPT", "SAREAID", sareaId.ToString());
+			int extGrpId = Insert("EXTGRP", "SAREAID", sareaId.ToString());
+			int hallId = Insert("HALL", "SAREAID", sareaId.ToString());
+			db.ExecuteNonQuery("INSERT INTO ARTSDEPT (ARTID, SDEPTID, DELFLAG) VALUES (1, " + sdeptId + ", 0)");
+			db.ExecuteNonQuery("INSERT INTO ARTEXTGRP (ARTID, EXTGRPID, DELFLAG) VALUES (1, " + extGrpId + ", 0)");
+			db.ExecuteNonQuery("INSERT INTO PLACE (PLACEID, HALLID, DELFLAG) VALUES (1, " + hallId + ", 0)");
+			foreach (string link in new string[] { "SAREACASHIER (SAREAID, CASHIERID", "SAREAOFFER (SAREAID, OFFERID", "SAREACLNTGRP (SAREAID, CLNTGRPID", "SAREATXTBIN (SAREAID, TXTBINID", "SAREAPRC (SAREAID, PRCLEVELID" })
+				db.ExecuteNonQuery("INSERT INTO " + link + ", DELFLAG) VALUES (" + sareaId + ", 1, 0)");
+			string notDeleted = string.Format("SELECT (SELECT COUNT(*) FROM SAREA WHERE SAREAID = {0} AND DELFLAG = 0)"
+				+ " + (SELECT COUNT(*) FROM SDEPT WHERE SAREAID = {0} AND DELFLAG = 0) + (SELECT COUNT(*) FROM EXTGRP WHERE SAREAID = {0} AND DELFLAG = 0)"
+				+ " + (SELECT COUNT(*) FROM HALL WHERE SAREAID = {0} AND DELFLAG = 0) + (SELECT COUNT(*) FROM ARTSDEPT WHERE SDEPTID = {1} AND DELFLAG = 0)"
+				+ " + (SELECT COUNT(*) FROM ARTEXTGRP WHERE EXTGRPID = {2} AND DELFLAG = 0) + (SELECT COUNT(*) FROM PLACE WHERE HALLID = {3} AND DELFLAG = 0)"
+				+ " + (SELECT COUNT(*) FROM SAREACASHIER WHERE SAREAID = {0} AND DELFLAG = 0) + (SELECT COUNT(*) FROM SAREAOFFER WHERE SAREAID = {0} AND DELFLAG = 0)"
+				+ " + (SELECT COUNT(*) FROM SAREACLNTGRP WHERE SAREAID = {0} AND DELFLAG = 0) + (SELECT COUNT(*) FROM SAREATXTBIN WHERE SAREAID = {0} AND DELFLAG = 0)"
+				+ " + (SELECT COUNT(*) FROM SAREAPRC WHERE SAREAID = {0} AND DELFLAG = 0)", sareaId, sdeptId, extGrpId, hallId);
+			Assert.Equal(12L, DataBase.Read(notDeleted).Rows[0][0]);
+
+			manager.SareaFormDomain.ISarea.IDelete.Delete(sareaId);
+			manager.SareaFormDomain.Save();
+			Assert.Equal(0L, DataBase.Read(notDeleted).Rows[0][0]);
 		}
 	}
 
@@ -185,11 +235,16 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		public void PriceLevelIsAddedModifiedDeletedWithItsSareasAndRestored()
 		{
 			DomainsManager manager = DataBase.LoggedIn();
+			IPrcLevelFormPrcLevelDomain list = manager.PrcLevelFormDomain.IPrcLevelDomain;
+			list.IShowDomain.LoadNotDeletedData();
+			bool updated = false;
+			System.Windows.Forms.MethodInvoker refresh = delegate { updated = list.IShowDomain.UpdateSource(); };
+			list.InterfaceNeedToUpdateSource += refresh;
 			IUpdatePrcLevelFormDomain updateForm = manager.PrcLevelFormDomain.IUpdatePrcLevelFormDomain;
 			updateForm.IPrcLevelDomain.IAddDomain.Add("org level", 7);
 			updateForm.Save();
-			IPrcLevelFormPrcLevelDomain list = manager.PrcLevelFormDomain.IPrcLevelDomain;
-			list.IShowDomain.LoadNotDeletedData();
+			Assert.True(updated);
+			updated = false;
 			DataRow[] rows = list.IShowDomain.Source.Select(list.IShowDomain.PrcLevelNameColumnName + " = 'org level'");
 			Assert.Single(rows);
 			int prcLevelId = (int)rows[0][list.IShowDomain.PrcLevelIdColumnName];
@@ -201,6 +256,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DataTable row = DataBase.Read("SELECT PRCLEVELNAME, PRCLEVELKEY FROM PRCLEVEL WHERE PRCLEVELID = " + prcLevelId);
 			Assert.Equal("org level 2", row.Rows[0]["PRCLEVELNAME"]);
 			Assert.Equal(8, row.Rows[0]["PRCLEVELKEY"]);
+			Assert.True(updated);
+			updated = false;
+			Assert.Equal("org level 2", list.IShowDomain.Source.Rows.Find(prcLevelId)[list.IShowDomain.PrcLevelNameColumnName]);
 
 			int sareaId = SareaTests.Insert("SAREA", "SAREANAME, PRCLEVELID", "'org level sarea', " + prcLevelId);
 			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO SAREAPRC (SAREAID, PRCLEVELID, DELFLAG) VALUES (" + sareaId + ", " + prcLevelId + ", 0)");
@@ -218,6 +276,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			manager.PrcLevelFormDomain.Save();
 			list.IShowDomain.LoadNotDeletedData();
 			Assert.Single(list.IShowDomain.Source.Select(list.IShowDomain.PrcLevelIdColumnName + " = " + prcLevelId));
+			list.InterfaceNeedToUpdateSource -= refresh;
 		}
 	}
 
@@ -230,6 +289,11 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			int sareaId = SareaTests.Insert("SAREA", "SAREANAME", "'org hall sarea'");
 			int schemeId = SareaTests.Insert("PRNSCHEME", "PRNSCHEMENAME", "'org hall scheme'");
 			int artId = SareaTests.Insert("ART", "ARTNAME, ARTCODE", "'org hall tariff', 0");
+			IHallFormHallDomain list = manager.HallFormDomain.IHallDomain;
+			list.IShowDomain.LoadNotDeletedData(sareaId);
+			bool updated = false;
+			System.Windows.Forms.MethodInvoker refresh = delegate { updated = list.IShowDomain.UpdateSource(sareaId); };
+			list.InterfaceNeedToUpdateSource += refresh;
 			IUpdateHallFormDomain form = manager.HallFormDomain.IUpdateHallFormDomain;
 			form.ISareaDomain.IShowDomain.LoadNotDeletedData();
 			Assert.Single(form.ISareaDomain.IShowDomain.Source.Select(form.ISareaDomain.IShowDomain.SareaIdColumnName + " = " + sareaId));
@@ -263,9 +327,8 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			form.Save();
 			Assert.Equal("org hall", DataBase.Read("SELECT HALLNAME FROM HALL WHERE HALLID = " + hall.HallId).Rows[0][0]);
 			Assert.Equal(2, DataBase.Read("SELECT * FROM PLACE WHERE DELFLAG = 0 AND HALLID = " + hall.HallId).Rows.Count);
-
-			IHallFormHallDomain list = manager.HallFormDomain.IHallDomain;
-			list.IShowDomain.LoadNotDeletedData(sareaId);
+			Assert.True(updated);
+			updated = false;
 			Assert.Single(list.IShowDomain.Source.Select(list.IShowDomain.HallIdColumnName + " = " + hall.HallId));
 			form.IHallDomain.IShowDomain.LoadRecordIntoDataSet(hall.HallId);
 			HallInfo shown = form.IHallDomain.IShowDomain.Source;
@@ -283,6 +346,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DataTable place0 = DataBase.Read("SELECT PLACENAME FROM PLACE WHERE DELFLAG = 0 AND HALLID = " + hall.HallId);
 			Assert.Equal("org table renamed", place0.Rows[0][0]);
 			Assert.Single(place0.Rows);
+			Assert.True(updated);
+			updated = false;
+			Assert.Equal("org hall 2", list.IShowDomain.Source.Rows.Find(hall.HallId)[list.IShowDomain.HallNameColumnName]);
 
 			list.IUpdateDomain.Delete(hall.HallId);
 			manager.HallFormDomain.Save();
@@ -296,6 +362,68 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			form.Save();
 			Assert.Equal((short)0, DataBase.Read("SELECT DELFLAG FROM HALL WHERE HALLID = " + hall.HallId).Rows[0][0]);
 			Assert.Equal(2, DataBase.Read("SELECT * FROM PLACE WHERE DELFLAG = 0 AND HALLID = " + hall.HallId).Rows.Count);
+			list.InterfaceNeedToUpdateSource -= refresh;
+		}
+	}
+
+	public class TxtBinTests
+	{
+		[Fact]
+		public void TextWithSareasIsAddedModifiedDeletedAndRestored()
+		{
+			DomainsManager manager = DataBase.LoggedIn();
+			int sarea1 = SareaTests.Insert("SAREA", "SAREANAME", "'org text sarea 1'");
+			int sarea2 = SareaTests.Insert("SAREA", "SAREANAME", "'org text sarea 2'");
+			ITxtBinFormTxtBinDomain list = manager.TxtBinFormDomain.ITxtBinDomain;
+			list.IShowDomain.LoadNotDeletedData();
+			bool updated = false;
+			System.Windows.Forms.MethodInvoker refresh = delegate { updated = list.IShowDomain.UpdateSource(); };
+			list.InterfaceNeedToUpdateSource += refresh;
+			IUpdateTxtBinFormDomain form = manager.TxtBinFormDomain.IUpdateTxtBinFormDomain;
+			form.ISareaDomain.IShowDomain.LoadNotDeletedRecords();
+			Assert.Equal(2, form.ISareaDomain.IShowDomain.Source.Select(form.ISareaDomain.IShowDomain.SareaIdColumnName + " IN (" + sarea1 + "," + sarea2 + ")").Length);
+			TxtBinInfo text = new TxtBinInfo();
+			text.TxtBinId = form.ITxtBinDomain.IUpdateDomain.GetLatestTxtBinId();
+			text.TxtBinText = "org text";
+			text.TxtBinKey = "ORGKEY";
+			text.TxtBinCls = 2;
+			form.ITxtBinDomain.IUpdateDomain.Add(text);
+			form.ISareaTxtBinDomain.IUpdateDomain.Add(text.TxtBinId, new int[] { sarea1, sarea2 });
+			form.Save();
+			Assert.Equal("org text", DataBase.Read("SELECT TXTBINTEXT FROM TXTBIN WHERE TXTBINID = " + text.TxtBinId).Rows[0][0]);
+			Assert.Equal(2, DataBase.Read("SELECT * FROM SAREATXTBIN WHERE DELFLAG = 0 AND TXTBINID = " + text.TxtBinId).Rows.Count);
+			Assert.True(updated);
+			updated = false;
+
+			form.ITxtBinDomain.IShowDomain.LoadRecordIntoDataSet(text.TxtBinId);
+			form.ISareaTxtBinDomain.IShowDomain.LoadNotDeletedRecords(text.TxtBinId);
+			Assert.Equal(2, form.ISareaTxtBinDomain.IShowDomain.Source.Rows.Count);
+			TxtBinInfo shown = form.ITxtBinDomain.IShowDomain.Source;
+			Assert.Equal("ORGKEY", shown.TxtBinKey);
+			shown.TxtBinText = "org text 2";
+			form.ITxtBinDomain.IUpdateDomain.Modify(shown);
+			form.ISareaTxtBinDomain.IUpdateDomain.Delete(text.TxtBinId, new int[] { sarea2 });
+			form.Save();
+			Assert.Equal("org text 2", DataBase.Read("SELECT TXTBINTEXT FROM TXTBIN WHERE TXTBINID = " + text.TxtBinId).Rows[0][0]);
+			Assert.Equal(sarea1, DataBase.Read("SELECT SAREAID FROM SAREATXTBIN WHERE DELFLAG = 0 AND TXTBINID = " + text.TxtBinId).Rows[0][0]);
+			Assert.True(updated);
+			updated = false;
+			Assert.Equal("org text 2", list.IShowDomain.Source.Rows.Find(text.TxtBinId)[list.IShowDomain.TxtBinTextColumnName]);
+
+			list.IUpdateDomain.Delete(text.TxtBinId);
+			manager.TxtBinFormDomain.Save();
+			Assert.Empty(DataBase.Read("SELECT * FROM SAREATXTBIN WHERE DELFLAG = 0 AND TXTBINID = " + text.TxtBinId).Rows);
+			list.IShowDomain.LoadDeletedData();
+			Assert.Single(list.IShowDomain.Source.Select(list.IShowDomain.TxtBinIdColumnName + " = " + text.TxtBinId));
+
+			form.ITxtBinDomain.IShowDomain.LoadRecordIntoDataSet(text.TxtBinId);
+			form.ITxtBinDomain.IUpdateDomain.Restore(form.ITxtBinDomain.IShowDomain.Source);
+			form.ISareaTxtBinDomain.IUpdateDomain.Add(text.TxtBinId, new int[] { sarea2 });
+			form.Save();
+			list.IShowDomain.LoadNotDeletedData();
+			Assert.Single(list.IShowDomain.Source.Select(list.IShowDomain.TxtBinIdColumnName + " = " + text.TxtBinId));
+			Assert.Equal(sarea2, DataBase.Read("SELECT SAREAID FROM SAREATXTBIN WHERE DELFLAG = 0 AND TXTBINID = " + text.TxtBinId).Rows[0][0]);
+			list.InterfaceNeedToUpdateSource -= refresh;
 		}
 	}
 }

@@ -61,6 +61,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			IUpdateSaUserProfileFormSaUserProfileDomain profile = manager.UpdateSaUserProfileFormDomain.ISaUserProfile;
 			int profileId = profile.IAdd.GetLatestPrimaryKey();
 			profile.IAdd.Add(profileId, "people profile del");
+			List<KeyValuePair<PermissionObject, Permission>> rights = new List<KeyValuePair<PermissionObject, Permission>>();
+			rights.Add(new KeyValuePair<PermissionObject, Permission>(PermissionObject.Client, Permission.Modify));
+			manager.UpdateSaUserProfileFormDomain.ISaUserPvg.IUpdate.Update(profileId, rights);
 			manager.UpdateSaUserProfileFormDomain.Save();
 			IUpdateSaUserFormDomain userForm = manager.SaUserFormDomain.IUpdateSaUserFormDomain;
 			userForm.ISaUser.IAdd.Add(profileId, "people user del", "people pass del", false, true);
@@ -71,12 +74,17 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.True(userForm.ISaUser.IShow.Source.UserSareaControl);
 			userForm.ISaUser.IModify.Modify(userId, profileId, "people user del", "people pass del", true, false);
 			userForm.Save();
-			Assert.False(manager.Login("people pass del"));
+			bool disabledLoggedIn = manager.Login("people pass del");
 			Assert.True(manager.Login("admin"));
+			Assert.False(disabledLoggedIn);
 
 			ISaUserProfileFormSaUserProfileDomain profileList = manager.SaUserProfileFormDomain.ISaUserProfile;
 			Assert.Equal(1, profileList.GetNumberNotDeletedSaUserRecords(profileId));
 			ISaUserFormSaUserDomain userList = manager.SaUserFormDomain.ISaUser;
+			userList.IDelete.Delete(userId);
+			manager.SaUserFormDomain.Clear();
+			manager.SaUserFormDomain.Save();
+			Assert.Equal(1, profileList.GetNumberNotDeletedSaUserRecords(profileId));
 			userList.IDelete.Delete(userId);
 			manager.SaUserFormDomain.Save();
 			Assert.Equal(0, profileList.GetNumberNotDeletedSaUserRecords(profileId));
@@ -87,6 +95,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 
 			profileList.IDelete.Delete(profileId);
 			manager.SaUserProfileFormDomain.Save();
+			string flags = "SELECT U.DELFLAG || ' ' || U.SAUSERDISABLED || ' ' || P.DELFLAG || ' ' || V.DELFLAG FROM SAUSER U JOIN SAUSERPROFILE P ON P.SAUSERPROFILEID = U.SAUSERPROFILEID"
+				+ " JOIN SAUSERPVG V ON V.SAUSERPROFILEID = P.SAUSERPROFILEID WHERE U.SAUSERID = " + userId;
+			Assert.Equal("1 1 1 1", DataBase.Read(flags).Rows[0][0]);
 			profileList.IShow.LoadDeletedData();
 			Assert.Single(profileList.IShow.Source.Select(profileList.IShow.SaUserProfileIdColumnName + " = " + profileId));
 			profileList.IRestore.Restore(profileId);
@@ -94,7 +105,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			userForm.ISaUser.IShow.LoadRecordIntoDataSet(userId);
 			userForm.ISaUser.IRestore.Restore(userId, profileId, "people user del", "people pass del", false, false);
 			userForm.Save();
-			Assert.Equal("0 0 0", DataBase.Read("SELECT U.DELFLAG || ' ' || U.SAUSERDISABLED || ' ' || P.DELFLAG FROM SAUSER U JOIN SAUSERPROFILE P ON P.SAUSERPROFILEID = U.SAUSERPROFILEID WHERE U.SAUSERID = " + userId).Rows[0][0]);
+			Assert.Equal("0 0 0 0", DataBase.Read(flags).Rows[0][0]);
 			try
 			{
 				Assert.True(manager.Login("people pass del"));
@@ -192,12 +203,13 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 
 			grpList.IDeleteDomain.Delete(grpId);
 			manager.CashierGrpFormDomain.Save();
-			Assert.Equal("1 1", DataBase.Read("SELECT G.DELFLAG || ' ' || P.DELFLAG FROM CASHIERGRP G JOIN CASHIERPVG P ON P.CASHIERGRPID = G.CASHIERGRPID WHERE G.CASHIERGRPID = " + grpId).Rows[0][0]);
+			string grpFlags = "SELECT G.DELFLAG || ' ' || P.DELFLAG FROM CASHIERGRP G JOIN CASHIERPVG P ON P.CASHIERGRPID = G.CASHIERGRPID WHERE G.CASHIERGRPID = " + grpId;
+			Assert.Equal("1 1", DataBase.Read(grpFlags).Rows[0][0]);
 			grpList.IShowDomain.LoadDeletedData();
 			Assert.Single(grpList.IShowDomain.Source.Select(grpList.IShowDomain.CashierGrpIdColumnName + " = " + grpId));
 			grpList.IRestoreDomain.Restore(grpId);
 			manager.CashierGrpFormDomain.Save();
-			Assert.Equal("0 0", DataBase.Read("SELECT G.DELFLAG || ' ' || P.DELFLAG FROM CASHIERGRP G JOIN CASHIERPVG P ON P.CASHIERGRPID = G.CASHIERGRPID WHERE G.CASHIERGRPID = " + grpId).Rows[0][0]);
+			Assert.Equal("0 0", DataBase.Read(grpFlags).Rows[0][0]);
 
 			cashierForm.ICashierDomain.IShowDomain.LoadRecordIntoDataSet(cashierId);
 			Assert.True(cashierForm.ICashierDomain.IShowDomain.Source.Delflag);

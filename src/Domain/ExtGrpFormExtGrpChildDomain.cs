@@ -226,7 +226,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						extGrpRow.DELFLAG = 1;
 						extGrpRow.EndEdit();
 						
-						LoadArtExtGrpRecordsIntoMainDataSet(extGrpId);
+						LoadArtExtGrpRecordsIntoMainDataSet(extGrpRow.EXTGRPID);
 						foreach(MainDataSet.ARTEXTGRPRow artExtGrpRow in mainDataSet.ARTEXTGRP)
 						{
 							artExtGrpRow.BeginEdit();

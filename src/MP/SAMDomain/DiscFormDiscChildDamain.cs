@@ -136,13 +136,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						case DataRowState.Added:
 							//Отображаются записи с разрешенным и неистекшим сроком действия
 							if ((showOverdueRecords == false) ||
-								((showOverdueRecords == true) && (!IsRecordOverdue(discRow.DISCDATE))))
+								((showOverdueRecords == true) && (!IsRecordOverdue(discRow[DiscDiscDateColumnName] as string))))
 							{
 								discRow2 = discTable2.NewRow();
 								discRow2[DiscDiscIdColumnName] = discRow.DISCID;
 								discRow2[DiscDiscNameColumnName] = discRow.DISCNAME;
-								discRow2[DiscDiscTimeColumnName] = discRow.DISCTIME;
-								discRow2[DiscDiscDateColumnName] = discRow.DISCDATE;
+								discRow2[DiscDiscTimeColumnName] = discRow[DiscDiscTimeColumnName];
+								discRow2[DiscDiscDateColumnName] = discRow[DiscDiscDateColumnName];
 								discRow2[DiscDelflagColumnName] = discRow.DELFLAG;
 								discRow2[this.signColumnName] = 0;
 								discTable2.Rows.Add(discRow2);
@@ -160,10 +160,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 								if (discRow2 != null)
 								{
 									discRow2[DiscDiscNameColumnName] = discRow.DISCNAME;
-									discRow2[DiscDiscTimeColumnName] = discRow.DISCTIME;
-									discRow2[DiscDiscDateColumnName] = discRow.DISCDATE;
+									discRow2[DiscDiscTimeColumnName] = discRow[DiscDiscTimeColumnName];
+									discRow2[DiscDiscDateColumnName] = discRow[DiscDiscDateColumnName];
 									if ((showOverdueRecords == false) ||
-										((showOverdueRecords == true) && (!IsRecordOverdue(discRow.DISCDATE))))
+										((showOverdueRecords == true) && (!IsRecordOverdue(discRow[DiscDiscDateColumnName] as string))))
 									{
 										//Было и остался разрешен (неистечен)
 										discRow2[this.signColumnName] = 0;
@@ -243,7 +243,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				mainDataSet.Merge(dataTable);
 				filter = string.Format("{0} = {1} AND {2} = 0",
 					ClntGrpDiscIdColumnName, discId.ToString(), ClntGrpDelflagColumnName);
-				dataTable = dbManager.GetDir(DiscTableName, filter, "", "", false);
+				dataTable = dbManager.GetDir(ClntGrpTableName, filter, "", "", false);
 				mainDataSet.Merge(dataTable);
 
 				SendInfoEventToInterface(DomainResourceManager.GetString(

@@ -185,13 +185,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					{
 						case DataRowState.Added:
 							if (!showOverdueRecords ||
-								(showOverdueRecords && !IsRecordOverdue(currentDiscofferRow.DISCOFFERDATE)))
+								(showOverdueRecords && !IsRecordOverdue(currentDiscofferRow[DiscOfferDiscOfferDateColumnName] as string)))
 							{
 								tempDataRow = discOfferTable.NewRow();
 								tempDataRow[DiscOfferDiscOfferIdColumnName] = currentDiscofferRow.DISCOFFERID;
 								tempDataRow[DiscOfferDiscOfferNameColumnName] = currentDiscofferRow.DISCOFFERNAME;
-								tempDataRow[DiscOfferDiscOfferTimeColumnName] = currentDiscofferRow.DISCOFFERTIME;
-								tempDataRow[DiscOfferDiscOfferDateColumnName] = currentDiscofferRow.DISCOFFERDATE;
+								tempDataRow[DiscOfferDiscOfferTimeColumnName] = currentDiscofferRow[DiscOfferDiscOfferTimeColumnName];
+								tempDataRow[DiscOfferDiscOfferDateColumnName] = currentDiscofferRow[DiscOfferDiscOfferDateColumnName];
 								tempDataRow[DiscOfferDelflagColumnName] = currentDiscofferRow.DELFLAG;
 								tempDataRow[signColumnName] = 0;
 								discOfferTable.Rows.Add(tempDataRow);
@@ -209,10 +209,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 									if (originalRow != null)
 									{
 										originalRow[DiscOfferDiscOfferNameColumnName] = currentDiscofferRow.DISCOFFERNAME;
-										originalRow[DiscOfferDiscOfferTimeColumnName] = currentDiscofferRow.DISCOFFERTIME;
-										originalRow[DiscOfferDiscOfferDateColumnName] = currentDiscofferRow.DISCOFFERDATE;
+										originalRow[DiscOfferDiscOfferTimeColumnName] = currentDiscofferRow[DiscOfferDiscOfferTimeColumnName];
+										originalRow[DiscOfferDiscOfferDateColumnName] = currentDiscofferRow[DiscOfferDiscOfferDateColumnName];
 										if (!showOverdueRecords ||
-											(showOverdueRecords && !IsRecordOverdue(currentDiscofferRow.DISCOFFERDATE)))
+											(showOverdueRecords && !IsRecordOverdue(currentDiscofferRow[DiscOfferDiscOfferDateColumnName] as string)))
 										{
 											originalRow[signColumnName] = 0;
 										}
@@ -456,7 +456,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						if (!currentDataRow.IsNull(DiscOfferDiscOfferDateColumnName))
 						{
 							string discofferDate = (string) currentDataRow[DiscOfferDiscOfferDateColumnName];
-							if (!IsRecordOverdue(discofferDate))
+							if (IsRecordOverdue(discofferDate))
 							{
 								currentDataRow[column] = 1;
 							}

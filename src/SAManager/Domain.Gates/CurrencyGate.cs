@@ -12,6 +12,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
         {
             try
             {
+                currency.Id = DBManagerInstance.GetLatestPrimatyKey(MainDataSetInstance.CURRENCY.TableName, MainDataSetInstance.CURRENCY.CURRENCYIDColumn.ColumnName);
                 MainDataSet.CURRENCYRow cardRow = MainDataSetInstance.CURRENCY.NewCURRENCYRow();
                 MainDataSetInstance.CURRENCY.AddCURRENCYRow(Mapper.ObjectToRow(currency, cardRow));
                 SaveData();

@@ -38,8 +38,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 			try
 			{
-				string cmdText = string.Format("SELECT COUNT(*) FROM {0} WHERE {1} = {2}",
-					PackTableName, PackPropertyGrpIdColumnName, propertyGrpId.ToString());
+				string cmdText = string.Format("SELECT COUNT(*) FROM {0} WHERE {1} = {2} AND {3} = 0",
+					PackTableName, PackPropertyGrpIdColumnName, propertyGrpId.ToString(), PackDelflagColumnName);
 
 				return System.Convert.ToInt32(this.dbManager.GetScalar(cmdText));
 			}

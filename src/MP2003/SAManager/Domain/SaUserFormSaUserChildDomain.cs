@@ -260,8 +260,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		public override void ClearUsedMainDataSetTables()
 		{
-			this.mainDataSet.CASHIER.Clear();
-			this.mainDataSet.SAREACASHIER.Clear();
+			this.mainDataSet.SAUSER.Clear();
 		}
 		#endregion
 	}

@@ -565,7 +565,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 				clntGrpTable.Clear();
 				clntGrpTable = dbManager.GetDir(command, quantity);
-				clntGrpTable.TableName = this.SareaTableName;
+				clntGrpTable.TableName = this.ClntGrpTableName;
 			}
 			catch(Exception exc)
 			{
