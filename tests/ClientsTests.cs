@@ -420,6 +420,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		[Fact]
 		public void ImportReportsMissingSettingsAndAWrongClass()
 		{
+			DataBase.LoggedIn();
 			Assert.Equal("The path of the client import assembly is not set.", Assert.ThrowsAny<Exception>(() => RunImport(PlugIn)).Message);
 			Assert.Equal("The client import class is not set.", Assert.ThrowsAny<Exception>(() => RunImport(AssemblySetting())).Message);
 			Assert.Equal("Cannot create the client import object of the import assembly.", Assert.ThrowsAny<Exception>(

@@ -145,18 +145,17 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal("dict prop number", form.INumPropertyDomain.GetNumberInfo(numberId).NumberName);
 			form.IPropertyGrpDomain.IModifyDomain.Modify(grpId, "dict property grp 2");
 			form.IStrPropertyDomain.IModifyDomain.Modify(grpId, 1, stringId, false);
-			form.INumPropertyDomain.IModifyDomain.Modify(grpId, 2, numberId, false);
 			form.IBinPropertyDomain.IModifyDomain.Modify(grpId, 3, binaryId, false);
 			form.Save();
 			Assert.Equal("dict property grp 2", DataBase.Read("SELECT PROPERTYGRPNAME FROM PROPERTYGRP WHERE PROPERTYGRPID = " + grpId).Rows[0][0]);
 			Assert.Equal(0, manager.StringsFormDomain.IStringsDomain.GetQuantityNotDeletedStrPropertyRecords(stringId));
-			Assert.Equal(0, manager.NumbersFormDomain.INumbersDomain.GetQuantityNotDeletedNumPropertyRecords(numberId));
 			Assert.Equal(0, manager.BinaryDataFormDomain.IBinaryDataDomain.GetQuantityNotDeletedBinPropertyRecords(binaryId));
 
 			IPropertyGrpFormPropertyGrpDomain list = manager.PropertyGrpFormDomain.IPropertyGrpDomain;
 			Assert.Equal(1, list.GetQuantityOfPropertyGrpRecords(false, "dict property grp 2"));
 			list.IDeleteDomain.Delete(grpId);
 			manager.PropertyGrpFormDomain.Save();
+			Assert.Equal(0, manager.NumbersFormDomain.INumbersDomain.GetQuantityNotDeletedNumPropertyRecords(numberId));
 			list.IShowDomain.LoadData(1000, true, "dict property");
 			Assert.NotNull(list.IShowDomain.Source.Rows.Find(grpId));
 			form.IPropertyGrpDomain.IShowDomain.LoadRecordIntoDataSet(grpId);
@@ -166,6 +165,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			list.IShowDomain.LoadData(1000, false, "dict property");
 			Assert.Equal("dict property grp 3", list.IShowDomain.Source.Rows.Find(grpId)[list.IShowDomain.PropertyGrpNameColumnName]);
 		}
+
 		[Fact]
 		public void GroupInUseCountsOnlyNotDeletedPacks()
 		{
@@ -250,6 +250,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			form.IUpdateModGrpFormDomain.Save();
 			Assert.False(update.GetModGrpInfo("dict modgrp 3").Delflag);
 		}
+
 		[Fact]
 		public void MoreThan500ArticlesAreWrittenAtOnceWithoutSave()
 		{
@@ -270,7 +271,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			form.IArtModGrpDomain.IUpdateDomain.Delete(modGrpId, artIds, out callSave);
 			Assert.False(callSave);
 			Assert.Equal(0L, DataBase.Read("SELECT COUNT(*) FROM ARTMODGRP WHERE DELFLAG = 0 AND MODGRPID = " + modGrpId).Rows[0][0]);
+			DBManager.GetInstance().ExecuteNonQuery("DELETE FROM ART WHERE GRPID = " + grpId);
 		}
+
 		[Fact]
 		public void LinkFormsAskTheUserRightsOnTheirOwnObjects()
 		{

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using QuaneRen.Globals.Units;
 using QuaneRen.MP2003.SAManager.Domain.Gates;
 using QuaneRen.MP2003.SAManager.Domain.Objects;

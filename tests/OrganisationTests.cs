@@ -173,14 +173,14 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DomainsManager manager = DataBase.LoggedIn();
 			DBManager db = DBManager.GetInstance();
 			int sareaId = Insert("SAREA", "SAREANAME", "'org cascade sarea'");
-			int sdeptId = Insert("SDEPT", "SAREAID", sareaId.ToString());
-			int extGrpId = Insert("EXTGRP", "SAREAID", sareaId.ToString());
-			int hallId = Insert("HALL", "SAREAID", sareaId.ToString());
-			db.ExecuteNonQuery("INSERT INTO ARTSDEPT (ARTID, SDEPTID, DELFLAG) VALUES (1, " + sdeptId + ", 0)");
-			db.ExecuteNonQuery("INSERT INTO ARTEXTGRP (ARTID, EXTGRPID, DELFLAG) VALUES (1, " + extGrpId + ", 0)");
+			int sdeptId = Insert("SDEPT", "SDEPTNAME, SAREAID", "'org cascade dept', " + sareaId);
+			int extGrpId = Insert("EXTGRP", "EXTGRPNAME, SAREAID", "'org cascade group', " + sareaId);
+			int hallId = Insert("HALL", "HALLNAME, SAREAID", "'org cascade hall', " + sareaId);
+			db.ExecuteNonQuery("INSERT INTO ARTSDEPT (ARTID, SDEPTID, DELFLAG) VALUES (-1, " + sdeptId + ", 0)");
+			db.ExecuteNonQuery("INSERT INTO ARTEXTGRP (ARTID, EXTGRPID, DELFLAG) VALUES (-1, " + extGrpId + ", 0)");
 			db.ExecuteNonQuery("INSERT INTO PLACE (PLACEID, HALLID, DELFLAG) VALUES (1, " + hallId + ", 0)");
 			foreach (string link in new string[] { "SAREACASHIER (SAREAID, CASHIERID", "SAREAOFFER (SAREAID, OFFERID", "SAREACLNTGRP (SAREAID, CLNTGRPID", "SAREATXTBIN (SAREAID, TXTBINID", "SAREAPRC (SAREAID, PRCLEVELID" })
-				db.ExecuteNonQuery("INSERT INTO " + link + ", DELFLAG) VALUES (" + sareaId + ", 1, 0)");
+				db.ExecuteNonQuery("INSERT INTO " + link + ", DELFLAG) VALUES (" + sareaId + ", -1, 0)");
 			string notDeleted = string.Format("SELECT (SELECT COUNT(*) FROM SAREA WHERE SAREAID = {0} AND DELFLAG = 0)"
 				+ " + (SELECT COUNT(*) FROM SDEPT WHERE SAREAID = {0} AND DELFLAG = 0) + (SELECT COUNT(*) FROM EXTGRP WHERE SAREAID = {0} AND DELFLAG = 0)"
 				+ " + (SELECT COUNT(*) FROM HALL WHERE SAREAID = {0} AND DELFLAG = 0) + (SELECT COUNT(*) FROM ARTSDEPT WHERE SDEPTID = {1} AND DELFLAG = 0)"
@@ -288,7 +288,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DomainsManager manager = DataBase.LoggedIn();
 			int sareaId = SareaTests.Insert("SAREA", "SAREANAME", "'org hall sarea'");
 			int schemeId = SareaTests.Insert("PRNSCHEME", "PRNSCHEMENAME", "'org hall scheme'");
-			int artId = SareaTests.Insert("ART", "ARTNAME, ARTCODE", "'org hall tariff', 0");
+			int artId = SareaTests.Insert("ART", "ARTNAME, ARTCODE", "'org hall tariff', 970001");
 			IHallFormHallDomain list = manager.HallFormDomain.IHallDomain;
 			list.IShowDomain.LoadNotDeletedData(sareaId);
 			bool updated = false;
