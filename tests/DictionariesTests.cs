@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Data;
 using QuaneRen.MP2003.Globals.UserPermission;
 using Xunit;
 
@@ -179,6 +177,19 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			db.ExecuteNonQuery(string.Format("INSERT INTO PACK (PACKID, PROPERTYGRPID, DELFLAG) VALUES ({0}, {1}, 1)", db.GetLatestPrimatyKey("PACK", "PACKID"), grpId));
 			Assert.Equal(1, form.IPropertyGrpDomain.GetNumberNotDeletedPackRecords(grpId));
 		}
+		[Fact]
+		public void ClearedFormLeavesNoPropertiesToSave()
+		{
+			IUpdatePropertyGrpFormDomain form = DataBase.LoggedIn().PropertyGrpFormDomain.IUpdatePropertyGrpFormDomain;
+			int grpId = form.IPropertyGrpDomain.IAddDomain.GetLatestPropertyGrpId();
+			form.IPropertyGrpDomain.IAddDomain.Add(grpId, "dict property grp cleared");
+			form.IStrPropertyDomain.IAddDomain.Add(grpId, 1, 1);
+			form.INumPropertyDomain.IAddDomain.Add(grpId, 2, 1);
+			form.IBinPropertyDomain.IAddDomain.Add(grpId, 3, 1);
+			form.Clear();
+			form.Save();
+			Assert.Equal(0L, DataBase.Read(string.Format("SELECT (SELECT COUNT(*) FROM PROPERTYGRP WHERE PROPERTYGRPID = {0}) + (SELECT COUNT(*) FROM STRPROPERTY WHERE PROPERTYGRPID = {0}) + (SELECT COUNT(*) FROM NUMPROPERTY WHERE PROPERTYGRPID = {0}) + (SELECT COUNT(*) FROM BINPROPERTY WHERE PROPERTYGRPID = {0})", grpId)).Rows[0][0]);
+		}
 	}
 
 	public class ModGrpTests
@@ -344,6 +355,8 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			list.LoadData();
 			Assert.Equal(child.ExtGrpId, list.Source.Rows.Find(child.ExtGrpId)[list.ExtGrpExtGrpIdColumnName]);
 
+			form.IGrpDomain.IShowDomain.LoadData();
+			Assert.Single(form.IGrpDomain.IShowDomain.Source.Select(form.IGrpDomain.IShowDomain.GrpIdColumnName + " = " + grpId));
 			IExtGrpFormShowArtDomain arts = form.IArtDomain.IShowDomain;
 			arts.LoadDataAndSightData(grpId, child.ExtGrpId);
 			Assert.Equal(2, arts.Source.Count);

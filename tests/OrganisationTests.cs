@@ -67,6 +67,10 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			list.IShow.LoadNotDeletedData();
 			Assert.Single(list.IShow.Source.Select(list.IShow.FirmIdColumnName + " = " + info.FirmId));
 			Assert.Equal(0, list.GetNumberNotDeletedSareas(info.FirmId));
+			SareaTests.Insert("SAREA", "SAREANAME, FIRMID", "'org firm sarea', " + info.FirmId);
+			int deletedSarea = SareaTests.Insert("SAREA", "SAREANAME, FIRMID", "'org firm sarea deleted', " + info.FirmId);
+			db.ExecuteNonQuery("UPDATE SAREA SET DELFLAG = 1 WHERE SAREAID = " + deletedSarea);
+			Assert.Equal(1, list.GetNumberNotDeletedSareas(info.FirmId));
 			list.InterfaceNeedToUpdateSource -= refresh;
 		}
 	}
@@ -92,6 +96,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			int prc1 = Insert("PRCLEVEL", "PRCLEVELNAME, PRCLEVELKEY", "'org sarea prc 1', 1");
 			int prc2 = Insert("PRCLEVEL", "PRCLEVELNAME, PRCLEVELKEY", "'org sarea prc 2', 2");
 			int schemeId = Insert("PRNSCHEME", "PRNSCHEMENAME", "'org sarea scheme'");
+			int currencyId = Insert("CURRENCY", "CURRENCYNAME, CURRENCYRATE", "'org sarea currency', 1");
 
 			ISareaFormSareaDomain list = manager.SareaFormDomain.ISarea;
 			list.IShow.LoadNotDeletedData();
@@ -122,6 +127,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			info.ArtHotKeySetId = keysId;
 			info.PrnSchemeId = schemeId;
 			info.ReceiptHeader = "org header";
+			info.Currency = form.ISareaDomain.IShowDomain.CurrencySource.Find(c => c.Id == currencyId);
 			form.ISareaDomain.IAddDomain.Add(info);
 			form.ISareaPrcDomain.IAddDomain.Add(info.SareaId, prc1);
 			form.ISareaPrcDomain.IAddDomain.Add(info.SareaId, prc2);
@@ -139,6 +145,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(2, form.ISareaPrcDomain.IShowDomain.Source.Rows.Count);
 			SareaInfo shown = form.ISareaDomain.IShowDomain.Source;
 			Assert.Equal("org header", shown.ReceiptHeader);
+			Assert.Equal("org sarea currency", shown.Currency.Name);
 			shown.SareaName = "org sarea 2";
 			shown.PrnSchemeId = null;
 			form.ISareaDomain.IModifyDomain.Modify(shown);
@@ -264,6 +271,8 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO SAREAPRC (SAREAID, PRCLEVELID, DELFLAG) VALUES (" + sareaId + ", " + prcLevelId + ", 0)");
 			Assert.Equal(1, list.GetNumberNotDeletedSareaRecords(prcLevelId));
 			Assert.Equal(0, list.GetNumberNotDeletedPackPrcRecords(prcLevelId));
+			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO PACKPRC (PACKID, PRCLEVELID, PACKPRICE, DELFLAG) VALUES (-1, " + prcLevelId + ", 10, 0)");
+			Assert.Equal(1, list.GetNumberNotDeletedPackPrcRecords(prcLevelId));
 			list.IDeleteDomain.Delete(prcLevelId);
 			manager.PrcLevelFormDomain.Save();
 			Assert.Equal((short)1, DataBase.Read("SELECT DELFLAG FROM PRCLEVEL WHERE PRCLEVELID = " + prcLevelId).Rows[0][0]);

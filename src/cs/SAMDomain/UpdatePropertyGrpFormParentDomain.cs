@@ -101,12 +101,16 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			this.propertyGrpChildDomain.ClearSource();
 			this.strPropertyChildDomain.ClearSource();
+			this.numPropertyChildDomain.ClearSource();
+			this.binPropertyChildDomain.ClearSource();
 		}
 
 		protected override void ClearDomainsUsedMainDataSetTables()
 		{
 			this.propertyGrpChildDomain.ClearUsedMainDataSetTables();
 			this.strPropertyChildDomain.ClearUsedMainDataSetTables();
+			this.numPropertyChildDomain.ClearUsedMainDataSetTables();
+			this.binPropertyChildDomain.ClearUsedMainDataSetTables();
 		}
 	}
 }
