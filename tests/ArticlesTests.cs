@@ -56,10 +56,11 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Single(rows);
 			int unitId = (int)rows[0][show.UnitIdColumnName];
 
-			Assert.Equal(0, form.IUnitDomain.GetNumberNotDeletedPackRecords(unitId));
+			// other tests' packs may use the same unit id: count what these two add
+			int packs = form.IUnitDomain.GetNumberNotDeletedPackRecords(unitId);
 			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO PACK (PACKID, UNITID, DELFLAG) VALUES (-9101, " + unitId + ", 0)");
 			DBManager.GetInstance().ExecuteNonQuery("INSERT INTO PACK (PACKID, UNITID, DELFLAG) VALUES (-9102, " + unitId + ", 1)");
-			Assert.Equal(1, form.IUnitDomain.GetNumberNotDeletedPackRecords(unitId));
+			Assert.Equal(packs + 1, form.IUnitDomain.GetNumberNotDeletedPackRecords(unitId));
 
 			form.IUnitDomain.IDeleteDomain.Delete(unitId);
 			form.Save();
@@ -279,7 +280,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			int grp = AddGroup(form, "articles priced", null);
 			int priced = AddArt(form, 910151, "articles priced art", grp);
 			int unpriced = AddArt(form, 910152, "articles unpriced art", grp);
-			db.ExecuteNonQuery("INSERT INTO PACK (PACKID, ARTID, PACKNAME, ISDEFAULT, UNITID, DELFLAG) VALUES (-9511, " + priced + ", 'articles box', 1, 1, 0), (-9512, " + unpriced + ", 'articles bag', 1, 1, 0)");
+			db.ExecuteNonQuery("INSERT INTO PACK (PACKID, ARTID, PACKNAME, ISDEFAULT, UNITID, DELFLAG) VALUES (-9511, " + priced + ", 'articles box', 1, -1, 0), (-9512, " + unpriced + ", 'articles bag', 1, -1, 0)");
 			db.ExecuteNonQuery("INSERT INTO PACKPRC (PACKID, PRCLEVELID, PACKPRICE, DELFLAG) VALUES (-9511, -9511, 99.90, 0), (-9512, -9511, 0, 0)");
 
 			INomenclatureFormShowPrclevelDomain levels = form.IPrcLevelDomain.IShowDomain;
@@ -305,7 +306,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.True(offer.OfferAutoAssign);
 			Assert.Equal("articles offer", form.IUpdateGroupFormDomain.IGroupDomain.GetOfferInfo(-9511).OfferName);
 
-			db.ExecuteNonQuery("INSERT INTO PACK (PACKID, ARTID, PACKNAME, ISDEFAULT, UNITID, DELFLAG) VALUES (-9513, " + priced + ", 'articles crate', 0, 1, 0)");
+			db.ExecuteNonQuery("INSERT INTO PACK (PACKID, ARTID, PACKNAME, ISDEFAULT, UNITID, DELFLAG) VALUES (-9513, " + priced + ", 'articles crate', 0, -1, 0)");
 			update.INomenclatureDomain.IShowDomain.LoadRecordsIntoDataSet(priced, 0);
 			Assert.Equal(2, update.INomenclatureDomain.IShowDomain.PackSource.Count);
 			Assert.Equal("articles crate", update.INomenclatureDomain.GetPackName(-9513));
