@@ -207,7 +207,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			IUpdateNomenclatureFormNomenclatureDomain nomenclature = form.IUpdateNomenclatureFormDomain.INomenclatureDomain;
 			ArtInfo art = new ArtInfo(nomenclature.IAddDomain.GetNewArtId(), code, name);
 			art.GrpId = grpId;
-			art.TaxGrpId = 1;
+			art.TaxGrpId = -9001;
 			nomenclature.IAddDomain.AddArt(art);
 			form.IUpdateNomenclatureFormDomain.Save();
 			return art.ArtId;
@@ -323,7 +323,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			int bread = AddArt(form, 910101, "articles bread", grp);
 			DBManager db = DBManager.GetInstance();
 			db.ExecuteNonQuery("INSERT INTO PACK (PACKID, ARTID, ISDEFAULT, DELFLAG) VALUES (-9501, " + bread + ", 1, 0), (-9502, " + bread + ", 0, 0)");
-			db.ExecuteNonQuery("INSERT INTO PACKPRC (PACKID, PRCLEVELID, PACKPRICE, DELFLAG) VALUES (-9501, 1, 10, 0), (-9502, 1, 20, 0)");
+			db.ExecuteNonQuery("INSERT INTO PACKPRC (PACKID, PRCLEVELID, PACKPRICE, DELFLAG) VALUES (-9501, -9501, 10, 0), (-9502, -9501, 20, 0)");
 			db.ExecuteNonQuery("INSERT INTO EXBARC (EXBARCID, EXBARCBODY, PACKID, DELFLAG) VALUES (-9501, '4600000009501', -9502, 0)");
 			db.ExecuteNonQuery("INSERT INTO ARTHOTKEY (ARTHOTKEYID, PACKID, DELFLAG) VALUES (-9501, -9501, 0)");
 			db.ExecuteNonQuery("INSERT INTO ARTSDEPT (ARTID, SDEPTID, DELFLAG) VALUES (" + bread + ", -9501, 0)");

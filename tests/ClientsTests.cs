@@ -412,7 +412,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		{
 			DataBase.LoggedIn();
 			string clients = Path.Combine(Path.GetTempPath(), "clients-import.txt");
-			File.WriteAllText(clients, "clients-imported-1;1\nclients-imported-2;1\n");
+			File.WriteAllText(clients, "clients-imported-1;-5001\nclients-imported-2;-5001\n");
 			RunImport(AssemblySetting() + PlugIn + "<add key=\"ImportClientFile\" value=\"" + clients + "\"/>");
 			File.Delete(clients);
 			Assert.Equal(2, DataBase.Read("SELECT CLNTID FROM CLNT WHERE CLNTNAME LIKE 'clients-imported-%' AND DELFLAG = 0").Rows.Count);
