@@ -1,11 +1,12 @@
 #!/usr/bin/env bash
 # Builds everything, gives the tests an empty database, and runs them under Mono.
-# The database setting comes from SAMANAGER_CONNECTION (default: the local test database below).
+# The database setting comes from SAMANAGER_CONNECTION (an empty database); without it, the local
+# test database below is made anew.
 set -e
 cd "$(dirname "$0")"
-export SAMANAGER_CONNECTION="${SAMANAGER_CONNECTION:-Host=127.0.0.1;Username=samanager;Password=samanager;Database=samanager_test}"
 dotnet build SAManager.slnx -c Release
-if [ -n "${SAMANAGER_RECREATE_DB:-1}" ] && command -v psql >/dev/null; then
+if [ -z "$SAMANAGER_CONNECTION" ]; then
+	export SAMANAGER_CONNECTION="Host=127.0.0.1;Username=samanager;Password=samanager;Database=samanager_test"
 	su postgres -c "psql -q -c 'DROP DATABASE IF EXISTS samanager_test' -c 'CREATE DATABASE samanager_test OWNER samanager'"
 fi
 set +e
