@@ -387,7 +387,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(2, search.LookForArt(ArtSearchFields.ArtCode, "91020*", false, 100));
 			Assert.Equal(1, search.LookForArt(ArtSearchFields.ExBarcCode, "46000000096*", false, 100));
 			Assert.Equal(kefir, search.Source.Rows[0][search.ArtIdColumnName]);
-			Assert.Equal(2, search.CountArts(ArtSearchFields.AllAbove, "*09601*", false) + search.CountArts(ArtSearchFields.AllAbove, "articles milk*", false));
+			Assert.Equal(1, search.CountArts(ArtSearchFields.AllAbove, "*09601*", false));
+			Assert.Equal(1, search.CountArts(ArtSearchFields.AllAbove, "articles milk 3.2%", false));
+			Assert.Equal(2, search.LookForArt(ArtSearchFields.AllAbove, "91020*", false, 3));
 			Assert.Equal(0, search.CountArts(ArtSearchFields.ArtName, "articles kefir", true));
 		}
 	}

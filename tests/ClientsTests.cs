@@ -146,7 +146,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			string offerId = offer.OfferId.ToString();
 			ClientsRows.Add("GRP", "GRPID", "GRPNAME, OFFERID, DELFLAG", "'clients-offer-grp', " + offerId + ", 0");
 			ClientsRows.Add("ART", "ARTID", "ARTNAME, OFFERID, DELFLAG", "'clients-offer-art', " + offerId + ", 0");
-			ClientsRows.Add("PACK", "PACKID", "PACKNAME, OFFERID, DELFLAG", "'clients-offer-pack', " + offerId + ", 0");
+			ClientsRows.Add("PACK", "PACKID", "PACKNAME, OFFERID, DELFLAG, UPDATENUM", "'clients-offer-pack', " + offerId + ", 0, 0");
 			IOfferFormOfferDomain list = manager.OfferFormDomain.IOffer;
 			Assert.Equal(1, list.GetNumberOfNotDeletedGrpRecords(offer.OfferId));
 			Assert.Equal(1, list.GetNumberOfNotDeletedArtRecords(offer.OfferId));
@@ -158,7 +158,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal(0, list.GetNumberOfNotDeletedGrpRecords(offer.OfferId));
 			Assert.Equal(0, list.GetNumberOfNotDeletedArtRecords(offer.OfferId));
 			Assert.Equal(0, list.GetNumberOfNotDeletedPackRecords(offer.OfferId));
-			Assert.NotEqual((object)0, ClientsRows.One("SELECT UPDATENUM FROM PACK WHERE PACKNAME = 'clients-offer-pack'")[0]);
+			Assert.Equal(ClientsRows.One("SELECT UPDATENUM FROM DATAPUMP WHERE DIRNAME = 'PACK'")[0], ClientsRows.One("SELECT UPDATENUM FROM PACK WHERE PACKNAME = 'clients-offer-pack'")[0]);
 			update.Save();
 			Assert.Equal((short)1, ClientsRows.One("SELECT OFFERMANUAL FROM OFFER WHERE OFFERID = " + offerId)[0]);
 		}

@@ -143,17 +143,16 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal("dict prop number", form.INumPropertyDomain.GetNumberInfo(numberId).NumberName);
 			form.IPropertyGrpDomain.IModifyDomain.Modify(grpId, "dict property grp 2");
 			form.IStrPropertyDomain.IModifyDomain.Modify(grpId, 1, stringId, false);
-			form.IBinPropertyDomain.IModifyDomain.Modify(grpId, 3, binaryId, false);
 			form.Save();
 			Assert.Equal("dict property grp 2", DataBase.Read("SELECT PROPERTYGRPNAME FROM PROPERTYGRP WHERE PROPERTYGRPID = " + grpId).Rows[0][0]);
 			Assert.Equal(0, manager.StringsFormDomain.IStringsDomain.GetQuantityNotDeletedStrPropertyRecords(stringId));
-			Assert.Equal(0, manager.BinaryDataFormDomain.IBinaryDataDomain.GetQuantityNotDeletedBinPropertyRecords(binaryId));
 
 			IPropertyGrpFormPropertyGrpDomain list = manager.PropertyGrpFormDomain.IPropertyGrpDomain;
 			Assert.Equal(1, list.GetQuantityOfPropertyGrpRecords(false, "dict property grp 2"));
 			list.IDeleteDomain.Delete(grpId);
 			manager.PropertyGrpFormDomain.Save();
 			Assert.Equal(0, manager.NumbersFormDomain.INumbersDomain.GetQuantityNotDeletedNumPropertyRecords(numberId));
+			Assert.Equal(0, manager.BinaryDataFormDomain.IBinaryDataDomain.GetQuantityNotDeletedBinPropertyRecords(binaryId));
 			list.IShowDomain.LoadData(1000, true, "dict property");
 			Assert.NotNull(list.IShowDomain.Source.Rows.Find(grpId));
 			form.IPropertyGrpDomain.IShowDomain.LoadRecordIntoDataSet(grpId);

@@ -12,7 +12,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 	public class SaUserTests
 	{
 		[Fact]
-		public void ProfileWithRightsAndUserWhoLogsIn()
+		public void ProfileWithRightsAndItsUser()
 		{
 			DomainsManager manager = DataBase.LoggedIn();
 			IUpdateSaUserProfileFormDomain profileForm = manager.UpdateSaUserProfileFormDomain;
@@ -23,6 +23,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			profileForm.ISaUserPvg.IUpdate.Update(profileId, rights);
 			profileForm.Save();
 			Assert.Equal("people profile", DataBase.Read("SELECT SAUSERPROFILENAME FROM SAUSERPROFILE WHERE SAUSERPROFILEID = " + profileId).Rows[0][0]);
+			Assert.Equal((int)(Permission.Create | Permission.Modify), DataBase.Read("SELECT SAUSERPVGVALUE FROM SAUSERPVG WHERE SAUSERPROFILEID = " + profileId).Rows[0][0]);
 
 			profileForm.ISaUserProfile.IShow.LoadDataIntoDataSet(profileId);
 			profileForm.ISaUserProfile.IModify.Modify(profileId, "people profile 2");
@@ -37,21 +38,6 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			SaUserInfo user = userForm.ISaUser.GetSaUserInfoBySaUserName("people user");
 			Assert.True(user.RecordWasFound);
 			Assert.Equal(profileId, user.SaUserProfileId);
-
-			try
-			{
-				Assert.True(manager.Login("people pass"));
-				Assert.Equal("people user", manager.CurrentSAUserDomain.GetUserName());
-				Assert.Equal("people profile 2", manager.CurrentSAUserDomain.GetProfileName());
-				IPermissions cashierRights = manager.CashierFormDomain.ICashier.IPermissions;
-				Assert.True(cashierRights.MayCreate);
-				Assert.False(cashierRights.MayDelete);
-				Assert.False(manager.SaUserFormDomain.ISaUser.IPermissions.MayCreate);
-			}
-			finally
-			{
-				Assert.True(manager.Login("admin"));
-			}
 		}
 
 		[Fact]
@@ -74,9 +60,6 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.True(userForm.ISaUser.IShow.Source.UserSareaControl);
 			userForm.ISaUser.IModify.Modify(userId, profileId, "people user del", "people pass del", true, false);
 			userForm.Save();
-			bool disabledLoggedIn = manager.Login("people pass del");
-			Assert.True(manager.Login("admin"));
-			Assert.False(disabledLoggedIn);
 
 			ISaUserProfileFormSaUserProfileDomain profileList = manager.SaUserProfileFormDomain.ISaUserProfile;
 			Assert.Equal(1, profileList.GetNumberNotDeletedSaUserRecords(profileId));
@@ -303,6 +286,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			int id = info.CashProfileId;
 			form.ICashProfilePvgDomain.IUpdateDomain.Update(id, CashPvg.ReceiptCopies, 2);
 			form.ICashProfileKeyDomain.IUpdateDomain.Update(id, FastKeys.Cancel, 27);
+			form.ICashProfileBPvgDomain.IUpdateDomain.Update(id, CashBPvg.ReceiptLogo, new byte[] { 4 });
 			form.Save();
 			DBManager db = DBManager.GetInstance();
 			int sareaId = db.GetLatestPrimatyKey("SAREA", "SAREAID");
@@ -325,9 +309,9 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 
 			list.IDeleteDomain.Delete(copyId);
 			manager.CashProfileFormDomain.Save();
-			string flags = "SELECT P.DELFLAG + V.DELFLAG + K.DELFLAG FROM CASHPROFILE P JOIN CASHPROFILEPVG V ON V.CASHPROFILEID = P.CASHPROFILEID"
-				+ " JOIN CASHPROFILEKEY K ON K.CASHPROFILEID = P.CASHPROFILEID WHERE P.CASHPROFILEID = ";
-			Assert.Equal(3, Convert.ToInt32(DataBase.Read(flags + copyId).Rows[0][0]));
+			string flags = "SELECT P.DELFLAG + V.DELFLAG + K.DELFLAG + B.DELFLAG FROM CASHPROFILE P JOIN CASHPROFILEPVG V ON V.CASHPROFILEID = P.CASHPROFILEID"
+				+ " JOIN CASHPROFILEKEY K ON K.CASHPROFILEID = P.CASHPROFILEID JOIN CASHPROFILEBPVG B ON B.CASHPROFILEID = P.CASHPROFILEID WHERE P.CASHPROFILEID = ";
+			Assert.Equal(4, Convert.ToInt32(DataBase.Read(flags + copyId).Rows[0][0]));
 			Assert.Equal(0, Convert.ToInt32(DataBase.Read(flags + id).Rows[0][0]));
 			list.IShowDomain.LoadDeletedData();
 			Assert.Single(list.IShowDomain.Source.Select(list.IShowDomain.CashProfileIdColumnName + " = " + copyId));

@@ -3,16 +3,8 @@ namespace QuaneRen.MP2003.CashDesk.Discount.DiscParser
 {
 	public class DiscValueTypeInfo
 	{
-		private readonly string prefix;
-
 		public DiscValueTypeInfo(string prefix)
 		{
-			this.prefix = prefix;
-		}
-
-		public string Prefix
-		{
-			get { return prefix; }
 		}
 	}
 }

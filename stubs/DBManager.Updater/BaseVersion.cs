@@ -1,4 +1,4 @@
-// Stand-in for QuaneRen.MP2003.DBManager.Updater.BaseVersion: a database version "hi.lo".
+// Stand-in for QuaneRen.MP2003.DBManager.Updater.BaseVersion: a database version; its callers read only the major part, Hi.
 namespace QuaneRen.MP2003.DBManager.Updater
 {
 	public class BaseVersion
@@ -6,16 +6,8 @@ namespace QuaneRen.MP2003.DBManager.Updater
 		public BaseVersion(ushort hi, ushort lo)
 		{
 			Hi = hi;
-			Lo = lo;
 		}
 
-		public ushort Hi { get; set; }
-
-		public ushort Lo { get; set; }
-
-		public override string ToString()
-		{
-			return string.Format("{0}.{1}", Hi, Lo);
-		}
+		public ushort Hi { get; private set; }
 	}
 }

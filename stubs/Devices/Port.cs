@@ -37,12 +37,5 @@ namespace QuaneRen.Devices
 		{
 			get { return string.Empty; }
 		}
-
-		public override string ToString()
-		{
-			if (type == PortType.COM)
-				return string.Format("COM{0}", number);
-			return type.ToString();
-		}
 	}
 }

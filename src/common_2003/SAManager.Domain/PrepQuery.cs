@@ -7,21 +7,15 @@ namespace QuaneRen.MP2003.DataProviders
 	{
 		public const string ParamsPref = "@";
 
-		private readonly string table;
-		private readonly string column;
 		private readonly string paramName;
 		private readonly string value;
 
 		public QueryParam(string table, string column, string paramName, string value)
 		{
-			this.table = table;
-			this.column = column;
 			this.paramName = paramName;
 			this.value = value;
 		}
 
-		public string Table { get { return table; } }
-		public string Column { get { return column; } }
 		public string ParamName { get { return paramName; } }
 		public string Value { get { return value; } }
 	}

@@ -343,6 +343,19 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					existentRecordTable.Clear();
 				}
 
+				whereCondition = string.Format("{0} = {1} AND {2} = 0", 
+					BinPropertyPropertyGrpIdColumnName, propertyGrpId.ToString(),
+					BinPropertyDelflagColumnName);
+
+				existentRecordTable = this.dbManager.GetDir(BinPropertyTableName,
+					whereCondition, "", "", false);
+
+				if (existentRecordTable.Rows.Count != 0)
+				{
+					this.mainDataSet.Merge(existentRecordTable);
+					existentRecordTable.Clear();
+				}
+
 				base.SendInfoEventToInterface(base.DomainResourceManager.GetString(
 					MessageDomainIdClass._7051));
 
@@ -356,6 +369,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					this.mainDataSet.STRPROPERTY)
 				{
 					strPropertyRow.DELFLAG = 1;
+				}
+
+				foreach (MainDataSet.BINPROPERTYRow binPropertyRow in
+					this.mainDataSet.BINPROPERTY)
+				{
+					binPropertyRow.DELFLAG = 1;
 				}
 
 				MainDataSet.PROPERTYGRPRow locPropertyGrpRow =
@@ -391,6 +410,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			this.mainDataSet.PROPERTYGRP.Clear();
 			this.mainDataSet.STRPROPERTY.Clear();
 			this.mainDataSet.NUMPROPERTY.Clear();
+			this.mainDataSet.BINPROPERTY.Clear();
 		}
 		#endregion IBaseDamain
 	}

@@ -62,11 +62,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			set { delflag = value; }
 		}
 
-		public bool IsBinaryDataValueNull
-		{
-			get { return (this.binaryDataValue == null); }
-		}
-
 		public void SetBinaryDataValueNull()
 		{
 			this.binaryDataValue = null;

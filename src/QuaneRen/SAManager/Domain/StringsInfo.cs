@@ -62,11 +62,6 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			set { delflag = value; }
 		}
 
-		public bool IsStringValueNull
-		{
-			get { return (this.stringValue == null); }
-		}
-
 		public void SetStringValueNull()
 		{
 			this.stringValue = null;

@@ -84,7 +84,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				string query = CreateQuery(field, filter, lookForDeleted, SelectType.TOP);
 
 				// Выполнить получение выборки
-				this.showArtTable = this.dbManager.GetDir(query, field == ArtSearchFields.AllAbove ? top / 2 : top);
+				this.showArtTable = this.dbManager.GetDir(query, top);
 				this.showArtTable.TableName = ArtTableName;
 
 				// делаем колонки таблицы внутренней логики доступными для записи
@@ -380,9 +380,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			wherePart += string.Format("SELECT {0}.{1} FROM {0} ",
 				ExbarcTableName, ExbarcPackIdColumnName
 				);
-			wherePart += string.Format("WHERE {0}.{1} = 0 AND {0}.{2} LIKE '{3}'))",
+			wherePart += string.Format("WHERE {0}.{1} = 0 AND {0}.{2} LIKE '{3}' ESCAPE '{4}'))",
 				ExbarcTableName, ExbarcDelflagColumnName,
-				ExbarcExbarcBodyColumnName, likePattern
+				ExbarcExbarcBodyColumnName, likePattern, escapeChar.ToString()
 				);
 
 			return selectPart + wherePart;
@@ -411,9 +411,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					selectPart = string.Empty;
 					break;
 			}
-			string wherePart1 = string.Format(" WHERE {0}.{1} = {2} AND ({0}.{3} LIKE '{4}' OR CAST({0}.{5} AS varchar) LIKE '{4}')",
+			string wherePart1 = string.Format(" WHERE {0}.{1} = {2} AND ({0}.{3} LIKE '{4}' ESCAPE '{6}' OR CAST({0}.{5} AS varchar) LIKE '{4}' ESCAPE '{6}')",
 				ArtTableName, ArtDelflagColumnName, IntLookForDeleted,
-				ArtArtNameColumnName, likePattern, ArtArtCodeColumnName
+				ArtArtNameColumnName, likePattern, ArtArtCodeColumnName, escapeChar.ToString()
 				);
 			string wherePart2 = string.Format(" WHERE {0}.{1} = {2} AND {0}.{3} IN(",
 				ArtTableName, ArtDelflagColumnName, IntLookForDeleted,
@@ -429,9 +429,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			wherePart2 += string.Format("SELECT {0}.{1} FROM {0} ",
 				ExbarcTableName, ExbarcPackIdColumnName
 				);
-			wherePart2 += string.Format("WHERE {0}.{1} = 0 AND {0}.{2} LIKE '{3}'))",
+			wherePart2 += string.Format("WHERE {0}.{1} = 0 AND {0}.{2} LIKE '{3}' ESCAPE '{4}'))",
 				ExbarcTableName, ExbarcDelflagColumnName,
-				ExbarcExbarcBodyColumnName, likePattern
+				ExbarcExbarcBodyColumnName, likePattern, escapeChar.ToString()
 				);
 
 			if(selectType == SelectType.COUNT)

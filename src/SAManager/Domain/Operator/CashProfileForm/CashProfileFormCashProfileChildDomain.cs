@@ -310,6 +310,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				deleteReceivingTable = dbManager.GetDir(CashProfileKeyTableName, filter, "", "", false);
 				mainDataSet.Merge(deleteReceivingTable);
 				deleteReceivingTable.Clear();
+
+				// CashProfileBPvg
+				filter = string.Format("{0} = {1}", CashProfileBPvgCashProfileIdColumnName, cashProfileId.ToString());
+				deleteReceivingTable = dbManager.GetDir(CashProfileBPvgTableName, filter, "", "", false);
+				mainDataSet.Merge(deleteReceivingTable);
+				deleteReceivingTable.Clear();
 				
 				SendInfoEventToInterface(DomainResourceManager.GetString("MPSAManager.SendingInfo.DeletingCashProfile"));
 				
@@ -322,6 +328,11 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				foreach(MainDataSet.CASHPROFILEPVGRow cashProfilePvgRow in mainDataSet.CASHPROFILEPVG)
 				{
 					cashProfilePvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
+				}
+
+				foreach(MainDataSet.CASHPROFILEBPVGRow cashProfileBPvgRow in mainDataSet.CASHPROFILEBPVG)
+				{
+					cashProfileBPvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
 				}
 
 				foreach(MainDataSet.CASHPROFILESPVGRow cashProfileSPvgRow in mainDataSet.CASHPROFILESPVG)
@@ -398,6 +409,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				restoreReceivingTable = dbManager.GetDir(CashProfileKeyTableName, filter, "", "", false);
 				mainDataSet.Merge(restoreReceivingTable);
 				restoreReceivingTable.Clear();
+
+				// CashProfileBPvg
+				filter = string.Format("{0} = {1}", CashProfileBPvgCashProfileIdColumnName, cashProfileId.ToString());
+				restoreReceivingTable = dbManager.GetDir(CashProfileBPvgTableName, filter, "", "", false);
+				mainDataSet.Merge(restoreReceivingTable);
+				restoreReceivingTable.Clear();
 				
 				SendInfoEventToInterface(DomainResourceManager.GetString("MPSAManager.SendingInfo.RestoringCashProfile"));
 				
@@ -410,6 +427,11 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				foreach(MainDataSet.CASHPROFILEPVGRow cashProfilePvgRow in mainDataSet.CASHPROFILEPVG)
 				{
 					cashProfilePvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
+				}
+
+				foreach(MainDataSet.CASHPROFILEBPVGRow cashProfileBPvgRow in mainDataSet.CASHPROFILEBPVG)
+				{
+					cashProfileBPvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
 				}
 
 				foreach(MainDataSet.CASHPROFILESPVGRow cashProfileSPvgRow in mainDataSet.CASHPROFILESPVG)
