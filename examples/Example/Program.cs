@@ -22,7 +22,7 @@ namespace QuaneRen.MP2003.SAManager.Example
 				return 1;
 			}
 			DomainsManager.UpdateDataBaseVersion(1, scriptPath);
-			Console.WriteLine("Database version " + DomainsManager.GetDataBaseInfo().BaseVersion);
+			Console.WriteLine("Database version " + DomainsManager.GetDataBaseInfo().BaseVersion.Hi);
 
 			DomainsManager manager = DomainsManager.GetInstance();
 			manager.Connect();
