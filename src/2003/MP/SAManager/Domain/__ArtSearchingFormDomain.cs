@@ -147,7 +147,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 				MainDataSet.ARTDataTable dirtyArtTable = (MainDataSet.ARTDataTable)ModificationManager.GetInstance().DataSet.ART.GetChanges();
 
-				if(dirtyArtTable == null || dirtyArtTable.Rows.Count == 0)
+				if(dirtyArtTable == null || dirtyArtTable.Rows.Count == 0 || this.showArtTable.PrimaryKey.Length == 0)
 				{
 					return updated;
 				}
