@@ -120,7 +120,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.BaseFunctionality
         {
             foreach (Group group in groups)
             {
-                this.AddChildGroup(group);
+                this.AddGroup(group);
             }
         }
 
