@@ -405,7 +405,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				artRow.ARTNAME = artInfo.ArtName;
 				if (artInfo.ArtSName == null)
 				{
-					artRow.ARTSNAME = null;
+					artRow.SetARTSNAMENull();
 				}
 				else
 				{
