@@ -38,6 +38,10 @@ namespace QuaneRen.MP2003.SAManager.Domain.Gates
             catch (Exception ex)
             {
                 Log.Write(ex, this);
+                MainDataSetInstance.TRFSCHEME.Clear();
+                MainDataSetInstance.TRFDAY.Clear();
+                MainDataSetInstance.TRFDAYTRFTIME.Clear();
+
                 throw;
             }
         }
