@@ -587,6 +587,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			this.mainDataSet.ART.Clear();
 			this.mainDataSet.ARTSDEPT.Clear();
+			this.mainDataSet.ARTMODGRP.Clear();
+			this.mainDataSet.ARTPRNGRP.Clear();
 			this.mainDataSet.PACK.Clear();
 			this.mainDataSet.EXBARC.Clear();
 			this.mainDataSet.PACKPRC.Clear();
