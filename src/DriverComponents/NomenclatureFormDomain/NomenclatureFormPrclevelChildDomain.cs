@@ -169,7 +169,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 							{
 								DataTable prcLevelTable = LoadPrcLevelRecord(prcLevelId, sareaId.Value);
 
-								if (prcLevelTable.Rows.Count != 0)
+								if (prcLevelTable.Rows.Count != 0 && showPrclevelTable.Rows.Find(prcLevelId) == null)
 								{
 									string prcLevelName = (string)prcLevelTable.Rows[0][PrcLevelPrcLevelNameColumnName];
 
@@ -185,7 +185,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 								short delflagOriginal = (short)row[SareaPrcDelflagColumnName, DataRowVersion.Original];
 								short delflagCurrent = row.DELFLAG;
 
-								if (delflagOriginal == 0 && delflagCurrent == 1)
+								if (delflagOriginal == 0 && delflagCurrent == 1 &&
+									Convert.ToInt32(row[SareaPrcSareaIdColumnName]) == sareaId.Value)
 								{
 									// Удалить запись
 									DataRow foundRow = showPrclevelTable.Rows.Find(row.PRCLEVELID);
