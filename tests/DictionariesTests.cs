@@ -506,8 +506,11 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			IPrnGrpFormShowPrnGrpDomain list = form.IPrnGrpDomain.IShowDomain;
 			list.LoadData();
 			Assert.NotNull(list.Source.Rows.Find(prnGrpId));
+			int otherPrnGrpId = NewPrnGrp(update, "dict prngrp other");
+			form.IArtPrnGrpDomain.IUpdateDomain.Add(otherPrnGrpId, new int[] { art1 }, out callSave);
 			form.IPrnGrpDomain.IUpdateDomain.Delete(prnGrpId);
 			form.Save();
+			Assert.Equal(1L, DataBase.Read("SELECT COUNT(*) FROM ARTPRNGRP WHERE DELFLAG = 0 AND PRNGRPID = " + otherPrnGrpId).Rows[0][0]);
 			Assert.Equal("1 0 0", DataBase.Read("SELECT G.DELFLAG || ' ' || (SELECT COUNT(*) FROM ARTPRNGRP WHERE DELFLAG = 0 AND PRNGRPID = G.PRNGRPID) || ' ' || (SELECT COUNT(*) FROM PRNPRNGRP WHERE DELFLAG = 0 AND PRNGRPID = G.PRNGRPID) FROM PRNGRP G WHERE G.PRNGRPID = " + prnGrpId).Rows[0][0]);
 			update.IPrnGrpDomain.IShowDomain.LoadRecordIntoDataSet(prnGrpId);
 			update.IPrnGrpDomain.IUpdateDomain.Restore(update.IPrnGrpDomain.IShowDomain.Source);

@@ -198,6 +198,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					artPrnGrpTable = null;
 					foreach(MainDataSet.ARTPRNGRPRow artPrnGrpRow in mainDataSet.ARTPRNGRP)
 					{
+						if(Convert.ToInt32(artPrnGrpRow[ArtPrnGrpPrnGrpIdColumnName]) != prnGrpId) continue;
 						artPrnGrpRow.BeginEdit();
 						artPrnGrpRow.DELFLAG = 1;
 						artPrnGrpRow.EndEdit();
@@ -207,6 +208,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					prnPrnGrpTable = null;
 					foreach(MainDataSet.PRNPRNGRPRow prnPrnGrpRow in mainDataSet.PRNPRNGRP)
 					{
+						if(Convert.ToInt32(prnPrnGrpRow[PrnPrnGrpPrnGrpIdColumnName]) != prnGrpId) continue;
 						prnPrnGrpRow.BeginEdit();
 						prnPrnGrpRow.DELFLAG = 1;
 						prnPrnGrpRow.EndEdit();
