@@ -259,7 +259,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				//Удаление привязок к Группам клиентов
 				foreach (MainDataSet.CLNTGRPRow clntGrpRow in mainDataSet.CLNTGRP)
 				{
-					clntGrpRow.SetDISCIDNull();
+					if (!clntGrpRow.IsDISCIDNull() && clntGrpRow.DISCID == discId)
+					{
+						clntGrpRow.SetDISCIDNull();
+					}
 				}
 			}
 			catch (Exception exception)
