@@ -312,7 +312,10 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 						foreach (MainDataSet.PRNPRNGRPRow prnPrnGrpRow in mainDataSet.PRNPRNGRP)
 						{
-							prnPrnGrpRow.DELFLAG = DelFlagDeleted;
+							if (prnPrnGrpRow.PRNID == prnId)
+							{
+								prnPrnGrpRow.DELFLAG = DelFlagDeleted;
+							}
 						}
 					}
 				}
