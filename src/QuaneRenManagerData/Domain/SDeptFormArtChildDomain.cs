@@ -18,6 +18,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		private string artSoldByWeightColumnName;
 
+		private int loadedGrpId;
+
 		#endregion
 
 		#region Constructor
@@ -51,6 +53,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				, grpId.ToString()
 				);
 			Log.Write(methodCaption, Log.MessageType.TraceInfo, this);
+			this.loadedGrpId = grpId;
 
 			try
 			{				
@@ -106,6 +109,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				, sDeptId == null? "null" : sDeptId.ToString()
 				);
 			Log.Write(methodCaption, Log.MessageType.TraceInfo, this);
+			this.loadedGrpId = grpId;
 
 			try
 			{				
@@ -231,10 +235,17 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					switch( artRow.RowState)
 					{
 						case DataRowState.Added :
+							if( artRow.IsNull(this.ArtGrpIdColumnName)
+								|| Convert.ToInt32(artRow[this.ArtGrpIdColumnName]) != this.loadedGrpId
+								|| artRow.DELFLAG != RecordDBDomain.NotDeleted )
+							{
+								break;
+							}
 							newArtRow = artTable.NewRow();
 							newArtRow[this.ArtArtIdColumnName] = artRow.ARTID;
 							newArtRow[this.ArtArtCodeColumnName] = artRow.ARTCODE;
 							newArtRow[this.ArtArtNameColumnName] = artRow.ARTNAME;
+							newArtRow[this.artSoldByWeightColumnName] = 0;
 							artTable.Rows.Add(newArtRow);
 							rez = true;
 							break;
