@@ -20,6 +20,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 		private ServerConstraintsDomain serverConstraintsDomain;
 
+		private int sDeptId;
+
 		#endregion
 
 		#region Constructor
@@ -62,6 +64,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 			try
 			{
+				this.sDeptId = sDeptId;
 				this.SendDBEventToInterface( EventEnum.UpdatingWasStarted );
 				this.SendInfoEventToInterface( DomainResourceManager.GetString(550) );
 
@@ -180,6 +183,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				{
 					foreach( MainDataSet.ARTSDEPTRow artSDeptRow in changedArtSDeptTable )
 					{
+						if( artSDeptRow.RowState != DataRowState.Deleted && artSDeptRow.SDEPTID != this.sDeptId )
+							continue;
 						switch( artSDeptRow.RowState)
 						{
 							case DataRowState.Added :
@@ -421,9 +426,11 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					this.mainDataSet.Merge(artSDepsTable);
 
 					//Помечаем записи на удаление...
-					foreach (MainDataSet.ARTSDEPTRow arsSDeptRow in this.mainDataSet.ARTSDEPT)
+					foreach (int artId in artIds)
 					{
-						arsSDeptRow.DELFLAG = RecordDBDomain.Deleted;
+						MainDataSet.ARTSDEPTRow arsSDeptRow = this.mainDataSet.ARTSDEPT.FindByARTIDSDEPTID(artId, sDeptId);
+						if( arsSDeptRow != null )
+							arsSDeptRow.DELFLAG = RecordDBDomain.Deleted;
 					}
 
 					//Истанавливаем признак о необходимости вызова метода сохранения данных - save() 
