@@ -320,6 +320,11 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			list.IShowDomain.LoadNotDeletedData();
 			Assert.Single(list.IShowDomain.Source.Select(list.IShowDomain.CashProfileIdColumnName + " = " + copyId));
 			Assert.Equal(0, Convert.ToInt32(DataBase.Read(flags + copyId).Rows[0][0]));
+
+			list.IDeleteDomain.Delete(copyId);
+			list.CreateCopy(id);
+			manager.CashProfileFormDomain.Save();
+			Assert.Equal(4, Convert.ToInt32(DataBase.Read(flags + copyId).Rows[0][0]));
 		}
 	}
 

@@ -98,27 +98,27 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				int newCashProfileId = dbManager.GetLatestPrimatyKey(CashProfileTableName, CashProfileCashProfileIdColumnName);
 				foreach(MainDataSet.CASHPROFILECOLORRow cashProfileColorRow in mainDataSet.CASHPROFILECOLOR)
 				{
-					cashProfileColorRow.CASHPROFILEID = newCashProfileId;
+					if(cashProfileColorRow.CASHPROFILEID == cashProfileId) cashProfileColorRow.CASHPROFILEID = newCashProfileId;
 				}
 				
 				foreach(MainDataSet.CASHPROFILEPVGRow cashProfilePvgRow in mainDataSet.CASHPROFILEPVG)
 				{
-					cashProfilePvgRow.CASHPROFILEID = newCashProfileId;
+					if(cashProfilePvgRow.CASHPROFILEID == cashProfileId) cashProfilePvgRow.CASHPROFILEID = newCashProfileId;
 				}
 
 				foreach(MainDataSet.CASHPROFILEBPVGRow cashProfileBPvgRow in mainDataSet.CASHPROFILEBPVG)
 				{
-					cashProfileBPvgRow.CASHPROFILEID = newCashProfileId;
+					if(cashProfileBPvgRow.CASHPROFILEID == cashProfileId) cashProfileBPvgRow.CASHPROFILEID = newCashProfileId;
 				}
 			
 				foreach(MainDataSet.CASHPROFILESPVGRow cashProfileSPvgRow in mainDataSet.CASHPROFILESPVG)
 				{
-					cashProfileSPvgRow.CASHPROFILEID = newCashProfileId;
+					if(cashProfileSPvgRow.CASHPROFILEID == cashProfileId) cashProfileSPvgRow.CASHPROFILEID = newCashProfileId;
 				}
 							
 				foreach(MainDataSet.CASHPROFILEKEYRow cashProfileKeyRow in mainDataSet.CASHPROFILEKEY)
 				{
-					cashProfileKeyRow.CASHPROFILEID = newCashProfileId;
+					if(cashProfileKeyRow.CASHPROFILEID == cashProfileId) cashProfileKeyRow.CASHPROFILEID = newCashProfileId;
 				}
 
 				// CashProfile
@@ -322,27 +322,27 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				// Deleting receivings
 				foreach(MainDataSet.CASHPROFILECOLORRow cashProfileColorRow in mainDataSet.CASHPROFILECOLOR)
 				{
-					cashProfileColorRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
+					if(cashProfileColorRow.CASHPROFILEID == cashProfileId) cashProfileColorRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
 				}
 				
 				foreach(MainDataSet.CASHPROFILEPVGRow cashProfilePvgRow in mainDataSet.CASHPROFILEPVG)
 				{
-					cashProfilePvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
+					if(cashProfilePvgRow.CASHPROFILEID == cashProfileId) cashProfilePvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
 				}
 
 				foreach(MainDataSet.CASHPROFILEBPVGRow cashProfileBPvgRow in mainDataSet.CASHPROFILEBPVG)
 				{
-					cashProfileBPvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
+					if(cashProfileBPvgRow.CASHPROFILEID == cashProfileId) cashProfileBPvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
 				}
 
 				foreach(MainDataSet.CASHPROFILESPVGRow cashProfileSPvgRow in mainDataSet.CASHPROFILESPVG)
 				{
-					cashProfileSPvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
+					if(cashProfileSPvgRow.CASHPROFILEID == cashProfileId) cashProfileSPvgRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
 				}
 			
 				foreach(MainDataSet.CASHPROFILEKEYRow cashProfileKeyRow in mainDataSet.CASHPROFILEKEY)
 				{
-					cashProfileKeyRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
+					if(cashProfileKeyRow.CASHPROFILEID == cashProfileId) cashProfileKeyRow.DELFLAG = (short)CompDelflagType.DeletedRecord;
 				}
 
 				MainDataSet.CASHPROFILERow cashProfileRow = mainDataSet.CASHPROFILE.FindByCASHPROFILEID(cashProfileId);
@@ -421,27 +421,27 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				// Restoring receivings
 				foreach(MainDataSet.CASHPROFILECOLORRow cashProfileColorRow in mainDataSet.CASHPROFILECOLOR)
 				{
-					cashProfileColorRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
+					if(cashProfileColorRow.CASHPROFILEID == cashProfileId) cashProfileColorRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
 				}
 				
 				foreach(MainDataSet.CASHPROFILEPVGRow cashProfilePvgRow in mainDataSet.CASHPROFILEPVG)
 				{
-					cashProfilePvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
+					if(cashProfilePvgRow.CASHPROFILEID == cashProfileId) cashProfilePvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
 				}
 
 				foreach(MainDataSet.CASHPROFILEBPVGRow cashProfileBPvgRow in mainDataSet.CASHPROFILEBPVG)
 				{
-					cashProfileBPvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
+					if(cashProfileBPvgRow.CASHPROFILEID == cashProfileId) cashProfileBPvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
 				}
 
 				foreach(MainDataSet.CASHPROFILESPVGRow cashProfileSPvgRow in mainDataSet.CASHPROFILESPVG)
 				{
-					cashProfileSPvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
+					if(cashProfileSPvgRow.CASHPROFILEID == cashProfileId) cashProfileSPvgRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
 				}
 			
 				foreach(MainDataSet.CASHPROFILEKEYRow cashProfileKeyRow in mainDataSet.CASHPROFILEKEY)
 				{
-					cashProfileKeyRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
+					if(cashProfileKeyRow.CASHPROFILEID == cashProfileId) cashProfileKeyRow.DELFLAG = (short)CompDelflagType.NotDeletedRecord;
 				}
 
 				MainDataSet.CASHPROFILERow cashProfileRow = mainDataSet.CASHPROFILE.FindByCASHPROFILEID(cashProfileId);
