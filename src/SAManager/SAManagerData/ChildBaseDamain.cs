@@ -2618,7 +2618,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 		{
 			get
 			{
-				return mainDataSet.SYSLOGPROFILE.SYSLOGPROFILEIDColumn.ColumnName;
+				return mainDataSet.SYSLOGPROFILE.SYSLOGPROFILENAMEColumn.ColumnName;
 			}
 		}
 		protected string SysLogProfileSysLogProfileTypeColumnName
