@@ -431,6 +431,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Single(packForm.IPackDomain.IShow.GetBarcTable().Select("BARCID = " + barcId));
 			packForm.IChooseOfferFormDomain.IOffer.IShow.LoadData(1000, "");
 			Assert.Single(packForm.IChooseOfferFormDomain.IOffer.IShow.Source.Select("OFFERID = -9701"));
+			Assert.Equal(Convert.ToInt32(DataBase.Read("SELECT COUNT(*) FROM OFFER").Rows[0][0]), packForm.IChooseOfferFormDomain.IOffer.GetNumberOfOfferRecords(""));
 			Assert.Equal(1, packForm.IChoosePropertyGrpFormDomain.IPropertyGrpDomain.IShowDomain.LoadData(1000, false, "articles pack"));
 
 			PackInfo pack = new PackInfo();

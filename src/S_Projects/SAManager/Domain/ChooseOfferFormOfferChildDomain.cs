@@ -40,8 +40,9 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			Log.Write(this.message, Log.MessageType.StartMethod, this);
 			try
 			{
-				string query = string.Format("SELECT COUNT(*) FROM {0} WHERE {1}", OfferTableName,
-					filter);
+				string query = string.Format("SELECT COUNT(*) FROM {0}", OfferTableName);
+				if(filter.Trim().Length != 0)
+					query += " WHERE " + filter;
 				return Convert.ToInt32(this.dbManager.GetScalar(query));
 			}
 			catch(Exception e)
