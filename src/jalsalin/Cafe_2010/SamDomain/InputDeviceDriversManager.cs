@@ -72,6 +72,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
                      return GetAvailableDriversObjects(typeof(ITMKeyReader).Name);
                 case InputDeviceType.ProximityCardReader:
                      return GetAvailableDriversObjects(typeof(IProximityReader).Name);
+                case InputDeviceType.RemoteDevice:
+                     return GetAvailableDriversObjects(typeof(QuaneRen.Devices.InputDevices.RemoteDevices.IRemoteDevice).Name);
                 default:
                      string s = DomainResourceManager.GetString("keyDriverTypeIsNotGuided");
                      throw new InputDeviceDriversManagerException(s);
