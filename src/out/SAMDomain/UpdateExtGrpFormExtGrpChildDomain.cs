@@ -330,7 +330,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				int parentExtGrpId = (int)row[this.ExtGrpParentExtGrpIdColumnName];
 				this.LoadParentExtGrpRecordsIntoMainDataSet(parentExtGrpId);
 			}
-			this.mainDataSet.Merge(table);
+			this.mainDataSet.Merge(table, true, MissingSchemaAction.Add);
 			table = null;
 		}
 	}
