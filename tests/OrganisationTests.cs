@@ -372,6 +372,8 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal((short)0, DataBase.Read("SELECT DELFLAG FROM HALL WHERE HALLID = " + hall.HallId).Rows[0][0]);
 			Assert.Equal(2, DataBase.Read("SELECT * FROM PLACE WHERE DELFLAG = 0 AND HALLID = " + hall.HallId).Rows.Count);
 			list.InterfaceNeedToUpdateSource -= refresh;
+			list.IShowDomain.LoadDeletedData(null);
+			manager.HallFormDomain.Clear();
 		}
 	}
 

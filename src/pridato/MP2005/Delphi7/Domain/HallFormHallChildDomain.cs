@@ -92,7 +92,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
                 SendInfoEventToInterface(DomainResourceManager.GetString(DomainResourceId.LoadingHallData));
 
                 if (!sareaId.HasValue)
-                    this.hallTable = null;
+                    this.hallTable = new DataTable(this.mainDataSet.HALL.TableName);
                 else
                 {
                     string columns = string.Format("{0},{1}",
