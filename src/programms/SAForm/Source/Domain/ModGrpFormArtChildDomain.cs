@@ -18,6 +18,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
         private DBManager dbManager;
         private DataView artSource;
         private string artIsInModGrpColumnName;
+        private int grpId;
 
         /// <summary>
         /// Object constructor
@@ -57,6 +58,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
                 this.artSource = null;
                 this.artSource = new DataView();
                 this.artSource.Table = LoadArtTable(grpId);
+                this.grpId = grpId;
             }
             catch(Exception ex)
             {
@@ -87,6 +89,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
                 // select and modify needed field values
                 DataTable tempTable = LoadArtTable(grpId);
+                this.grpId = grpId;
 
                 if( modGrpId.HasValue && tempTable.Rows.Count != 0)
                 {
@@ -191,11 +194,17 @@ namespace QuaneRen.MP2003.SAManager.Domain
                     {
                         case DataRowState.Added :
                         {
+                            if( row.DELFLAG != 0 || Convert.ToInt32(row[ArtGrpIdColumnName]) != this.grpId)
+                            {
+                                break;
+                            }
+
                             DataRow artRow = sourceTable.NewRow();
 
                             artRow[ArtArtIdColumnName] = row.ARTID;
                             artRow[ArtArtCodeColumnName] = row.ARTCODE;
                             artRow[ArtArtNameColumnName] = row.ARTNAME;
+                            artRow[artIsInModGrpColumnName] = 0;
 
 
                             sourceTable.Rows.Add( artRow);   
