@@ -264,6 +264,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					mainDataSet.Merge(dataTable);
 					foreach (MainDataSet.ARTSDEPTRow artSDeptdRow in mainDataSet.ARTSDEPT)
 					{
+						if (artSDeptdRow.SDEPTID != sDeptId) continue;
 						artSDeptdRow.BeginEdit();
 						artSDeptdRow.DELFLAG = 1;
 						artSDeptdRow.EndEdit();

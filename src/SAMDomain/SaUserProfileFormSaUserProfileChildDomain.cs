@@ -273,6 +273,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				saUserProfileTable.Clear();
 				foreach (MainDataSet.SAUSERPVGRow saUserPvgRow in mainDataSet.SAUSERPVG)
 				{
+					if (saUserPvgRow.SAUSERPROFILEID != saUserProfileId) continue;
 					saUserPvgRow.DELFLAG = 1;
 				}
 			}
@@ -329,6 +330,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				saUserProfileTable.Clear();
 				foreach (MainDataSet.SAUSERPVGRow saUserPvgRow in mainDataSet.SAUSERPVG)
 				{
+					if (saUserPvgRow.SAUSERPROFILEID != saUserProfileId) continue;
 					saUserPvgRow.DELFLAG = 0;
 				}
 			}

@@ -303,6 +303,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				//Удаление его дисконтных карт
 				foreach (MainDataSet.DCARDRow dcardRow in mainDataSet.DCARD)
 				{
+					if (dcardRow.CLNTID != clntId) continue;
 					dcardRow.DELFLAG = 1;
 				}
 			}

@@ -255,7 +255,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
                 if (cashierRow != null) cashierRow.DELFLAG = 1;
 
                 foreach (MainDataSet.SAREACASHIERRow sareaCashierRow in this.mainDataSet.SAREACASHIER)
-                    sareaCashierRow.DELFLAG = 1;
+                    if (sareaCashierRow.CASHIERID == cashierId) sareaCashierRow.DELFLAG = 1;
             }
             catch (Exception e)
             {

@@ -278,6 +278,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						// них статуса "Помечен на удаление"
 						foreach (MainDataSet.SAREATXTBINRow sareaTxtBinRow in this.mainDataSet.SAREATXTBIN)
 						{
+							if (sareaTxtBinRow.TXTBINID != txtBinId) continue;
 							sareaTxtBinRow.DELFLAG = (short)QuaneRen.MP2003.SAManager.Domain.
 								DeletedState.Deleted;
 						}

@@ -256,6 +256,7 @@ namespace QuaneRen.MP2003.SAManager.Domain {
 						cashierGrpRow.DELFLAG = 1;
 					}
 					foreach (MainDataSet.CASHIERPVGRow cashierPvgRow in mainDataSet.CASHIERPVG) {
+						if (cashierPvgRow.CASHIERGRPID != cashierGrpId) continue;
 						cashierPvgRow.DELFLAG = 1;
 					}
 				}
@@ -304,6 +305,7 @@ namespace QuaneRen.MP2003.SAManager.Domain {
 						cashierGrpRow.DELFLAG = 0;
 					}
 					foreach (MainDataSet.CASHIERPVGRow cashierPvgRow in mainDataSet.CASHIERPVG) {
+						if (cashierPvgRow.CASHIERGRPID != cashierGrpId) continue;
 						cashierPvgRow.DELFLAG = 0;
 					}
 				}

@@ -342,6 +342,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 					foreach(MainDataSet.ARTPRNGRPRow artPrnGrpRow in mainDataSet.ARTPRNGRP)
 					{
+						if(artPrnGrpRow.PRNGRPID != prnGrpId || Array.IndexOf(artIds, artPrnGrpRow.ARTID) < 0) continue;
 						artPrnGrpRow.DELFLAG = 1;
 					}
 

@@ -241,7 +241,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
                         this.mainDataSet.Merge(table);
                         table = null;
                         foreach (MainDataSet.PLACERow placeRow in this.mainDataSet.PLACE)
-                            placeRow.DELFLAG = 1;
+                            if (placeRow.HALLID == hallId) placeRow.DELFLAG = 1;
                     }
                 }
             }

@@ -378,6 +378,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
                     foreach( MainDataSet.ARTMODGRPRow artModGrpRow in mainDataSet.ARTMODGRP)
                     {
+                        if( artModGrpRow.MODGRPID != modGrpId || Array.IndexOf( artIds, artModGrpRow.ARTID) < 0) continue;
                         artModGrpRow.DELFLAG = 1;
                     }
 

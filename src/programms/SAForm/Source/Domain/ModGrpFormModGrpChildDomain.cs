@@ -247,6 +247,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
                     foreach( MainDataSet.ARTMODGRPRow artModGrpRow in mainDataSet.ARTMODGRP)
                     {
+                        if( artModGrpRow.MODGRPID != modGrpId) continue;
                         artModGrpRow.BeginEdit();
                         artModGrpRow.DELFLAG = 1;
                         artModGrpRow.EndEdit();
