@@ -547,8 +547,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
                     object bound1Q = discCond.BoundsInfo[0].Bound;
                     object bound2Q = discCond.BoundsInfo[1].Bound;
 
-                    string lowerBoundQ = bound1Q != null ? Convert.ToDouble((Convert.ToUInt32(bound1Q) / 1000.0)).ToString("F3") : "0";
-                    string upperBoundQ = bound2Q != null ? Convert.ToDouble((Convert.ToUInt32(bound2Q) / 1000.0)).ToString("F3") : "~";
+                    string lowerBoundQ = bound1Q != null ? (Convert.ToUInt32(bound1Q) / 1000.0).ToString("F3") : "0";
+                    string upperBoundQ = bound2Q != null ? (Convert.ToUInt32(bound2Q) / 1000.0).ToString("F3") : "~";
 
                     result = string.Format("{0} {2} - {1} {2}", lowerBoundQ, upperBoundQ, qtyPrefix);
                     break;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QuaneRen.MP2003.SAManager.Domain.Tests
 {
-	/// <summary>Rows of tables that these jobs only read or that no job here maintains, written straight to the database.</summary>
+	/// <summary>Rows of tables that these tests only read or that no form here maintains, written straight to the database.</summary>
 	static class ClientsRows
 	{
 		public static int Add(string table, string idColumn, string columns, string values)

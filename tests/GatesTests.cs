@@ -7,7 +7,7 @@ using Xunit;
 
 namespace QuaneRen.MP2003.SAManager.Domain.Tests
 {
-	// The job: currencies, account types, warehouses, payment schemes and loyalty clubs through their gates.
+	// Currencies, account types, warehouses, payment schemes and loyalty clubs through their gates.
 	public class CurrencyAndLoyaltyGatesTests
 	{
 		[Fact]
@@ -140,7 +140,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		}
 	}
 
-	// The job: companies and the company group tree.
+	// Companies and the company group tree.
 	public class CompanyGatesTests
 	{
 		[Fact]
@@ -190,7 +190,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		}
 	}
 
-	// The job: tariff schemes with their days and time ranges.
+	// Tariff schemes with their days and time ranges.
 	public class TarifGatesTests
 	{
 		static TarifTime AddTime(string name, int hour)
@@ -280,7 +280,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		}
 	}
 
-	// The job: cash-desk message subscriptions and their conditions.
+	// Cash-desk message subscriptions and their conditions.
 	public class MsgSubGatesTests
 	{
 		[Fact]
@@ -345,7 +345,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		}
 	}
 
-	// The job: discounts, discount offers and sale offers through their gates, and the lookups beside them.
+	// Discounts, discount offers and sale offers through their gates, and the lookups beside them.
 	public class DiscountGatesTests
 	{
 		static QuaneRen.MP2003.CashDesk.Discount.DiscParser.DiscountDBData Data(string value)
@@ -478,7 +478,7 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 		}
 	}
 
-	// The job: the discount field codec.
+	// The discount field codec.
 	public class DiscDataConverterTests
 	{
 		[Fact]
