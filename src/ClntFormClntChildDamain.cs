@@ -180,48 +180,48 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				}
 
 				DataTable dataTable = this.clntView.Table;
-				DataRow clntRow2 = null;
+				DataRow shownClntRow = null;
 				foreach (MainDataSet.CLNTRow clntRow in clntTable.Rows)
 				{
 					switch (clntRow.RowState)
 					{
 						case DataRowState.Added:
-							clntRow2 = dataTable.NewRow();
-							clntRow2[ClntClntIdColumnName] = clntRow.CLNTID;
-							clntRow2[ClntClntNameColumnName] = clntRow.CLNTNAME;
-							clntRow2[ClntDelflagColumnName] = clntRow.DELFLAG;
-							clntRow2[ClntClntGrpIdColumnName] = clntRow.CLNTGRPID;
+							shownClntRow = dataTable.NewRow();
+							shownClntRow[ClntClntIdColumnName] = clntRow.CLNTID;
+							shownClntRow[ClntClntNameColumnName] = clntRow.CLNTNAME;
+							shownClntRow[ClntDelflagColumnName] = clntRow.DELFLAG;
+							shownClntRow[ClntClntGrpIdColumnName] = clntRow.CLNTGRPID;
 							if (!clntRow.IsCLNTBIRTHDAYNull())
 							{
-								clntRow2[ClntClntBirthdayColumnName] = clntRow.CLNTBIRTHDAY;
+								shownClntRow[ClntClntBirthdayColumnName] = clntRow.CLNTBIRTHDAY;
 							}
-							dataTable.Rows.Add(clntRow2);
+							dataTable.Rows.Add(shownClntRow);
 							isUpdated = true;
 							break;
 
 						case DataRowState.Modified:
 							short oldDelflag = (short)clntRow[ClntDelflagColumnName, DataRowVersion.Original];
 							short newDelflag = clntRow.DELFLAG;
-							clntRow2 = dataTable.Rows.Find(clntRow.CLNTID);
+							shownClntRow = dataTable.Rows.Find(clntRow.CLNTID);
 							if ((oldDelflag == 0) && (newDelflag == 0))
 							{
 								//Был и остался разрешен
-								if (clntRow2 != null)
+								if (shownClntRow != null)
 								{
 									//Были изменены данные
 									//Только разрешенных и существующих записей
-									clntRow2[ClntClntNameColumnName] = clntRow.CLNTNAME;
+									shownClntRow[ClntClntNameColumnName] = clntRow.CLNTNAME;
 									if (!clntRow.IsCLNTBIRTHDAYNull())
 									{
-										clntRow2[ClntClntBirthdayColumnName] = clntRow.CLNTBIRTHDAY;
+										shownClntRow[ClntClntBirthdayColumnName] = clntRow.CLNTBIRTHDAY;
 									}
 								}
 							}
-							else if (clntRow2 != null)
+							else if (shownClntRow != null)
 							{
 								//Был неразрешен, а стал разрешен или
 								//Был и остался неразрешен
-								clntRow2.Delete();
+								shownClntRow.Delete();
 							}
 							isUpdated = true;
 							break;

@@ -127,8 +127,8 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				}
 				//Записи с истекшим сроком не отображаются,
 				//но в представлении хранится их копия с Sign = 1
-				DataTable discTable2 = this.discView.Table;
-				DataRow discRow2 = null;
+				DataTable shownDiscTable = this.discView.Table;
+				DataRow shownDiscRow = null;
 				foreach (MainDataSet.DISCRow discRow in discTable.Rows)
 				{
 					switch (discRow.RowState)
@@ -138,14 +138,14 @@ namespace QuaneRen.MP2003.SAManager.Domain
 							if ((showOverdueRecords == false) ||
 								((showOverdueRecords == true) && (!IsRecordOverdue(discRow[DiscDiscDateColumnName] as string))))
 							{
-								discRow2 = discTable2.NewRow();
-								discRow2[DiscDiscIdColumnName] = discRow.DISCID;
-								discRow2[DiscDiscNameColumnName] = discRow.DISCNAME;
-								discRow2[DiscDiscTimeColumnName] = discRow[DiscDiscTimeColumnName];
-								discRow2[DiscDiscDateColumnName] = discRow[DiscDiscDateColumnName];
-								discRow2[DiscDelflagColumnName] = discRow.DELFLAG;
-								discRow2[this.signColumnName] = 0;
-								discTable2.Rows.Add(discRow2);
+								shownDiscRow = shownDiscTable.NewRow();
+								shownDiscRow[DiscDiscIdColumnName] = discRow.DISCID;
+								shownDiscRow[DiscDiscNameColumnName] = discRow.DISCNAME;
+								shownDiscRow[DiscDiscTimeColumnName] = discRow[DiscDiscTimeColumnName];
+								shownDiscRow[DiscDiscDateColumnName] = discRow[DiscDiscDateColumnName];
+								shownDiscRow[DiscDelflagColumnName] = discRow.DELFLAG;
+								shownDiscRow[this.signColumnName] = 0;
+								shownDiscTable.Rows.Add(shownDiscRow);
 								isUpdated = true;
 							}
 							break;
@@ -153,34 +153,34 @@ namespace QuaneRen.MP2003.SAManager.Domain
 						case DataRowState.Modified:
 							short oldDelflag = (short)discRow[DiscDelflagColumnName, DataRowVersion.Original];
 							short newDelflag = discRow.DELFLAG;
-							discRow2 = discTable2.Rows.Find(discRow.DISCID);
+							shownDiscRow = shownDiscTable.Rows.Find(discRow.DISCID);
 							if ((oldDelflag == 0) && (newDelflag == 0))
 							{
 								//Был и остался разрешен
-								if (discRow2 != null)
+								if (shownDiscRow != null)
 								{
-									discRow2[DiscDiscNameColumnName] = discRow.DISCNAME;
-									discRow2[DiscDiscTimeColumnName] = discRow[DiscDiscTimeColumnName];
-									discRow2[DiscDiscDateColumnName] = discRow[DiscDiscDateColumnName];
+									shownDiscRow[DiscDiscNameColumnName] = discRow.DISCNAME;
+									shownDiscRow[DiscDiscTimeColumnName] = discRow[DiscDiscTimeColumnName];
+									shownDiscRow[DiscDiscDateColumnName] = discRow[DiscDiscDateColumnName];
 									if ((showOverdueRecords == false) ||
 										((showOverdueRecords == true) && (!IsRecordOverdue(discRow[DiscDiscDateColumnName] as string))))
 									{
 										//Было и остался разрешен (неистечен)
-										discRow2[this.signColumnName] = 0;
+										shownDiscRow[this.signColumnName] = 0;
 									}
 									else
 									{
 										//Был разрешен (неистечен), а стал неразрешен (истечен)
-										discRow2[this.signColumnName] = 1;
+										shownDiscRow[this.signColumnName] = 1;
 									}
 									isUpdated = true;
 								}
 							}
-							else if (discRow2 != null)
+							else if (shownDiscRow != null)
 							{
 								//Был неразрешен, а стал разрешен или
 								//Был и остался неразрешен
-								discRow2.Delete();
+								shownDiscRow.Delete();
 								isUpdated = true;
 							}
 							break;
@@ -188,7 +188,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 				}
 				if (isUpdated == true)
 				{
-					discTable2.AcceptChanges();
+					shownDiscTable.AcceptChanges();
 				}
 				return isUpdated;
 			}

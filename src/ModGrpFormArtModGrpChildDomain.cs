@@ -211,15 +211,15 @@ namespace QuaneRen.MP2003.SAManager.Domain
                                         );
 
 
-                                    DataTable artTable1 = dbManager.GetDir( ArtTableName, filter, "", "", false);
+                                    DataTable foundArtTable = dbManager.GetDir( ArtTableName, filter, "", "", false);
 
-                                    if(  artTable1 != null && artTable1.Rows.Count != 0)
+                                    if(  foundArtTable != null && foundArtTable.Rows.Count != 0)
                                     {
-                                        DataRow artTable1Row = artTable1.Rows[0];
+                                        DataRow foundArtRow = foundArtTable.Rows[0];
                                         artModGrpRow = this.artModGrpTable.NewRow();
-                                        artModGrpRow[ArtArtIdColumnName] = artTable1Row[ArtArtIdColumnName];
-                                        artModGrpRow[ArtArtCodeColumnName] = artTable1Row[ArtArtCodeColumnName];
-                                        artModGrpRow[ArtArtNameColumnName] = artTable1Row[ArtArtNameColumnName];
+                                        artModGrpRow[ArtArtIdColumnName] = foundArtRow[ArtArtIdColumnName];
+                                        artModGrpRow[ArtArtCodeColumnName] = foundArtRow[ArtArtCodeColumnName];
+                                        artModGrpRow[ArtArtNameColumnName] = foundArtRow[ArtArtNameColumnName];
 
                                         this.artModGrpTable.Rows.Add( artModGrpRow);
                                         updated = true;

@@ -157,12 +157,12 @@ namespace QuaneRen.MP2003.SAManager.Domain
 								}
 								else
 								{
-									DataRow row1 = rowsFound[0];
-									row1.BeginEdit();
-									row1[PackIsDefaultColumnName] = packIsDefault;
-									row1[PackPackNameColumnName] = packPackName;
-									row1[PackPrcPackPriceColumnName] = packPackPrice;
-									row1.EndEdit();
+									DataRow shownPackRow = rowsFound[0];
+									shownPackRow.BeginEdit();
+									shownPackRow[PackIsDefaultColumnName] = packIsDefault;
+									shownPackRow[PackPackNameColumnName] = packPackName;
+									shownPackRow[PackPrcPackPriceColumnName] = packPackPrice;
+									shownPackRow.EndEdit();
 								}
 
 								someChangesWereFound = true;
@@ -175,18 +175,18 @@ namespace QuaneRen.MP2003.SAManager.Domain
 								DataRow[] rowsFound = packTable.Select(filter);
 								if(rowsFound != null && rowsFound.Length > 0)
 								{
-									DataRow row1 = rowsFound[0];
+									DataRow shownPackRow = rowsFound[0];
 									if(packDelflag == 0)
 									{
-										row1.BeginEdit();
-										row1[PackIsDefaultColumnName] = packIsDefault;
-										row1[PackPackNameColumnName] = packPackName;
-										row1[PackPrcPackPriceColumnName] = packPackPrice;
-										row1.EndEdit();
+										shownPackRow.BeginEdit();
+										shownPackRow[PackIsDefaultColumnName] = packIsDefault;
+										shownPackRow[PackPackNameColumnName] = packPackName;
+										shownPackRow[PackPrcPackPriceColumnName] = packPackPrice;
+										shownPackRow.EndEdit();
 									}
 									else
 									{
-										row1.Delete();
+										shownPackRow.Delete();
 									}
 
 									someChangesWereFound = true;

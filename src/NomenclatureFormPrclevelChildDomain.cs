@@ -153,11 +153,11 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					}
 				}
 
-				MainDataSet.SAREAPRCDataTable amendmentTable2 = (MainDataSet.SAREAPRCDataTable)ModificationManager.GetInstance().DataSet.SAREAPRC.GetChanges();
+				MainDataSet.SAREAPRCDataTable sareaPrcAmendmentTable = (MainDataSet.SAREAPRCDataTable)ModificationManager.GetInstance().DataSet.SAREAPRC.GetChanges();
 
-				if (amendmentTable2 != null)
+				if (sareaPrcAmendmentTable != null)
 				{
-					foreach(MainDataSet.SAREAPRCRow row in amendmentTable2.Rows)
+					foreach(MainDataSet.SAREAPRCRow row in sareaPrcAmendmentTable.Rows)
 					{
 						int prcLevelId = row.PRCLEVELID;
 
