@@ -194,7 +194,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
                     {
                         case DataRowState.Added :
                         {
-                            if( row.DELFLAG != 0 || Convert.ToInt32(row[ArtGrpIdColumnName]) != this.grpId)
+                            if( row.DELFLAG != 0 || row.GRPID != this.grpId)
                             {
                                 break;
                             }

@@ -186,7 +186,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 								short delflagCurrent = row.DELFLAG;
 
 								if (delflagOriginal == 0 && delflagCurrent == 1 &&
-									Convert.ToInt32(row[SareaPrcSareaIdColumnName]) == sareaId.Value)
+									row.SAREAID == sareaId.Value)
 								{
 									// Удалить запись
 									DataRow foundRow = showPrclevelTable.Rows.Find(row.PRCLEVELID);

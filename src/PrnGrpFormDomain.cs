@@ -198,7 +198,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					artPrnGrpTable = null;
 					foreach(MainDataSet.ARTPRNGRPRow artPrnGrpRow in mainDataSet.ARTPRNGRP)
 					{
-						if(Convert.ToInt32(artPrnGrpRow[ArtPrnGrpPrnGrpIdColumnName]) != prnGrpId) continue;
+						if(artPrnGrpRow.PRNGRPID != prnGrpId) continue;
 						artPrnGrpRow.BeginEdit();
 						artPrnGrpRow.DELFLAG = 1;
 						artPrnGrpRow.EndEdit();
@@ -208,7 +208,7 @@ namespace QuaneRen.MP2003.SAManager.Domain
 					prnPrnGrpTable = null;
 					foreach(MainDataSet.PRNPRNGRPRow prnPrnGrpRow in mainDataSet.PRNPRNGRP)
 					{
-						if(Convert.ToInt32(prnPrnGrpRow[PrnPrnGrpPrnGrpIdColumnName]) != prnGrpId) continue;
+						if(prnPrnGrpRow.PRNGRPID != prnGrpId) continue;
 						prnPrnGrpRow.BeginEdit();
 						prnPrnGrpRow.DELFLAG = 1;
 						prnPrnGrpRow.EndEdit();
