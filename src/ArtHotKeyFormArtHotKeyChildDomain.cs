@@ -485,14 +485,14 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
                 if (dbTable == null || dbTable.Rows.Count == 0)
                 {
-                    result.RecordWasNotFound = false;
+                    result.RecordWasNotFound = true;
 
                 }
                 else
                 {
                     DataRow row = dbTable.Rows[0];
 
-                    result.RecordWasNotFound = true;
+                    result.RecordWasNotFound = false;
 
                     result.PackId = (int)row[PackPackIdColumnName];
                     result.ArtId = (int)row[PackArtIdColumnName];

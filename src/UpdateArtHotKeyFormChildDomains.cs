@@ -236,13 +236,13 @@ namespace QuaneRen.MP2003.SAManager.Domain
 
 				if (dataTable == null || dataTable.Rows.Count == 0) 
 				{
-					packInfo.RecordWasNotFound = false;
+					packInfo.RecordWasNotFound = true;
 				}
 				else
 				{
 					DataRow dataRow = dataTable.Rows[0];
 
-					packInfo.RecordWasNotFound = true;
+					packInfo.RecordWasNotFound = false;
 					packInfo.PackId		= (int)dataRow[PackPackIdColumnName];
 					packInfo.ArtId		= (int)dataRow[PackArtIdColumnName];
 					if (dataRow.IsNull(PackBarcIdColumnName))

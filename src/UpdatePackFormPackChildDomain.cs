@@ -173,11 +173,11 @@ namespace QuaneRen.MP2003.SAManager.Domain
 			PackInfo packInfo = new PackInfo();
 			if(packRow == null)
 			{
-				packInfo.RecordWasNotFound = false;
+				packInfo.RecordWasNotFound = true;
 			}
 			else
 			{
-				packInfo.RecordWasNotFound = true;
+				packInfo.RecordWasNotFound = false;
 				packInfo.PackId = packRow.PACKID;
 				packInfo.ArtId = packRow.ARTID;
 				if(packRow.IsBARCIDNull())

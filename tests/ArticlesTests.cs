@@ -466,6 +466,8 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			update.INomenclatureDomain.IShowDomain.LoadRecordsIntoDataSet(art.ArtId, 0);
 			Assert.Equal(10.50m, update.INomenclatureDomain.GetPackPrice(pack.PackId, 1));
 			pack = packForm.IPackDomain.GetPackInfo(pack.PackId);
+			Assert.False(pack.RecordWasNotFound);
+			Assert.True(packForm.IPackDomain.GetPackInfo(-1).RecordWasNotFound);
 			Assert.Equal("articles sugar 1kg", pack.PackName);
 			Assert.Equal(3m, packForm.IPackDomain.GetPackPrcInfo(pack.PackId, 1).PackExtMinPrice);
 			Assert.Equal("articles pack unit", packForm.IPackDomain.GetUnitName(pack.UnitId));

@@ -366,6 +366,8 @@ namespace QuaneRen.MP2003.SAManager.Domain.Tests
 			Assert.Equal("people hk art", art.ArtName);
 			form.IPackDomain.IShowDomain.LoadRecord(art.ArtId);
 			Assert.Equal(packId, form.IPackDomain.IShowDomain.Source.Rows[0][form.IPackDomain.IShowDomain.PackIdColumnName]);
+			Assert.False(form.IPackDomain.GetPackInfo(packId).RecordWasNotFound);
+			Assert.True(form.IPackDomain.GetPackInfo(-1).RecordWasNotFound);
 			IUpdateArtHotKeyFormShowArtHotKeySetDomain sets = form.IArtHotKeySetDomain.IShow;
 			sets.LoadNotDeletedRecords();
 			Assert.Single(sets.Source.Select(sets.ArtHotKeySetId + " = " + setId + " AND " + sets.ArtHotKeySetName + " = 'people set 2'"));
